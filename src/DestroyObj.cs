@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyObj : MonoBehaviour {
+
+	public void DoDestroy()
+	{
+		Object.Destroy(gameObject);
+	}
+}

@@ -1,0 +1,20 @@
+/*
+ * A MonoBehaviour whose Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class IRH_Loadable : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+    {
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+	
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class NetworkMannager : MonoBehaviour
+{
+    void Start ()
+    {
+    }
+
+    void Update ()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RHClear : MonoBehaviour
+{
+    public AudioClip clip;
+
+    public void OnStageClear()
+    {
+        audio.clip = clip;
+        audio.Play();
+    }
+}

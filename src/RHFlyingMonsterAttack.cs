@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RHFlyingMonsterAttack : MonoBehaviour {
+
+	public RHChageOverlayColor		targetObj;
+	
+	public void ChangeColor() {
+		targetObj.ChangeColor();
+	}
+}

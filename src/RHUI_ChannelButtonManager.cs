@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class RHUI_ChannelButtonManager : MonoBehaviour
+{
+	
+	public System.Collections.Generic.List<GameObject> channelButtonList;
+    void OnEnable()
+    {
+        RHSMainManager.Instance.purchaseHelper.TestEvent += new System.Action(purchaseHelper_TestEvent);
+    }
+
+    void purchaseHelper_TestEvent()
+    {
+        SetRefreshChannelButtons();
+    }
+    
+    public void SetRefreshChannelButtons()
+    {      
+        foreach(GameObject temp in channelButtonList)
+        {
+            temp.SetActive(false);
+        }
+        foreach(GameObject temp in channelButtonList)
+        {
+            temp.SetActive(true);
+        }
+    }
+	
+}

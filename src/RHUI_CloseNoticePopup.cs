@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RHUI_CloseNoticePopup : MonoBehaviour {
+
+    public List<GameObject> closePopup;
+
+	void OnClick()
+    {
+        if (closePopup != null)
+        {
+            this.StartCoroutine("NextPopup");
+
+            foreach (GameObject obj in closePopup)
+            {
+                obj.SetActive(false);
+            }
+        }
+        else
+        {
+            this.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RHUI_ClosePopup : MonoBehaviour {
+
+    public List<GameObject> closePopup;
+
+	void OnClick()
+    {
+        if (closePopup != null)
+        {
+            foreach (GameObject obj in closePopup)
+            {
+                obj.SetActive(false);
+            }
+        }
+        else
+        {
+            this.gameObject.SetActive(false);
+        }
+
+        RHUI_ExitPopupManager.state = RHUI_ExitPopupManager.PopupState.CLOSE;
+    }
+}

@@ -1,0 +1,159 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RHUI_Episode : MonoBehaviour
+{
+	public List<GameObject> episodeWholeList;
+	public List<GameObject> activeButtonWholeList;
+	public List<GameObject> inactiveButtonWholeList;
+
+	private List<GameObject>[] episodeChangeTargetList = new List<GameObject>[4];
+	private List<GameObject>[] activeButtonList = new List<GameObject>[4];
+	private List<GameObject>[] inactiveButtonList = new List<GameObject>[4];
+	public static EPISODE_STATE curEpState = EPISODE_STATE.Default;
+
+	public static void CopyEpisodeState( EPISODE_STATE[] destEP, EPISODE_STATE[] sourceEP )
+	{
+		sourceEP.CopyTo(destEP, 0);
+	}
+
+	public void InitState( EPISODE_STATE ep )
+	{
+		curEpState = ep;
+		CategorizeObjectListFromChannel(ref episodeWholeList, ref episodeChangeTargetList);
+		CategorizeObjectListFromChannel(ref activeButtonWholeList, ref activeButtonList);
+		CategorizeObjectListFromChannel(ref inactiveButtonWholeList, ref inactiveButtonList);
+	}
+
+	public void ActiveEpisode( USER_SELCTED_CHARCTER curChannel, CHANNEL_BUTTON button = CHANNEL_BUTTON.Default )
+	{
+		SetActiveEpisode(curChannel, button);
+		SetActiveEpisodeButtons(curChannel, button);
+	}
+
+	public void SetEpisodeState(EPISODE_STATE targetEpisode, RHUI_ChannelSelect channelSelector)
+	{
+		var c = (int)RHUI_ChannelInfo.CurrentChannel;
+		curEpState = targetEpisode;
+	}
+
+	public void SetEpisodeState(CHANNEL_BUTTON button, RHUI_ChannelSelect channelSelector)
+	{
+		var c = (int)RHUI_ChannelInfo.CurrentChannel;
+
+
+		if (button == CHANNEL_BUTTON.Next)
+		{
+			curEpState = EPISODE_STATE.Episode1;
+		}
+		else if (button == CHANNEL_BUTTON.Prev)
+		{
+			curEpState = EPISODE_STATE.Episode3;
+		}
+	}
+	/// <summary>
+	/// 次のリストの状態から、更新用にキャラごとにリストを作り分ける
+	/// </summary>
+	private void CategorizeObjectListFromChannel(ref List<GameObject> wholeList, ref List<GameObject>[] targetList)
+	{
+		// １つのエピソード目安の数を取得するため、エピソード群の定義した分割数（capasity）を見て、4で割った商を算出
+		var num = 0;
+		var c = 0;
+		var s = 0;
+		if (wholeList.Count == 0)
+		{
+			return;
+		}
+		var casapasity = wholeList.Count / 4;
+		foreach (var obj in wholeList)
+		{
+			if (num % casapasity == 0)
+			{
+				// sには、listを作る毎に切り替わるので、１つのリストの中ではsは変わらない
+				s = c;
+				targetList[c] = new List<GameObject>(casapasity);
+				c++;
+			}
+			targetList[s].Add(obj);
+			num++;
+		}
+	}
+	/// <summary>
+	/// カレントチャンネルに合わせて、エピソードの表示オブジェクトをアクティブにする
+	/// 常に３項目のオブジェクトしかない
+	/// </summary>
+	private void SetActiveEpisode(USER_SELCTED_CHARCTER currentChannel, CHANNEL_BUTTON button)
+	{
+		if (episodeWholeList.Count == 0)
+		{
+			return;
+		}
+
+		if (currentChannel != USER_SELCTED_CHARCTER.Default)
+		{ 
+			var c = (int)currentChannel;
+			var e = (int)curEpState;
+
+			for (var i = 0; i < 3; i++)
+			{
+				// 毎回全ての識別都市表示対象のオブジェクトを非アクティブ化
+				episodeChangeTargetList[c][i].SetActive(false);
+			}
+			switch (button)
+			{
+				case CHANNEL_BUTTON.Default:
+					episodeChangeTargetList[c][(int)curEpState].SetActive(true);
+					break;
+				case CHANNEL_BUTTON.Next:
+					episodeChangeTargetList[c][0].SetActive(true);
+					break;
+				case CHANNEL_BUTTON.Prev:
+					episodeChangeTargetList[c][2].SetActive(true);
+					break;
+				default:
+					break;
+			}
+		}
+	}
+	
+	private void SetActiveEpisodeButtons(USER_SELCTED_CHARCTER curChannel, CHANNEL_BUTTON button)
+	{
+		if ((activeButtonWholeList.Count == 0) || (inactiveButtonWholeList.Count == 0))
+		{
+			return;
+		}
+
+		if (curChannel != USER_SELCTED_CHARCTER.Default)
+		{ 
+			var c = (int)curChannel;
+			var e = (int)curEpState;
+			
+			for ( var i = 0; i < 3; i++)
+			{
+				// 毎回全ての識別都市表示対象のオブジェクトを非アクティブ化
+				inactiveButtonList[c][i].SetActive(true);
+				activeButtonList[c][i].SetActive(false);
+			}
+			
+			switch ( button )
+			{
+				case CHANNEL_BUTTON.Default:
+					activeButtonList[c][e].SetActive(true);
+					inactiveButtonList[c][e].SetActive(false);
+				break;
+				case CHANNEL_BUTTON.Next:
+					e = 0;
+					activeButtonList[c][e].SetActive(true);
+					inactiveButtonList[c][e].SetActive(false);
+				break;
+				case CHANNEL_BUTTON.Prev:
+					e = 2;
+					activeButtonList[c][e].SetActive(true);
+					inactiveButtonList[c][e].SetActive(false);
+				break;
+				default:
+				break;
+			}
+		}
+	}
+}

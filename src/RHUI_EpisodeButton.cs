@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Melmemex.Info;
+
+public class RHUI_EpisodeButton : MonoBehaviour
+{
+    public List<GameObject> episodeButtonList;
+
+    private void OpenEpisodeButton(object value)
+    {
+        EPISODE_STATE eposideState = (EPISODE_STATE)value;
+
+       SetDefalutEpisodeButtons();
+    }
+
+    public void SetDefalutEpisodeButtons()
+    {
+        foreach (GameObject g in episodeButtonList)
+        {
+            g.SetActive(false);
+        }
+
+        foreach (GameObject g in episodeButtonList)
+        {
+            g.SetActive(true);
+        }
+    }
+}

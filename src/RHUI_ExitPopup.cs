@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RHUI_ExitPopup : MonoBehaviour {
+
+    void ApplicationQuit()
+    {
+        Application.Quit();
+    }
+}

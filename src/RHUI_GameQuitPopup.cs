@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RHUI_GameQuitPopup : RHUI_Popup
+{
+    public override void OpenPopup(PopupType type, CallBackPopup act, bool isDequeue = false, object sender = null)
+    {
+        SetPopupInfo();
+
+        base.OpenPopup(type, act, isDequeue, sender);
+    }
+
+    private void SetPopupInfo()
+    {
+    }
+}

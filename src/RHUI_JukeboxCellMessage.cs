@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class RHUI_JukeboxCellMessage : MonoBehaviour
+{
+	static GameObject targetObj;
+	static RHUI_JukeBoxHandler jukeboxHandler ;
+	[HideInInspector]
+	public string musicID;
+
+	void Awake()
+	{
+		targetObj = null;
+	}
+	void Start()
+	{
+		if (targetObj != null)
+		{
+			return;
+		}
+		var obj = GameObject.Find("UIManager").transform.Find("D_JukeBoxMode");
+		targetObj = obj.gameObject;
+	}
+	
+	void OnClick()
+	{
+		var component = gameObject.GetComponent<RHUI_JukeboxCellInfo>();
+		component.ActiveHighlight();
+
+		object cell = gameObject;
+		targetObj.SendMessage("SetSelectCell", cell);
+	}
+
+}

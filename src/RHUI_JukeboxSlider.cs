@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RHUI_JukeboxSlider : MonoBehaviour
+{
+	public UISlider uiSlider;
+
+	// Call this function when the slider changes
+	void OnSliderChange()
+	{
+	}
+}

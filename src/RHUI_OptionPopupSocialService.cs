@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RHUI_OptionPopupSocialService : MonoBehaviour {
+    public List<GameObject> iOSButtonList;
+    public List<GameObject> androidButtonList;
+
+	// Use this for initialization
+    void OnEnable()
+    {
+        SetButtons();
+    }
+
+    void SetButtons()
+    {
+        SetAndroidSocialButtons(false);
+        SetIosScocialButtons(false);
+        SetAndroidSocialButtons(true);
+    }
+
+    void SetAndroidSocialButtons(bool enabled)
+    {
+        foreach(GameObject g in androidButtonList)
+        {
+            g.SetActive(enabled);
+        }
+    }
+
+    void SetIosScocialButtons(bool enabled)
+    {
+        foreach (GameObject g in iOSButtonList)
+        {
+            g.SetActive(enabled);
+        }
+    }
+
+    void OpenAchievement()
+    {
+    }
+
+    void OpenLeaderBoard()
+    {
+    }
+}

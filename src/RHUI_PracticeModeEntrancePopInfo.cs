@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RHUI_PracticeModeEntrancePopInfo : MonoBehaviour
+{
+    public RHUI_EntrancePopHandler entrancePopHandler;
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RHUI_RandomPlayHandler : MonoBehaviour
+{
+    public RHUI_RandomPlayHandler() {}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RHUI_RankingModeOpenPopup : RHUI_Popup
+{
+    // Use this for initialization
+    public override void OpenPopup(PopupType type, CallBackPopup act, bool isDequeue = false, object sender = null)
+    {
+        SetPopupInfo();
+
+        base.OpenPopup(type, act, isDequeue, sender);
+    }
+
+    private void SetPopupInfo()
+    {
+    }
+}

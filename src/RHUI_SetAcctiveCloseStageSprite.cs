@@ -1,0 +1,45 @@
+using UnityEngine;
+using RHUtil.Data;
+using Melmemex.Info;
+
+public class RHUI_SetAcctiveCloseStageSprite : MonoBehaviour
+{
+    private UISprite sprite;
+    public STAGE_STATE stage;
+    public bool isThisBossStage;
+
+    // Use this for initialization
+    void OnEnable()
+    {
+        sprite = gameObject.GetComponent<UISprite>();
+
+        if (sprite != null)
+        {
+            SetActiveCloseStageSprite();
+        }
+        else
+        {
+            Debug.Log("ERROR!!! UISprite is NULL");
+        }
+    }
+
+    private void SetActiveCloseStageSprite()
+    {
+        StageID stageID = new StageID((int)RHUI_ChannelInfo.CurrentChannel + 1, (int)RHUI_Episode.curEpState + 1, (int)stage + 1);
+
+        string songId = RHSMainManager.Instance.dataManager.stageHandler.stageInfoData[stageID].songIds[0];
+
+        bool isBossStage = RHSMainManager.Instance.dataManager.songHandler.songInfoData[songId].bossStage;
+
+        Melmemex.Info.STAGE_LOCK_STATE stagelockState = RHSMainManager.Instance.Info_State.GetStageLockState(stageID);
+
+        if (stagelockState == Melmemex.Info.STAGE_LOCK_STATE.Locked)
+        {
+            sprite.enabled = isBossStage == isThisBossStage;
+        }
+        else
+        {
+            sprite.enabled = false;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using Melmemex.Item;
+using Melmemex.Maincore;
+using Melmemex;
+using Melmemex.Maincore.Helpers;
+
+public class RHUI_SetActiveCheckMarkSprite : MonoBehaviour {
+	
+	UISprite disableCheckMark;
+	public ITEM_EFFECT_TYPE itemType;
+	RH_Inventory _inventoryHelper = null;
+	
+	private RH_Inventory InventoryHelper
+	{
+		get	{
+			if(_inventoryHelper == null)
+			{
+				_inventoryHelper = RH_S_MaincoreHelper.Instance.GetHelperComponent<RH_Inventory>();
+			}
+			return _inventoryHelper;
+		}
+	}
+	
+	// Use this for initialization
+	void OnEnable () {
+		disableCheckMark = gameObject.GetComponent<UISprite>();
+		
+		if(disableCheckMark != null) {
+			SetEnableICheckMark();
+		}
+		else {
+			Debug.Log("ERROR!!! UISprite is NULL");
+		}
+		
+	}
+	
+	private void SetEnableICheckMark()
+	{
+		RH_ItemElement curItemElement = new RH_ItemElement();
+	
+		
+		if(itemType != ITEM_EFFECT_TYPE.Default && InventoryHelper.itemInventoryDict.ContainsKey(itemType))
+		{
+			curItemElement = InventoryHelper.itemInventoryDict[itemType].itemElement;
+		}
+		
+		if(RHUI_UIManager.CurrentSceneState == UI_SCENE_STATE.TrackPlay) {
+			disableCheckMark.enabled = true;
+		}
+		else if(InventoryHelper.itemInventoryDict[itemType].count != 0) {
+			if(InventoryHelper.itemInventoryDict[itemType].equiped) {
+				disableCheckMark.enabled = false;
+			}
+			else {
+				disableCheckMark.enabled = true;
+			}
+		} else {
+			disableCheckMark.enabled = true;
+		}
+	} 
+}

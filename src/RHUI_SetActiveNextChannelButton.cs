@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class RHUI_SetActiveNextChannelButton : MonoBehaviour {
+	
+	private UISprite nextButton;
+	
+	void OnEnable()
+	{
+		nextButton = gameObject.GetComponent<UISprite>();
+		if(nextButton != null) {
+			SetActiveNextButton();
+		}
+		else {
+			Debug.Log ("ERROR!!!! UISprite is NULL!!!");	
+		}
+	}
+	
+	void SetActiveNextButton() {
+		if((int)RHUI_ChannelInfo.CurrentChannel + 1 == MELMEMEX_INFO.channelCount)
+		{
+			nextButton.enabled = false;
+			return;
+		}
+		Melmemex.Info.STAGE_LOCK_STATE temp = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
+		if(temp == Melmemex.Info.STAGE_LOCK_STATE.Unlocked_AND_NonCleared)
+		{
+			nextButton.enabled = true;
+		}
+		else {
+			nextButton.enabled = false;	
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class RHUI_SetActiveNextChannelButtonCollider : MonoBehaviour {
+	
+	private BoxCollider collider;
+	
+	void OnEnable()
+	{
+		collider = gameObject.GetComponent<BoxCollider>();
+		if(collider != null) {
+			SetActiveNextButtonCollider();
+		}
+		else {
+			Debug.Log ("ERROR!!!! UISprite is NULL!!!");	
+		}
+	}
+	
+	void SetActiveNextButtonCollider() {
+		if((int)RHUI_ChannelInfo.CurrentChannel + 1 == MELMEMEX_INFO.channelCount)
+		{
+			collider.enabled = false;
+			return;
+		}
+		Melmemex.Info.STAGE_LOCK_STATE temp = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
+		if(temp == Melmemex.Info.STAGE_LOCK_STATE.Unlocked_AND_NonCleared)
+		{
+			collider.enabled = true;
+		}
+		else {
+			collider.enabled = false;	
+		}
+	}
+}

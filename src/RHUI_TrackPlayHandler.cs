@@ -1,0 +1,8 @@
+/*
+ * A component with no members, so attaching it adds no behaviour.
+ */
+using UnityEngine;
+
+public class RHUI_TrackPlayHandler : MonoBehaviour
+{
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RHUI_WordBallonManager : MonoBehaviour 
+{
+	public static GameObject curWordBallon;
+
+	public List<GameObject> wordBallonList;
+	
+	private void ActiveWordBallon(object value)
+	{
+		NOTICE_MESSAGE wordBallonState = (NOTICE_MESSAGE)value;
+
+		foreach(GameObject bool_wordBallon in wordBallonList)
+		{
+			RHUI_WordBallonInfo wordBallon
+				= bool_wordBallon.GetComponent<RHUI_WordBallonInfo>();
+
+			if(wordBallon != null && wordBallon.wordBallonInfo == wordBallonState)
+			{
+				if(curWordBallon != null)
+				{
+					curWordBallon.SetActive(false);
+				}
+
+				bool_wordBallon.SetActive(true);
+				curWordBallon = bool_wordBallon;
+				return;
+			}
+		}
+	}
+	
+	public void InActiveWordBallon()
+	{
+		foreach(GameObject wordBallon in wordBallonList)
+		{
+			wordBallon.SetActive(false);
+		}
+	}
+}

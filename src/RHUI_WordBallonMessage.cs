@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class RHUI_WordBallonMessage : MonoBehaviour
+{
+	public USER_SELCTED_CHARCTER character;
+	public NOTICE_MESSAGE noticeMessage;
+	
+
+	public GameObject messageTarget;
+
+	private void OnClick()
+	{
+		bool isNotEnable = RHSMainManager.Instance.dataManager.GetEnableCharacter((CHARACTER)character);
+
+		if(!isNotEnable) 
+		{
+			object target = noticeMessage;
+
+			messageTarget.SendMessage("ActiveWordBallon", target);
+		}
+	}
+}

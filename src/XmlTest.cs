@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class XmlTest : MonoBehaviour
+{
+    void Start ()
+    {
+    }
+
+    void Update ()
+    {
+    }
+}
