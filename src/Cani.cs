@@ -14,7 +14,7 @@ public class Cani : RH_SubManager{
 
 	//게임 시작 하기 전 대사 진행용.
 	
-	public SequenceEvent InGameSequenceDelegate;
+	public SequenceEvent InGameSequenceDelegate = new SequenceEvent(OnInGameSequence);
 	public PlayMotion NoteDelegate = new PlayMotion(OnNote);
 	public PlayMotion InputDelegate = new PlayMotion(OnInput);
 	public PlayJudgeMotion JudgeDelegate = new PlayJudgeMotion(OnJudge);
@@ -64,6 +64,10 @@ public class Cani : RH_SubManager{
 	private static void OnSequence(SEQUENCE seq)
 	{
 
+	}
+
+	private static void OnInGameSequence(SEQUENCE seq)
+	{
 	}
 
 

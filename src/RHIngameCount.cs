@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-[RequireComponent (typeof(RHUI_ButtonSound))]
+[RequireComponent (typeof(RHUI_GUISound))]
 public class RHIngameCount : MonoBehaviour
 {
 	public TweenScale count3;

@@ -349,7 +349,7 @@ public class VolumeInfo
 }
 
 [Serializable]
-public class AchievementState
+public struct StageAchievementInfo
 {
     public bool earned;
     public bool shouldNotice;

@@ -91,10 +91,10 @@ public class RHPlyerInfoHandler
         playerInfo.AchievementInfo_Track = new Dictionary<string, TRACK_ACHIEVEMENT>();
         playerInfo.randomLevelBestScoreInfo = new Dictionary<LEVEL_OF_DIFFICULTY, List<int>>();
 
-        playerInfo.shouldNotice_Notice = new List<NoticeMessage>();
-        playerInfo.shouldNotice_ModeOpen = new List<ModeOpenMessages>();
+        playerInfo.shouldNotice_Notice = new List<NOTICE_MESSAGE>();
+        playerInfo.shouldNotice_ModeOpen = new List<NOTICE_MESSAGE>();
         playerInfo.shouldNoticeNew_Track = new List<EpisodeID>();
-        playerInfo.shouldNotice_Notice = new List<NoticeMessage>();
+        playerInfo.shouldNotice_Notice = new List<NOTICE_MESSAGE>();
         playerInfo.shouldNoticeNew_JukeBox = new List<EpisodeID>();
 
         playerInfo.volumeSettingInfo = new VolumeInfo { master = 1.0f, sfx = 1.0f };
@@ -117,8 +117,8 @@ public class RHPlyerInfoHandler
         public Dictionary<string, TRACK_ACHIEVEMENT> AchievementInfo_Track;
         public Dictionary<LEVEL_OF_DIFFICULTY, List<int>> randomLevelBestScoreInfo;
 
-        public List<ModeOpenMessages> shouldNotice_ModeOpen;
-        public List<NoticeMessage> shouldNotice_Notice;
+        public List<NOTICE_MESSAGE> shouldNotice_ModeOpen;
+        public List<NOTICE_MESSAGE> shouldNotice_Notice;
         public List<EpisodeID> shouldNoticeNew_Track;
         public List<EpisodeID> shouldNoticeNew_Random;
         public List<EpisodeID> shouldNoticeNew_JukeBox;

@@ -308,7 +308,7 @@ public class RHSMainManager
 
     public ACTIVE_BUTTON GetGameModeActive(UI_SCENE_STATE sceneState)
     {
-        return dataManager.GetModeEnabled(sceneState) ? ACTIVE_BUTTON.ACTIVE : ACTIVE_BUTTON.DISABLED;
+        return dataManager.GetModeEnabled(sceneState) ? ACTIVE_BUTTON.Active : ACTIVE_BUTTON.InActive;
     }
 
     /// <summary>

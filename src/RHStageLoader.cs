@@ -15,12 +15,6 @@ public class RHStageLoader : MonoBehaviour
 {
 	private RHSMainManager		mainMgr;
 	
-	private enum LOAD_STATES
-	{
-		LoadStart = 0,
-		LoadFinished
-	}
-	
 	void Awake()
 	{
 		// Cached in Awake so that Start, which runs later, can read selectedStageInfo.

@@ -31,7 +31,7 @@ public class RHUI_CharacterSelect : MonoBehaviour
 		if (RHUI_UIManager.CurrentSceneState == UI_SCENE_STATE.TrackPlay)
 		{
 			// プラクティスモードの場合、選択キャラを記憶する
-			RHUI_UIData.Instance.SaveRandomPlay( RHUI_PracticeCharacterSelectInfo.CurCharacter );
+			RHUI_UIData.Instance.SaveTrackPlay( RHUI_PracticeCharacterSelectInfo.CurCharacter );
 		}
 		else if (RHUI_UIManager.CurrentSceneState == UI_SCENE_STATE.RandomPlay)
 		{

@@ -13,7 +13,7 @@ public class RHUI_OpenEntrancePopMessageFromStoryMode : MonoBehaviour
 	{
         Melmemex.Info.STAGE_LOCK_STATE stagelockState = RHSMainManager.Instance.Info_State.GetStageLockState((int)RHUI_ChannelInfo.CurrentChannel + 1, (int)RHUI_Episode.curEpState + 1, (int)stage + 1);
 
-        if (stagelockState != Melmemex.Info.STAGE_LOCK_STATE.UnLock)
+        if (stagelockState != Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
             return;
 
         if (messageTarget != null)

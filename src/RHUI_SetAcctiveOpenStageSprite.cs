@@ -34,7 +34,7 @@ public class RHUI_SetAcctiveOpenStageSprite : MonoBehaviour
 
         Melmemex.Info.STAGE_LOCK_STATE stagelockState = RHSMainManager.Instance.Info_State.GetStageLockState(stageID);
 
-        if (stagelockState == Melmemex.Info.STAGE_LOCK_STATE.UnLock || stagelockState == Melmemex.Info.STAGE_LOCK_STATE.CouldBeUnlocked)
+        if (stagelockState == Melmemex.Info.STAGE_LOCK_STATE.Unlocked || stagelockState == Melmemex.Info.STAGE_LOCK_STATE.CouldBeUnlocked)
         {
             sprite.enabled = isBossStage == isThisBossStage;
         }

@@ -22,7 +22,7 @@ public class RHUI_SetActiveNextChannelButtonCollider : MonoBehaviour {
 			return;
 		}
 		Melmemex.Info.STAGE_LOCK_STATE temp = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
-		if(temp == Melmemex.Info.STAGE_LOCK_STATE.Unlocked_AND_NonCleared)
+		if(temp == Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
 		{
 			collider.enabled = true;
 		}

@@ -36,7 +36,7 @@ public class RHUI_SetActiveStageButton : MonoBehaviour
     {
         Melmemex.Info.STAGE_LOCK_STATE stagelockState = RHSMainManager.Instance.Info_State.GetStageLockState((int)RHUI_ChannelInfo.CurrentChannel + 1,(int)RHUI_Episode.curEpState + 1, (int)stage + 1);
         
-        if ((stagelockState == Melmemex.Info.STAGE_LOCK_STATE.UnLock) || (stagelockState == Melmemex.Info.STAGE_LOCK_STATE.CouldBeUnlocked))
+        if ((stagelockState == Melmemex.Info.STAGE_LOCK_STATE.Unlocked) || (stagelockState == Melmemex.Info.STAGE_LOCK_STATE.CouldBeUnlocked))
         {
             boxCollider.enabled = true;
         }

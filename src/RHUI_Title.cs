@@ -94,7 +94,7 @@ public class RHUI_Title : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape)
             && RHSMainManager.Instance.popupWindowMananger.IsEnableToProcessPopup == true)
         {
-            PopupWindowContentsInfo info = new PopupWindowContentsInfo();
+            Melmemex.UI.PopupWindowContentsInfo info = new Melmemex.UI.PopupWindowContentsInfo();
             info.message = RHSMainManager.Instance.dataManager.stringHandler.GetQuestionMessage(QUESTION_MESSAGE_TYPE.quitPlay); 
             info.callBackFunc = OnExitWindowCLosed;
             

@@ -221,9 +221,9 @@ public class RHUI_UIManager : MonoBehaviour
 
         // Plays are counted toward interstitials only while GetStageLockState(1, 3, 1) reports
         // UNLOCK; before that the counter stays unchanged.
-        STAGE_LOCK_STATE state = RHSMainManager.Instance.Info_State.GetStageLockState(1, 3, 1);
+        Melmemex.Info.STAGE_LOCK_STATE state = RHSMainManager.Instance.Info_State.GetStageLockState(1, 3, 1);
 
-        if (state == STAGE_LOCK_STATE.UNLOCK)
+        if (state == Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
             admob.playCounter.PlayCount++;
 
 		if(CurrentSceneState == UI_SCENE_STATE.Episode)
@@ -282,8 +282,8 @@ public class RHUI_UIManager : MonoBehaviour
         }
 
         AdMobManager admob = RHSMainManager.Instance.maincoreHelper.GetHelperComponent<AdMobManager>();
-        STAGE_LOCK_STATE state = RHSMainManager.Instance.Info_State.GetStageLockState(1, 3, 1);
-        if (state == STAGE_LOCK_STATE.UNLOCK)
+        Melmemex.Info.STAGE_LOCK_STATE state = RHSMainManager.Instance.Info_State.GetStageLockState(1, 3, 1);
+        if (state == Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
         {
             // Past 25 counted plays no interstitials are shown; at counts 5, 10, 15 and 20 one is
             // shown. For example, the result of the fifth counted play shows an ad, and the sixth

@@ -44,7 +44,7 @@ public class RH_TitleMelmeMexStation : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape)
             && RHSMainManager.Instance.popupWindowMananger.IsEnableToProcessPopup == true)
         {
-            PopupWindowContentsInfo info = new PopupWindowContentsInfo();
+            Melmemex.UI.PopupWindowContentsInfo info = new Melmemex.UI.PopupWindowContentsInfo();
             info.type = Melmemex.UI.PopupWindowType.GameQuit;
             info.callBackFunc = OnExitWindowCLosed;
             RHSMainManager.Instance.popupWindowMananger.Enqueue(info, Melmemex.UI.PopupWindowQueueType.Immediatly);

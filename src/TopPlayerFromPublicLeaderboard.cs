@@ -8,8 +8,8 @@ public class TopPlayerFromPublicLeaderboard
 	public string name;
 	public string iconImgURL;
 
-	public TopPlayerFromPublicLeaderboard(string id, string rank, 
-	string score, string name, string iconImgURL)
+	public TopPlayerFromPublicLeaderboard(string id = "0", string rank = "0", 
+	string score = "0", string name = "Not Found", string iconImgURL = "url")
 	{
 		this.id = id;
 		this.rank = rank;

@@ -386,34 +386,3 @@ public class VL_GooglePlayGameService : IRH_Saveable
 	}
 	#endregion
 }
-
-public class TopPlayerFromPublicLeaderboard
-{
-	public TopPlayerFromPublicLeaderboard(string _id = "0", 
-						  string _rank = "0", 
-						  string _score = "0", 
-						  string _name = "Not Found",
-						  string _url = "url")
-	{
-		id 			= _id;
-		rank		= _rank;		
-		score 		= _score;		
-		name 		= _name;		
-		iconImgURL 	= _url;
-	}
-
-	public TopPlayerFromPublicLeaderboard(TopPlayerFromPublicLeaderboard targetPlayer)
-	{
-		id 			= targetPlayer.id;
-		rank		= targetPlayer.rank;
-		score 		= targetPlayer.score;	
-		name 		= targetPlayer.name;
-		iconImgURL 	= targetPlayer.iconImgURL;
-	}
-	
-	public string id;
-	public string rank;
-	public string score;		
-	public string name;
-	public string iconImgURL;
-}

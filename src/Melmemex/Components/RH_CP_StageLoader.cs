@@ -15,12 +15,6 @@ namespace Melmemex.Components
     {
         private RHSMainManager	mainMgr;
 
-        private enum LOAD_STATES
-        {
-            LoadStart = 0,
-            LoadFinished
-        }
-
         void Awake()
         {
             // Cached in Awake so that Start can read selectedStageInfo.

@@ -45,7 +45,7 @@ public class RH_Info_StateInfo
 		STAGE_LOCK_STATE resultState = STAGE_LOCK_STATE.Locked;
 		// A channel is Unlocked if it is in the enabled channel list or its first stage (episode
 		// 1, stage 1) is in the enabled stage list; otherwise it stays Locked.
-		StageID targetStageID = Melmemex.RHUtil.Data.RHData.GetID(channelID, 1, 1);
+		StageID targetStageID = RHUtil.Data.RHData.GetID(channelID, 1, 1);
 		
 		if(mainMgr.dataManager.playerData.playerInformation.enableChannelList.Contains(channelID) ||
 			mainMgr.dataManager.playerData.playerInformation.enableStageList.Contains(targetStageID))
@@ -91,7 +91,7 @@ public class RH_Info_StateInfo
 	
 	public STAGE_LOCK_STATE GetStageLockState(int channel, int episode, int stage)
 	{
-		StageID stageID = Melmemex.RHUtil.Data.RHData.GetID(channel, episode, stage);
+		StageID stageID = RHUtil.Data.RHData.GetID(channel, episode, stage);
 		
 		return  GetStageLockState(stageID);
 	}

@@ -233,12 +233,12 @@ namespace Melmemex.Maincore.Helpers
                 message = RHSMainManager.Instance.dataManager.stringHandler.GetQuestionMessage(QUESTION_MESSAGE_TYPE.notEnough_coin),
                 callBackFunc = OnNotEnoughCoinPopupClosed
             };
-            Singleton<RH_S_MaincoreHelper>.Instance.GetHelperComponent<RH_PopupWindowHelper>().Enqueue(popupWindowParam);
+            Singleton<RH_S_MaincoreHelper>.Instance.GetHelperComponent<RH_PopupWindowHelper>().Enqueue(popupWindowParam, PopupWindowQueueType.Immediatly);
         }
 
         void OnNotEnoughCoinPopupClosed(PopupWindowResult result)
         {
-            if (result == PopupWindowResult.OK)
+            if (result == PopupWindowResult.Ok)
             {
                 RHUI_CashShopManager cashShopManager = FindObjectOfType<RHUI_CashShopManager>();
                 if (cashShopManager != null)

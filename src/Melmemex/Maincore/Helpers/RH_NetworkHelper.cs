@@ -150,7 +150,7 @@ namespace Melmemex.Maincore.Helpers
                 {
                     switch (result)
                     {
-                        case PopupWindowResult.OK:
+                        case PopupWindowResult.Ok:
                             isPopupclosed = true;
                             if(popupResult != null)
                             {

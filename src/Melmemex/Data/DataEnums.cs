@@ -1,0 +1,12 @@
+/*
+ * The Google gifting pages the lobby opens.
+ */
+namespace Melmemex.Data
+{
+    public enum GOOGLE_GIFTING_TYPE
+    {
+        Gift,
+        Wish,
+        Inbox,
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * The phases of an asset download.
+ */
+namespace Melmemex.Network
+{
+    public enum DOWNLOAD_STATE
+    {
+        ProcessingPreTasks,
+        WaitForConnect,
+        Downloading,
+        Complete,
+        Error,
+    }
+}
