@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal enum Wait { None, NextFrame, Seconds, EndOfFrame, Fixed, Instruction }
+        internal enum Wait { None, NextFrame, Seconds, Instruction }
 
         class InvokeEntry
         {
@@ -432,7 +432,7 @@ namespace UnityEngine
                 return null;
             if (owner.owner == null || !owner.owner.inScene || !owner.owner.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             Coroutine co = new Coroutine();
@@ -508,10 +508,6 @@ namespace UnityEngine
                     co.wait = Wait.Seconds;
                     co.resumeAt = time + ((WaitForSeconds)y).seconds;
                 }
-                else if (y is WaitForEndOfFrame)
-                    co.wait = Wait.EndOfFrame;
-                else if (y is WaitForFixedUpdate)
-                    co.wait = Wait.Fixed;
                 else if (y is YieldInstruction)
                 {
                     co.wait = Wait.Instruction;
@@ -532,19 +528,14 @@ namespace UnityEngine
                     Resume(waiting);
         }
 
-        static void RunCoroutines(Wait phase)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in coroutines.ToArray())
             {
-                if (co.finished || (co.waitFrame >= frame && phase != Wait.EndOfFrame))
+                if (co.finished || co.waitFrame >= frame)
                     continue;
-                bool ready;
-                if (phase == Wait.EndOfFrame || phase == Wait.Fixed)
-                    ready = co.wait == phase;
-                else
-                    ready = co.wait == Wait.NextFrame || (co.wait == Wait.Seconds && time >= co.resumeAt - 1e-9)
-                        || (co.wait == Wait.Instruction && !co.waitOn.KeepWaiting);
-                if (ready)
+                if (co.wait == Wait.NextFrame || (co.wait == Wait.Seconds && time >= co.resumeAt - 1e-9)
+                    || (co.wait == Wait.Instruction && !co.waitOn.KeepWaiting))
                     Resume(co);
             }
         }
@@ -625,13 +616,11 @@ namespace UnityEngine
             Input.BeginFrame();
             RunStarts();
             RunMessage("FixedUpdate");
-            RunCoroutines(Wait.Fixed);
             RunMessage("Update");
-            RunCoroutines(Wait.NextFrame);
+            RunCoroutines();
             RunInvokes();
             RunMessage("LateUpdate");
             RunMessage("OnGUI");
-            RunCoroutines(Wait.EndOfFrame);
             RunDestroyQueue();
             foreach (AsyncOperation op in endOfFrameOps)
                 op.done = true;

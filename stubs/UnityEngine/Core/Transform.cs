@@ -17,13 +17,11 @@ namespace UnityEngine
         public Vector3 position
         {
             get { return localPosition; }
-            set { localPosition = value; }
         }
 
         public Quaternion rotation
         {
             get { return localRotation; }
-            set { localRotation = value; }
         }
 
         public Vector3 localEulerAngles

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.YieldInstruction, WaitFor*, Coroutine and AsyncOperation (Unity 4 API); see README.md.
+// Stand-in for UnityEngine.YieldInstruction, WaitForSeconds, Coroutine and AsyncOperation (Unity 4 API); see README.md.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -20,14 +20,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
     }
 
     public sealed class Coroutine : YieldInstruction

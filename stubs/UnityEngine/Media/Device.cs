@@ -15,14 +15,44 @@ namespace UnityEngine
         }
     }
 
-    // There is no Java VM off the device: construction works, calls do nothing and answer default.
+    // There is no Java VM here. A Java class that has a device-side stand-in (a C# class whose full name is the
+    // Java class name, under stubs/Plugins/Android/) answers through it by reflection; any other constructs and
+    // answers default, as the engine does off the device.
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        readonly Type type;
+        readonly object target;
 
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                type = type ?? a.GetType(className);
+            if (type != null && !(this is AndroidJavaClass))
+                target = Activator.CreateInstance(type, args);
+        }
+
+        internal AndroidJavaObject(object target) { this.target = target; type = target.GetType(); }
+
+        object Invoke(string methodName, object[] args)
+        {
+            System.Reflection.MethodInfo m = type == null ? null : type.GetMethod(methodName);
+            return m == null ? null : m.Invoke(m.IsStatic ? null : target, args);
+        }
+
+        static T As<T>(object value)
+        {
+            if (value != null && typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject(value);
+            return value == null ? default(T) : (T)value;
+        }
+
+        public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { return As<T>(Invoke(methodName, args)); }
+        public T GetStatic<T>(string fieldName)
+        {
+            System.Reflection.PropertyInfo p = type == null ? null : type.GetProperty(fieldName);
+            return As<T>(p == null ? null : p.GetValue(null));
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
