@@ -21,8 +21,7 @@ public class RH_TitleMelmeMexStation : MonoBehaviour
     {                
 		
 		if( mainMgr == null ) mainMgr = RHSMainManager.Instance;
-		// Yields one frame per pass for as long as isInitialized is true.
-		while( mainMgr.isInitialized )
+		while( mainMgr.isInitialized == false )
       {
         yield return null;
       }

@@ -44,10 +44,10 @@ namespace Melmemex.UI
             }
 
             // 네트워크 체크 및 로그인 정보 받아오기
-            yield return mainMgr.networkHelper.GetconnectivityAsync(null);
+            yield return StartCoroutine(CheckNetwork());
             mainMgr.Info_System.IsNetworkEnable = networkEnable;
             yield return StartCoroutine(LoginAndVersionCheck());
-            yield return GetAssetBundleVersionJsonFromServer();
+            yield return StartCoroutine(GetAssetBundleVersionJsonFromServer());
 
             if (assetHelper.isNeedToUpdate == true)
             {

@@ -35,6 +35,8 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
+            while (exception is System.Reflection.TargetInvocationException && exception.InnerException != null)
+                exception = exception.InnerException;
             string trace = exception.StackTrace ?? "";
             int end = trace.IndexOf('\n');
             Write("Exception: " + exception.GetType().Name + ": " + exception.Message + " " + (end < 0 ? trace : trace.Substring(0, end)).Trim());

@@ -150,7 +150,8 @@ namespace UnityEngine
             }
             if (e.ValueKind == JsonValueKind.Array)
                 return Numbers(e, t);
-            object o = Activator.CreateInstance(t, true);
+            object o = t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
             SetFields(o, e, prefab);
             return o;
         }

@@ -1,0 +1,53 @@
+// Job 1: the boot, logo → intro → title → first loading → lobby, with the server stand-in answering.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using JsonFx.Json;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+    [Fact]
+    public void BootUploadsTheLocalDataWhenTheServerHasNone()
+    {
+        StartServer();
+        List<MAIN_STATE> states = new List<MAIN_STATE>();
+        RHSMainManager.Instance.onMainStateChanged += states.Add;
+
+        Assert.True(Scenes.Boot(60 * 60));
+
+        Assert.Equal("Lobby_Renewal", EngineHost.LoadedLevelName);
+        Assert.Contains(MAIN_STATE.TITLE, states);
+        Assert.True(RHSMainManager.Instance.saveLoadHelper.netSaveChecked);
+        Dictionary<string, string> upload = server.Saves[SystemInfo.deviceUniqueIdentifier];
+        Assert.Equal(RHSMainManager.Instance.inventoryHelper.GetPostMsg()["coin"], JsonReader.Deserialize<Dictionary<string, string>>(upload["inventory"])["coin"]);
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
+    public void BootFetchesTheServersDataOnAFreshDevice()
+    {
+        StartServer();
+        Assert.True(Scenes.Boot(60 * 60));
+        Dictionary<string, string> inventory = RHSMainManager.Instance.inventoryHelper.GetPostMsg();
+        inventory["coin"] = "4321";
+        Post("{\"userID\":\"" + SystemInfo.deviceUniqueIdentifier + "\",\"Behaviour\":\"SaveInventoryData\",\"inventory\":" + JsonWriter.Serialize(JsonWriter.Serialize(inventory)) + "}");
+
+        Environment.SetEnvironmentVariable("RH_PERSISTENT_DATA_PATH", Path.Combine(dataPath, "fresh"));
+        Restart();
+        Assert.True(Scenes.Boot(60 * 60));
+
+        Assert.Equal("4321", RHSMainManager.Instance.inventoryHelper.GetPostMsg()["coin"]);
+    }
+
+    void Post(string json)
+    {
+        using (HttpClient client = new HttpClient())
+        {
+            client.PostAsync("http://" + server.Address + "/", new StringContent(json, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+        }
+    }
+}
