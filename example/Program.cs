@@ -53,6 +53,39 @@ public static class Scenes
             case "FirstLoading":
                 new GameObject("FirstLoading").AddComponent<RH_CP_FIrstLoading>();
                 break;
+            case "Lobby_Renewal":
+                // The lobby's driver with its mode panels (indexed by UI_SCENE_STATE), result screens
+                // (story, practice, ranking) and service buttons, all hidden until the driver shows one.
+                GameObject lobby = new GameObject("UIManager");
+                lobby.SetActive(false);
+                RHUI_UIManager ui = lobby.AddComponent<RHUI_UIManager>();
+                ui.sceneHandler = lobby.AddComponent<RHUI_UISceneHandler>();
+                ui.sceneHandler.gameModeList = new System.Collections.Generic.List<GameObject>();
+                ui.resultHandler = lobby.AddComponent<RHUI_ResultHandler>();
+                ui.resultHandler.resultScreenList = new System.Collections.Generic.List<GameObject>();
+                ui.systemServiceButtons = lobby.AddComponent<RHUI_SystemServicesButtons>();
+                string[] parts = { "Episode", "TrackPlay", "RandomPlay", "ModeSelect",
+                    "StoryResult", "TrackPlayResult", "RandomPlayResult", "SystemServicesButtons" };
+                foreach (string part in parts)
+                {
+                    GameObject child = new GameObject(part);
+                    child.SetActive(false);
+                    child.transform.parent = lobby.transform;
+                    if (ui.sceneHandler.gameModeList.Count < 4)
+                    {
+                        ui.sceneHandler.gameModeList.Add(child);
+                    }
+                    else if (ui.resultHandler.resultScreenList.Count < 3)
+                    {
+                        ui.resultHandler.resultScreenList.Add(child);
+                    }
+                    else
+                    {
+                        ui.systemServiceButtons.systemServicesButtons = child;
+                    }
+                }
+                lobby.SetActive(true);
+                break;
         }
     }
 

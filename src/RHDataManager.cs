@@ -527,11 +527,7 @@ public class RHDataManager {
 	/// <param name="clear"></param>
 	public void RandomCleared(LEVEL_OF_DIFFICULTY level,int score , CHARACTER character , bool clear) {
 		
-		if (!playerData.playerInformation.randomLevelBestScoreInfo.ContainsKey(level)) {
-			playerData.playerInformation.randomLevelBestScoreInfo[level] = new List<BestScoreInfo>();
-		}
-		
-		List<BestScoreInfo> scoreList = playerData.playerInformation.randomLevelBestScoreInfo [level];
+		List<BestScoreInfo> scoreList = GetRandomBestScores(level);
 		scoreList.Add(new BestScoreInfo()
 					  {
 						  score=score,
@@ -665,6 +661,9 @@ public class RHDataManager {
 		UpdateStageState(id);
 		UpdateReward_Character(id);
 		UpdateTutorialState(id);
+		UpdateModeState(id);
+		UnlockRandomLevel(id);
+		CheckReview(id);
 		SetLastPlayedStage(id);
 		UpdateReward_AllStar(id);
 		UpdateReward_AllStageClear();
@@ -820,7 +819,7 @@ public class RHDataManager {
 	/// </summary>
 	/// <param name="stageID"></param>
 	protected void UnlockRandomLevel(StageID stageID) {
-		if (IsSameStage(stageID, RHData.GetID(3, 3, 5)) && !playerData.playerInformation.noticeMessageNoticed.Contains(NOTICE_MESSAGE.rankingModeOpened)) {
+		if (IsSameStage(stageID, RHData.GetID(3, 3, 5)) && !playerData.playerInformation.enableRandomLevel.Contains(LEVEL_OF_DIFFICULTY.Shuffle)) {
 			playerData.playerInformation.enableRandomLevel.Add(LEVEL_OF_DIFFICULTY.Hard);
 			playerData.playerInformation.enableRandomLevel.Add(LEVEL_OF_DIFFICULTY.Shuffle);
 			playerData.playerInformation.shouldNotice_Notice.Add(NOTICE_MESSAGE.rankingModeOpened);

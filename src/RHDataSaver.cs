@@ -16,8 +16,8 @@ public class RHDataSaver : MonoBehaviour
 
 	void OnApplicationQuit()
 	{
-		RHSMainManager.Instance.dataManager.SaveData ();
         RHSMainManager.Instance.dataManager.SetVolumeInfo(RHUI_MasterVolume.volume, RHUI_SFXVolume.volume);
         RHSMainManager.Instance.SetSyncInfo(RHUI_Sync.nowStep);
+		RHSMainManager.Instance.dataManager.SaveData ();
 	}
 }

@@ -110,7 +110,7 @@ public class RHGameManager : RH_SubManager {
 	}
 
 	private int getMusicPattern(int inputNoteNum) {
-		if(noteMgr.musicNote.Length > inputNoteNum) {
+		if(inputNoteNum >= 0 && noteMgr.musicNote.Length > inputNoteNum) {
 			return noteMgr.musicNote[inputNoteNum].pattern;
 		}
 		return 0;
@@ -254,10 +254,11 @@ public class RHGameManager : RH_SubManager {
 				
 				if (noteElement.hitTime > getMusicTime()) {
 					yield return new WaitForSeconds(noteElement.hitTime - getMusicTime());
-					if(logicMgr.HP > 0) {
-						StartCoroutine(TestHit(noteElement.hitTime));
-					}
 				}
+				if(logicMgr.HP > 0) {
+					StartCoroutine(TestHit(noteElement.hitTime));
+				}
+				yield return null;
 			}
 		}
 	}

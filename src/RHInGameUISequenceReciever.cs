@@ -9,7 +9,7 @@ public class RHInGameUISequenceReciever : MonoBehaviour
 	{
 		if(aniMgr == null)
 		{
-			aniMgr = GameObject.FindWithTag("AniManager").GetComponent<Cani>();
+			aniMgr = GameObject.FindWithTag("AnimationManager").GetComponent<Cani>();
 		}
 	}
 	

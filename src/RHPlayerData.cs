@@ -41,6 +41,7 @@ public class RHPlayerData : IRH_Saveable
     public RHPlayerData()
     {
         InitializePlayerInfo();
+        Load();
     }
 
     public RHPlayerData(bool resetData)
@@ -65,11 +66,17 @@ public class RHPlayerData : IRH_Saveable
 
     public void Save()
     {
+        RHSMainManager.Instance.saveLoadHelper.Save(this);
     }
 
 
     public void Load()
     {
+        Dictionary<string, string> dict = RHUtil.IO.RHDataIO.LoadData<Dictionary<string, string>>(Melmemex.Maincore.Helpers.RH_UserInfo.UserID + PlayerPrefsKey);
+        if (dict != null)
+        {
+            SetValue(dict);
+        }
     }
 
     #endregion Save_Load

@@ -388,6 +388,9 @@ public class RHSMainManager
             if (popupWindowMananger == null)
                 this.popupWindowMananger = maincoreHelper.AddHelper<RH_PopupWindowHelper>();
 
+            if (popupManager == null)
+                this.popupManager = maincoreHelper.AddHelper<RHUI_PopupManager>();
+
             if (purchaseHelper == null)
                 this.purchaseHelper = maincoreHelper.AddHelper<RH_PurchaseHelper>();
 
@@ -432,7 +435,7 @@ public class RHSMainManager
 
         List<SongInfo> list = new List<SongInfo>();
 
-        foreach (string songID in dataManager.randomHandler.GetRandomSongIds(LEVEL_OF_DIFFICULTY.Shuffle))
+        foreach (string songID in dataManager.randomHandler.GetRandomSongIds(difficulty))
         {
             list.Add(dataManager.songHandler.songInfoData[songID]);
         }

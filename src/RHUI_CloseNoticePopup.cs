@@ -9,8 +9,6 @@ public class RHUI_CloseNoticePopup : MonoBehaviour {
     {
         if (closePopup != null)
         {
-            this.StartCoroutine("NextPopup");
-
             foreach (GameObject obj in closePopup)
             {
                 obj.SetActive(false);

@@ -383,7 +383,7 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 	private void ActiveLastPlayedMusicCell()
 	{
 		// ストアされてる曲ID をとる（ なかったら初期値を使う）
-		var last = playingMusciID;
+		var last = RHUI_UIData.Instance.jukeboxLastSelectedMusic;
 
 		if (last == string.Empty)
 		{

@@ -28,6 +28,7 @@ public class RHUI_UIData
 
 	private RHUI_UIData()
 	{
+		LoadFromFile();
 	}
 
 	public static RHUI_UIData Instance

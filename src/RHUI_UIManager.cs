@@ -285,8 +285,8 @@ public class RHUI_UIManager : MonoBehaviour
         Melmemex.Info.STAGE_LOCK_STATE state = RHSMainManager.Instance.Info_State.GetStageLockState(1, 3, 1);
         if (state == Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
         {
-            // Past 25 counted plays no interstitials are shown; at counts 5, 10, 15 and 20 one is
-            // shown. For example, the result of the fifth counted play shows an ad, and the sixth
+            // Past 25 counted plays no interstitials are shown; at counts 5, 10, 15, 20 and 25 one
+            // is shown. For example, the result of the fifth counted play shows an ad, and the sixth
             // goes straight back to the lobby.
             if (admob.playCounter.PlayCount > 25)
             {
@@ -295,7 +295,7 @@ public class RHUI_UIManager : MonoBehaviour
             }
             else
             {
-                if (admob.playCounter.PlayCount == 5 || admob.playCounter.PlayCount == 10 || admob.playCounter.PlayCount == 15 || admob.playCounter.PlayCount == 20 || admob.playCounter.PlayCount == 5)
+                if (admob.playCounter.PlayCount == 5 || admob.playCounter.PlayCount == 10 || admob.playCounter.PlayCount == 15 || admob.playCounter.PlayCount == 20 || admob.playCounter.PlayCount == 25)
                 {
                     resultHandler.ActiveResultScreen(CurrentSceneState, false); // result off
                     // The lobby is not re-entered here; Update does that once the ad manager

@@ -28,7 +28,7 @@ public class RHUSequenceManager : RHUSequencerObject {
 	
 	private int								prevIDleIndex;
 	
-	void Start() {
+	protected new void Start() {
 		base.Start();
 		
 		switch(mainMgr.selectedStageInfo.background) {

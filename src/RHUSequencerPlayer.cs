@@ -16,7 +16,7 @@ public class RHUSequencerPlayer : RHUSequencerObject
     protected RHSMainManager mainMgr = RHSMainManager.Instance;
     
     // 캐릭터 플레이어 생성
-    void Start ()
+    protected new void Start ()
     {
         base.Start();
         switch (mainMgr.selectedStageInfo.background)

@@ -16,6 +16,5 @@ public class RH_BurnningHeart : RHUSequenceManager {
 			transform.parent = ManagerPointPoint;
 			introAni = null;
 		}
-		RegisterDelegates();
 	}
 }

@@ -106,7 +106,11 @@ public class RH_CashpurchaseElement : RH_PurchaseElement
                 }
 
                 //Enable Channels
-                GameObject.FindObjectOfType<RHUI_ChannelButtonManager>().SetRefreshChannelButtons();
+                RHUI_ChannelButtonManager channelButtonManager = GameObject.FindObjectOfType<RHUI_ChannelButtonManager>();
+                if (channelButtonManager != null)
+                {
+                    channelButtonManager.SetRefreshChannelButtons();
+                }
 
                 break;                
         }

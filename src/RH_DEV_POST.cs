@@ -132,10 +132,9 @@ public class RH_DEV_POST : MonoBehaviour
     }
 
     /// <summary>
-    /// Splits the reply into records on '#' and each record into key and value on '^', dropping
-    /// empty pieces, so "coin^10#lp^5#" yields {coin: "10", lp: "5"}. Every record must contain
-    /// both a key and a value, since tmp[1] is read unconditionally, and a repeated key keeps its
-    /// last value.
+    /// Splits the reply into records on '#', dropping empty records, and each record into key and
+    /// value on '^', so "coin^10#lp^5#goodLuckType^#" yields {coin: "10", lp: "5", goodLuckType: ""}.
+    /// A repeated key keeps its last value.
     /// </summary>
     public Dictionary<string, string> NetworkResultParse(string resultStr)
     {
@@ -146,7 +145,7 @@ public class RH_DEV_POST : MonoBehaviour
         var rStr = resultStr.Split(deli1, System.StringSplitOptions.RemoveEmptyEntries);
         foreach (string tmpStr in rStr)
         {
-            var tmp = tmpStr.Split(deli2, System.StringSplitOptions.RemoveEmptyEntries);
+            var tmp = tmpStr.Split(deli2, System.StringSplitOptions.None);
 
             retDict[tmp[0]] = tmp[1];
         }

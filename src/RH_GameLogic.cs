@@ -272,7 +272,8 @@ public class RH_GameLogic : RH_SubManager
     {
         CollectStageResult(true);
 
-        UpdateRandomScores(false);
+        if (MainMgr.selectedStageInfo.sceneState == UI_SCENE_STATE.RandomPlay)
+            UpdateRandomScores(false);
     }
 
     // 스테이지 클리어 (트랙 / 에피 / 랜덤)
@@ -636,7 +637,12 @@ public class RH_GameLogic : RH_SubManager
 
     public void OnCoinBoxPicked()
     {
-        coin += GetBoxCoinValue();
+        int value = GetBoxCoinValue();
+        coin += value;
+        if (CoinBoxEvent != null)
+        {
+            CoinBoxEvent(value);
+        }
     }
     #endregion
 

@@ -20,6 +20,5 @@ public class RH_Wayne : RHUSequencerPlayer {
 		        break;
 		    }
 		}
-		RegisterDelegate();
 	}
 }

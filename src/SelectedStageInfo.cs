@@ -26,6 +26,6 @@ public class SelectedStageInfo
     // Practice (track) mode
     public TrackPlayInfo trackPlayInfo;
 
-    // Ranking (random) mode
-    public LEVEL_OF_DIFFICULTY randomLevel;
+    // Ranking (random) mode: Shuffle, the only level the lobby starts, until a play sets it
+    public LEVEL_OF_DIFFICULTY randomLevel = LEVEL_OF_DIFFICULTY.Shuffle;
 }

@@ -343,6 +343,7 @@ public class VL_GooglePlayGameService : IRH_Saveable
 				topPlayerLocalList.Add(tmpTopPlayer);
 			}
 			
+			isGPGSListLoadSuccess = true;
 			return true;
 		}
 	}	

@@ -1,6 +1,7 @@
 // Base of the tests: a fresh engine stand-in, game and data folder for each test, the repository's Resources/,
 // and the game's server stand-in on this machine.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -13,6 +14,8 @@ public abstract class GameTest : IDisposable
 {
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "rh-test-" + Guid.NewGuid().ToString("N"));
     protected GameServer.Server server;
+    // The game's static fields as a freshly started process has them.
+    static List<KeyValuePair<FieldInfo, object>> statics;
 
     protected GameTest()
     {
@@ -20,7 +23,24 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("RH_PERSISTENT_DATA_PATH", dataPath);
         Environment.SetEnvironmentVariable("RH_RESOURCES_PATH", Path.Combine(RepositoryRoot(), "Resources"));
         Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", null);
+        statics = statics ?? Statics();
         Restart();
+    }
+
+    static List<KeyValuePair<FieldInfo, object>> Statics()
+    {
+        List<KeyValuePair<FieldInfo, object>> found = new List<KeyValuePair<FieldInfo, object>>();
+        foreach (Type type in typeof(RHSMainManager).Assembly.GetTypes())
+        {
+            foreach (FieldInfo field in type.ContainsGenericParameters ? new FieldInfo[0] : type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                {
+                    found.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+                }
+            }
+        }
+        return found;
     }
 
     static string RepositoryRoot([CallerFilePath] string path = "")
@@ -28,12 +48,15 @@ public abstract class GameTest : IDisposable
         return Path.GetDirectoryName(Path.GetDirectoryName(path));
     }
 
-    // The game closed and opened again on the same device: every object and static singleton gone, the
-    // PlayerPrefs file kept.
+    // The game closed and opened again on the same device: every object gone, the game's static fields as they
+    // start, the PlayerPrefs file kept.
     protected static void Restart()
     {
         EngineHost.Reset();
-        typeof(RHSMainManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        foreach (KeyValuePair<FieldInfo, object> field in statics)
+        {
+            field.Key.SetValue(null, field.Value);
+        }
     }
 
     protected void StartServer()

@@ -28,6 +28,7 @@ namespace RH_Debug
 
         public void OnStartGame()
         {
+            RHSMainManager.Instance.dataManager.ReloadData();
             Application.LoadLevel("Title_MelmeMexStation");
         }
 

@@ -1,8 +1,9 @@
 /*
  * When the stage starts, reads the selected stage from the RHSMainManager singleton and starts a
  * coroutine. The coroutine unloads unused assets, forces a garbage collection, then additively
- * loads gameScene_renewal. ChangeLoadState holds the same loading-flag transitions as
- * RHStageLoader, where LoadStart also sets gameState to LOADING.
+ * loads gameScene_renewal and the background scene, hands the parsed charts and clips to CAudio and
+ * CNote, spawns the character and manager, and marks the data loaded. ChangeLoadState holds the
+ * same loading-flag transitions as RHStageLoader, where LoadStart also sets gameState to LOADING.
  */
 using UnityEngine;
 using System.Collections;
@@ -31,6 +32,7 @@ namespace Melmemex.Components
         {
             // 캐시 리셋.
             yield return ResetSystemCache();
+            ChangeLoadState( LOAD_STATES.LoadStart );
             
             //본전투 씬을 로드합니다.
             AsyncOperation async = Application.LoadLevelAdditiveAsync( "gameScene_renewal" );
@@ -38,6 +40,29 @@ namespace Melmemex.Components
             {
                 yield return null;
             }
+
+            async = Application.LoadLevelAdditiveAsync( background.ToString() );
+            while ( !async.isDone )
+            {
+                yield return null;
+            }
+
+            RHNoteParser[] parsedNotes = new RHNoteParser[ songInfoArray.Length ];
+            AudioClip[] musicClips = new AudioClip[ songInfoArray.Length ];
+            for ( int i = 0; i < songInfoArray.Length; i++ )
+            {
+                parsedNotes[i] = new RHNoteParser();
+                parsedNotes[i].LoadNoteXml( songInfoArray[i].noteFileName );
+                musicClips[i] = Resources.Load<AudioClip>( songInfoArray[i].soundFileName );
+            }
+            CAudio audioMgr = FindObjectOfType<CAudio>();
+            audioMgr.musicAudioClips = musicClips;
+            audioMgr.songInfos = songInfoArray;
+            FindObjectOfType<CNote>().parsedNotes = parsedNotes;
+
+            Instantiate( Resources.Load( "Prefebs/Characters/" + MelmemexInfo.Game.PlayerCharacterInfo.infoDict[character].prefebFilename ) );
+            Instantiate( Resources.Load( "Prefebs/Managers/" + MelmemexInfo.Game.ManagerInfo.infoDict[manager].prefebFilename ) );
+            ChangeLoadState( LOAD_STATES.LoadFinished );
         }
 
         IEnumerator ResetSystemCache()

@@ -89,7 +89,6 @@ namespace Melmemex.Network
                     fw.Close();
                     fw.Dispose();
 
-                    state.CurrentState = DOWNLOAD_STATE.Complete;
                     state.downloadedMbSize += asset.bytesDownloaded / 1024f / 1024f;
                     state.progress = state.downloadedMbSize / state.totalMbSize;
                     if (progressChangeEvent != null)
@@ -112,6 +111,7 @@ namespace Melmemex.Network
 
             state.isProgressing = false;
             state.progress = 1f;
+            state.CurrentState = DOWNLOAD_STATE.Complete;
             if (DownloadFinishEvent != null)
             {
                 DownloadFinishEvent(true);
@@ -177,7 +177,6 @@ namespace Melmemex.Network
                     fw.Close();
                     fw.Dispose();
 
-                    state.CurrentState = DOWNLOAD_STATE.Complete;
                     state.downloadedMbSize += asset.bytesDownloaded / 1024f / 1024f;
                     state.progress = state.downloadedMbSize / state.totalMbSize;
                     if (progressChangeEvent != null)
@@ -196,6 +195,7 @@ namespace Melmemex.Network
 
             state.isProgressing = false;
             state.progress = 1f;
+            state.CurrentState = DOWNLOAD_STATE.Complete;
             if (DownloadFinishEvent != null)
             {
                 DownloadFinishEvent(true);

@@ -29,6 +29,11 @@ namespace Melmemex.UI
             }
         }
 
+        void Start()
+        {
+            StartCoroutine(LoadResources());
+        }
+
         IEnumerator LoadResources()
         {
             yield return StartCoroutine(Init());

@@ -54,6 +54,7 @@ namespace Melmemex.UI
                 yield return StartCoroutine(DataCheck());
             }
 
+            yield return mainMgr.saveLoadHelper.LoadAll(null);
             yield return StartCoroutine(RetreiveDataFromServer());
 
             mainMgr.saveLoadHelper.netSaveChecked = true;

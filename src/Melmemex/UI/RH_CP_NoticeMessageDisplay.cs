@@ -57,7 +57,7 @@ namespace Melmemex.UI
                 playerInfo.shouldNotice_Notice.Sort();
             }
 
-            foreach (NOTICE_MESSAGE msgType in playerInfo.shouldNotice_Notice)
+            foreach (NOTICE_MESSAGE msgType in playerInfo.shouldNotice_Notice.ToArray())
             {
                 // 스트링 핸들러에 없는 메시지일 경우(없을일은 거의 없지만) 넘김.
                 if (mainMgr.dataManager.stringHandler.noticeMessageDict.ContainsKey(msgType) == false)
@@ -110,6 +110,7 @@ namespace Melmemex.UI
                         type = PopupWindowType.RewardMessage,
                         callBackFunc = OnNoticeWindowClosed
                     };
+                    processedMsgQueue.Enqueue(msgType);
                     mainMgr.popupWindowMananger.Enqueue(tempInfo, PopupWindowQueueType.Immediatly);
                 }
                 yield return null;

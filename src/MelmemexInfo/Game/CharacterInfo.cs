@@ -100,7 +100,8 @@ namespace MelmemexInfo.Game
                         characterEnum = CHARACTER.MC_WAYNE,
                         HP = 100,
                         name = "MC Wayne",
-                        prefebFilename = "Player_McWayne"
+                        prefebFilename = "Player_McWayne",
+                        defaultManager = MANAGER.BURNING_HEART,
                     }
                 );
             dic.Add(

@@ -104,7 +104,7 @@ namespace UnityEngine
                 return false;
             MethodInfo m = found[0];
             foreach (MethodInfo x in found)
-                if (x.GetParameters().Length == (arg != null ? 1 : 0))
+                if (x.GetParameters().Length == (arg != null ? 1 : 0) && (arg == null || x.GetParameters()[0].ParameterType.IsInstanceOfType(arg)))
                     m = x;
             ParameterInfo[] ps = m.GetParameters();
             object[] args = null;

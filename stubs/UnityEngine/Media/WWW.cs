@@ -91,16 +91,17 @@ namespace UnityEngine
                 return ReadFile(Path.Combine(Application.streamingAssetsPath, inner.StartsWith("assets/") ? inner.Substring(7) : inner));
             }
             Uri uri;
-            if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+            // A URL without a scheme is taken as http, as the engine does.
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) && !Uri.TryCreate("http://" + url, UriKind.Absolute, out uri))
                 return Failed("malformed URL: " + url);
             if (uri.IsFile)
                 return ReadFile(uri.LocalPath);
             if (uri.Scheme != "http" && uri.Scheme != "https")
                 return Failed("unsupported URL: " + url);
             var req = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, uri);
-            if (uri.Host != "127.0.0.1" && uri.Host != "localhost")
+            string server = Environment.GetEnvironmentVariable("RH_SERVER_ADDRESS");
+            if (uri.Authority != server)
             {
-                string server = Environment.GetEnvironmentVariable("RH_SERVER_ADDRESS");
                 if (string.IsNullOrEmpty(server))
                     return Failed("no server address set");
                 req.RequestUri = new Uri("http://" + server + uri.PathAndQuery);

@@ -165,7 +165,6 @@ namespace Melmemex.Maincore.Helpers
             }
 
             state = isNeedToUpdate==true ? HELPER_ASSET_BUNDLE_STATE.NeedUpdate : HELPER_ASSET_BUNDLE_STATE.Idle;
-            isInitialized = true;
 
 
             Debug.Log("lastest Assetbundle Version on server" + serverLastestAssetVersion.ToString());
@@ -182,6 +181,7 @@ namespace Melmemex.Maincore.Helpers
                 isNeedToUpdate = true;
                
             }
+            isInitialized = true;
         }
 
         IEnumerator MakeDownloadQueue()
@@ -197,6 +197,7 @@ namespace Melmemex.Maincore.Helpers
             if ((www.error != null) && (www.error != ""))
             {
                 Debug.Log(www.error);
+                yield break;
             }
 
             versionInfoDict = JsonReader.Deserialize<Dictionary<string,AssetBundleVersionInfo>>(www.text);
@@ -234,6 +235,7 @@ namespace Melmemex.Maincore.Helpers
             if ((www.error != null) && (www.error != ""))
             {
                 Debug.Log("server Error");
+                yield break;
             }
             serverLastestAssetVersion= int.Parse(www.text);
         }

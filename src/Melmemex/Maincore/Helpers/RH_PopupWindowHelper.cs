@@ -90,14 +90,12 @@ namespace Melmemex.Maincore.Helpers
 
         void RH_PopupWindowHelper_OnCloseEvent(PopupWindowResult obj)
         {
+            isEnableToProcessPopup = true;
+            currentShowingPopupWindow = null;
+
             if (isProcessing == false && popupQueue[lastProcessedQueueType].Count > 0)
             {
                 StartCoroutine(ProcessQueues(lastProcessedQueueType));
-            }
-            else
-            {
-                isEnableToProcessPopup = true;
-                currentShowingPopupWindow = null;
             }
         }
 
@@ -133,6 +131,12 @@ namespace Melmemex.Maincore.Helpers
             }
 
             isProcessing = false;
+
+            // Windows queued to show at once while another queue was processed wait here.
+            if (popupQueue[PopupWindowQueueType.Immediatly].Count > 0)
+            {
+                StartCoroutine(ProcessQueues(PopupWindowQueueType.Immediatly));
+            }
 
             yield return null;
         }

@@ -221,6 +221,15 @@ namespace Melmemex.Maincore.Helpers
 
         public void SaveData()
         {
+            foreach (IRH_Saveable saveObject in saveObjectList)
+            {
+                // One still in loadQueue has not read its saved data yet; saving it would overwrite that data.
+                if (loadQueue.Contains(saveObject) == false)
+                {
+                    Save(saveObject);
+                }
+            }
+            mainMgr.dataManager.SaveData();
         }
     }
 

@@ -1,0 +1,399 @@
+// Jobs 20, 22-25: options, the social service, ads, asset-bundle download and the dev tools.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Melmemex.AssetBundle;
+using Melmemex.Data;
+using Melmemex.Maincore.Helpers;
+using Melmemex.Network;
+using UnityEngine;
+using Xunit;
+
+public class ServiceTests : GameTest
+{
+    const string ExtraBundle = "{\"name\":\"Extra\",\"components\":[]}";
+
+    public ServiceTests()
+    {
+        // A restarted game starts with the lobby's static state at its first values.
+        typeof(RHUI_UIData).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(RHUI_UIManager).GetField("isGamePlay", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        RHUI_UIManager.CurrentSceneState = UI_SCENE_STATE.Default;
+    }
+
+    // The game's helpers up and their popup windows made, as after the first loading.
+    static RHSMainManager StartGame()
+    {
+        RHSMainManager main = RHSMainManager.Instance;
+        Assert.True(StepUntil(() => main.maincoreHelper.isInitialized && main.assetBundleHelper.isInitialized, 10));
+        EngineHost.Step(15);
+        return main;
+    }
+
+    static void AssertNoException()
+    {
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+    }
+
+    static int Count(string line)
+    {
+        return EngineHost.Log.Count(l => l == line);
+    }
+
+    static RH_CP_PopupOption OpenOptions()
+    {
+        EngineHost.Click(Add<RHUI_OptionButton>().gameObject);
+        EngineHost.Step(2);
+        RH_CP_PopupOption option = UnityEngine.Object.FindObjectOfType<RH_CP_PopupOption>();
+        Assert.True(option.gameObject.activeInHierarchy);
+        return option;
+    }
+
+    // ---- Options
+
+    [Fact]
+    public void VolumesSetInTheOptionPopupAreKept()
+    {
+        RHSMainManager main = StartGame();
+        RH_CP_PopupOption option = OpenOptions();
+        option.masterVolume.slider.sliderValue = 0.4f;
+        option.sfxVolume.slider.sliderValue = 0.3f;
+        option.syncValue.slider.sliderValue = 0.8f;
+        EngineHost.Click(option.transform.Find("Close").gameObject);
+        EngineHost.Step(2);
+
+        Assert.False(option.gameObject.activeInHierarchy);
+        Assert.Equal(0.4f, main.GetVolumeInfo().master);
+        Assert.Equal(0.3f, main.GetVolumeInfo().sfx);
+        Assert.Equal(3, main.GetSyncInfo());
+        Assert.Equal(0.4f, AudioListener.volume);
+        GameObject sound = new GameObject("Sound");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<Melmemex.Audio.RH_CP_VolumeOptionApply>();
+        Assert.Equal(0.3f, sound.GetComponent<AudioSource>().volume);
+
+        EngineHost.ApplicationQuit();
+        Restart();
+        main = StartGame();
+        Assert.Equal(0.4f, main.GetVolumeInfo().master);
+        Assert.Equal(3, main.GetSyncInfo());
+        option = OpenOptions();
+        Assert.Equal(0.4f, option.masterVolume.slider.sliderValue);
+        Assert.Equal(0.3f, option.sfxVolume.slider.sliderValue);
+        Assert.Equal(0.8f, option.syncValue.slider.sliderValue, 3);
+        AssertNoException();
+    }
+
+    // The sync slider has 11 steps, -5..5; a stored step beyond them is shown at the end.
+    [Theory]
+    [InlineData(-2, 0.3f, -2)]
+    [InlineData(9, 1f, 5)]
+    [InlineData(-9, 0f, -5)]
+    public void SyncStepIsShownOnTheSlider(int stored, float slider, int step)
+    {
+        RHSMainManager main = StartGame();
+        main.SetSyncInfo(stored);
+        RH_CP_PopupOption option = OpenOptions();
+        Assert.Equal(slider, option.syncValue.slider.sliderValue, 3);
+        Assert.Equal(step, RHUI_Sync.nowStep);
+    }
+
+    [Theory]
+    [InlineData(LABEL_TYPE.commons, 224f)]
+    [InlineData(LABEL_TYPE.MessagePopup, 32f)]
+    public void LabelTakesTheFontOfTheDeviceLanguage(LABEL_TYPE type, float scale)
+    {
+        StartGame();
+        GameObject go = new GameObject("Label");
+        go.SetActive(false);
+        UILabel label = go.AddComponent<UILabel>();
+        go.AddComponent<RHUtil_FontChangeFromNation>().labelType = type;
+        go.SetActive(true);
+
+        SYSTEM_LANGUAGE language = Melmemex.DeviceSystem.RHLocale.SystemLocale;
+        Assert.EndsWith("FontHolder_" + label.font.name, Melmemex.DeviceSystem.RHLocale.fontHolderResourceName[language]);
+        Assert.Equal(scale, go.transform.localScale.x);
+    }
+
+    // ---- Social
+
+    [Fact]
+    public void AchievementReachedIsSentToTheSignInService()
+    {
+        RHSMainManager main = StartGame();
+        main.socialGameService.Authenticate();
+        main.stageResult.score = 150000;
+        main.stageResult.maxCombo = 12;
+        main.dataManager.RandomCleared(LEVEL_OF_DIFFICULTY.Shuffle, 150000, CHARACTER.JULY_ANN, false);
+
+        foreach (ACHIEVEMENT_NAME name in new[] { ACHIEVEMENT_NAME.RunRabbitRun, ACHIEVEMENT_NAME.AlienNation, ACHIEVEMENT_NAME.InstantCrush })
+        {
+            string id = RH_SocialGameServiceDefines.SocialAchieveDict[name].ToString();
+            Assert.Single(EngineHost.Log, l => l.StartsWith("GPGS: unlock ") && l.EndsWith(id));
+        }
+        Assert.Equal(3, EngineHost.Log.Count(l => l.StartsWith("GPGS: unlock ")));
+        Assert.Contains(ACHIEVEMENT_NAME.RunRabbitRun, main.dataManager.playerData.SocialAchievementList);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void TopPlayerListIsKeptAndReadBackAfterARestart()
+    {
+        RHSMainManager main = StartGame();
+        main.socialGameService.Authenticate();
+        main.socialGameService.SubmitLeaderboardScore(LEADERBOARD_ID.Ox8EaEAIQIw, 150000);
+        main.socialGameService.RefreshLeaderBoardRankList(LEADERBOARD_ID.Ox8EaEAIQIw);
+        Assert.True(main.socialGameService.googlePlayGameService.isGPGSListLoadSuccess);
+        Assert.Equal(1, main.socialGameService.googlePlayGameService.getUserRank());
+
+        Restart();
+        VL_GooglePlayGameService service = StartGame().socialGameService.googlePlayGameService;
+        Assert.True(service.isGPGSListLoadSuccess);
+        TopPlayerFromPublicLeaderboard top = Assert.Single(service.topPlayerLocalList);
+        Assert.Equal("1", top.rank);
+        Assert.Equal("150000", top.score);
+        Assert.Equal("Player", top.name);
+    }
+
+    [Theory]
+    [InlineData(GOOGLE_GIFTING_TYPE.Inbox, 10)]
+    [InlineData(GOOGLE_GIFTING_TYPE.Wish, 0)]
+    public void GiftPagesOfTheSignInService(GOOGLE_GIFTING_TYPE type, int coins)
+    {
+        RHSMainManager main = StartGame();
+        int before = int.Parse(main.inventoryHelper.GetPostMsg()["coin"]);
+        main.socialGameService.Authenticate();
+        RHUI_OpenGoogleGiftingService button = Add<RHUI_OpenGoogleGiftingService>();
+        button.type = type;
+        EngineHost.Click(button.gameObject);
+
+        Assert.Equal(before + coins, int.Parse(main.inventoryHelper.GetPostMsg()["coin"]));
+        AssertNoException();
+    }
+
+    // ---- Ads
+
+    static RHUI_UIManager Lobby()
+    {
+        return GameObject.Find("UIManager").GetComponent<RHUI_UIManager>();
+    }
+
+    // Five practice plays from the lobby, each ended by its result screen's close button.
+    [Theory]
+    [InlineData(false, true, 1)]
+    [InlineData(true, true, 0)]
+    [InlineData(false, false, 0)]
+    public void InterstitialAfterTheFifthCountedPlayThenTheLobby(bool premium, bool stage131Open, int interstitials)
+    {
+        RHSMainManager main = StartGame();
+        if (premium)
+        {
+            main.inventoryHelper.AddPremiumPack();
+        }
+        if (stage131Open)
+        {
+            main.dataManager.playerData.playerInformation.enableStageList.Add(RHUtil.Data.RHData.GetID(1, 3, 1));
+        }
+        EngineHost.SceneLoaded += Scenes.Create;
+        Scenes.Create("Lobby_Renewal");
+        EngineHost.Step();
+        GameObject.Find("UIManager").SendMessage("GoTrackPlayMode");
+        RHUI_EntrancePopHandler.practiceModeMusicID = "0101";
+        RHUI_PracticeCharacterSelectInfo.CurCharacter = USER_SELCTED_CHARCTER.Ann;
+        for (int play = 1; play <= 5; play++)
+        {
+            Assert.Equal(0, Count("AdMob: interstitial shown"));
+            GameObject.Find("UIManager").SendMessage("GoGamePlay");
+            Assert.True(StepUntil(() => EngineHost.LoadedLevelName == "AssetLoad", 5));
+            main.GoResult();
+            Assert.True(StepUntil(() => GameObject.Find("UIManager") != null, 5));
+            EngineHost.Step();
+            Assert.True(Lobby().resultHandler.resultScreenList[1].activeSelf);
+            GameObject.Find("UIManager").SendMessage("GoLobbyFromResult");
+            EngineHost.Step();
+        }
+
+        Assert.Equal(interstitials, Count("AdMob: interstitial shown"));
+        Assert.Equal(stage131Open ? 5 : 0, main.adMobHelper.playCounter.PlayCount);
+        Assert.False(Lobby().resultHandler.resultScreenList[1].activeSelf);
+        Assert.True(Lobby().sceneHandler.gameModeList[(int)UI_SCENE_STATE.TrackPlay].activeSelf);
+        AssertNoException();
+    }
+
+    [Theory]
+    [InlineData(false, 2)]
+    [InlineData(true, 0)]
+    public void BannersShownAndHiddenUnlessPremium(bool premium, int times)
+    {
+        RHSMainManager main = StartGame();
+        if (premium)
+        {
+            main.inventoryHelper.AddPremiumPack();
+        }
+        GameObject result = new GameObject("Result");
+        result.SetActive(false);
+        result.AddComponent<RHUI_AdMobToResult>().adMobManager = main.adMobHelper;
+        result.SetActive(true);
+        EngineHost.Step();
+        result.SetActive(false);
+        RHUI_BannerActiveMessage pause = Add<RHUI_BannerActiveMessage>();
+        pause.pauseSprite = pause.gameObject.AddComponent<UISprite>();
+        EngineHost.Click(pause.gameObject);
+        EngineHost.Click(Add<RHUI_BannerHideMessage>().gameObject);
+
+        Assert.Equal(times, Count("AdMob: banner shown"));
+        Assert.Equal(times, Count("AdMob: banner hidden"));
+        AssertNoException();
+    }
+
+    // ---- Asset bundles
+
+    // The repository's Resources/ copied, with one more bundle element, "Extra", that is not inside the app.
+    void UseAppWithExtraBundle()
+    {
+        string from = Environment.GetEnvironmentVariable("RH_RESOURCES_PATH"), to = Path.Combine(dataPath, "app", "Resources");
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+        File.WriteAllText(Path.Combine(to, "AssetBundleElements", "Extra.asset.json"), "{\"type\":\"RH_AssetBundleElelement\",\"fields\":" +
+            "{\"name\":\"Extra\",\"assetBundleName\":\"Extra\",\"version\":1,\"byteSize\":\"" + ExtraBundle.Length + "\",\"crc\":\"0\",\"isNestedAsset\":false}}");
+        Environment.SetEnvironmentVariable("RH_RESOURCES_PATH", to);
+    }
+
+    // The server holds every bundle the app names; versions as {name: version}, else 1.
+    void ServeBundles(string versions)
+    {
+        string folder = Path.Combine(dataPath, "bundles");
+        Directory.CreateDirectory(folder);
+        foreach (string file in Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("RH_RESOURCES_PATH"), "AssetBundleElements")))
+        {
+            string name = Path.GetFileName(file).Replace(".asset.json", "");
+            File.WriteAllText(Path.Combine(folder, name), ExtraBundle.Replace("Extra", name));
+        }
+        File.WriteAllText(Path.Combine(folder, GameServer.Server.BundleIndexFile), versions);
+        if (server == null)
+        {
+            StartServer();
+        }
+        server.BundleFolder = folder;
+    }
+
+    // The "Downloading" scene as the first loading opens it.
+    static Melmemex.UI.RH_CP_DownloadScene OpenDownloadScene()
+    {
+        GameObject scene = new GameObject("Downloading");
+        scene.SetActive(false);
+        Melmemex.UI.RH_CP_DownloadScene download = scene.AddComponent<Melmemex.UI.RH_CP_DownloadScene>();
+        download.percentLabel = new GameObject("Percent").AddComponent<UILabel>();
+        download.slider = new GameObject("Slider").AddComponent<UISlider>();
+        download.slider.sliderValue = 0.5f;
+        scene.SetActive(true);
+        return download;
+    }
+
+    [Fact]
+    public void BundleIsDownloadedFromTheServerAndLoaded()
+    {
+        UseAppWithExtraBundle();
+        ServeBundles("{\"Extra\":2}");
+        RHSMainManager main = RHSMainManager.Instance;
+        Melmemex.UI.RH_CP_DownloadScene download = OpenDownloadScene();
+        Assert.True(StepUntil(() => EngineHost.LoadedLevelName == "FirstLoading", 10));
+
+        Assert.Equal("100%", download.percentLabel.text);
+        Assert.Equal(1f, download.slider.sliderValue);
+        Assert.Equal(ExtraBundle, File.ReadAllText(Path.Combine(dataPath, "Extra")));
+        Assert.False(main.assetBundleHelper.isNeedToUpdate);
+        Assert.Equal(2, RHUtil.IO.RHDataIO.LoadData<Dictionary<string, AssetBundleVersionInfo>>("_assetVersionInfo_")["Extra"].version);
+        UnityEngine.Object loaded = null;
+        main.assetBundleHelper.LoadAsset("Extra", asset => loaded = asset);
+        Assert.True(StepUntil(() => loaded != null, 1));
+        Assert.Equal("Extra", Assert.IsType<GameObject>(loaded).name);
+        AssertNoException();
+    }
+
+    // After a download, the next start queues the bundle again only when the server has a newer version.
+    [Theory]
+    [InlineData(2, false)]
+    [InlineData(3, true)]
+    public void DownloadedBundleIsQueuedAgainOnlyForANewerVersion(int serverVersion, bool queued)
+    {
+        UseAppWithExtraBundle();
+        ServeBundles("{\"Extra\":2}");
+        Assert.True(StepUntil(() => RHSMainManager.Instance.assetBundleHelper.isInitialized, 10));
+        bool finished = false;
+        RHSMainManager.Instance.assetBundleHelper.DownloadAllAsset(result => finished = result);
+        Assert.True(StepUntil(() => finished, 10));
+
+        ServeBundles("{\"Extra\":" + serverVersion + "}");
+        Restart();
+        RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
+        Assert.Equal(queued, helper.isNeedToUpdate);
+        Assert.Equal(queued ? new[] { "Extra" } : new string[0], helper.downloadQueue.Select(e => e.AssetBundleName).ToArray());
+        bool? result = null;
+        DownloadStateInfo state = helper.DownloadAllAsset(r => result = r);
+        Assert.True(StepUntil(() => result == true, 10));
+        Assert.Equal(DOWNLOAD_STATE.Complete, state.CurrentState);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void OfflineTheMissingBundleIsStillQueued()
+    {
+        UseAppWithExtraBundle();
+        RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
+
+        Assert.True(helper.isNeedToUpdate);
+        Assert.Equal("Extra", Assert.Single(helper.downloadQueue).AssetBundleName);
+        AssertNoException();
+    }
+
+    // ---- Dev tools
+
+    [Fact]
+    public void UnlockAllFromTheDebugTool()
+    {
+        RHSMainManager main = StartGame();
+        GameObject tool = new GameObject("Debug");
+        tool.SetActive(false);
+        tool.AddComponent<RHUtil_Debug>().debugBuildOnly = true;
+        tool.SetActive(true);
+        tool.SendMessage("OnUnlockAllContentsMessage");
+        tool.SendMessage("OnAutoPlayCheckboxMessage", true);
+        EngineHost.Step();
+
+        Assert.Equal("Lobby_Renewal", EngineHost.LoadedLevelName);
+        Assert.True(main.debug_AutoPlay);
+        Restart();
+        PlayerInfo info = StartGame().dataManager.playerData.playerInformation;
+        Assert.Equal(PrineTro.SaveDataUtil.GetAllStageIDList(), info.enableStageList);
+        Assert.Equal(new[] { CHARACTER.JULY_ANN, CHARACTER.MC_WAYNE, CHARACTER.SIMPLEY_LITA, CHARACTER.DJ_NUMI }, info.enableCharacterList);
+        Assert.Contains(UI_SCENE_STATE.RandomPlay, info.enableGameModeList);
+
+        tool = new GameObject("Debug");
+        tool.AddComponent<RHUtil_Debug>().SendMessage("OnResetContentsMessage");
+        Assert.Equal(new[] { RHUtil.Data.RHData.GetID(1, 1, 1) }, RHSMainManager.Instance.dataManager.playerData.playerInformation.enableStageList);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void DevPostStoresTheInventoryAndReadsItBack()
+    {
+        StartServer();
+        StartGame();
+        Add<RH_DEV_POST>();
+        EngineHost.ClickGUIButton("send");
+        EngineHost.Step(3);
+        EngineHost.ClickGUIButton("get");
+        EngineHost.Step(3);
+
+        Assert.Contains("\"goodLuckType\":\"\"", server.Saves["tester@mail.example"]["inventory"]);
+        Assert.Equal(2, EngineHost.Log.Count(l => l.StartsWith("WWW OK!") && l.Contains("hasGoodLuck^False#goodLuckType^#")));
+        AssertNoException();
+    }
+}
