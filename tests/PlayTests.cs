@@ -2,7 +2,6 @@
 // retired and cleared, with equipped items, dialogue, the HUD and the sequenced characters as the scenes hold them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Melmemex.Item;
 using RHUtil.Data;
@@ -52,17 +51,19 @@ public class PlayTests : GameTest
         return t;
     }
 
-    static void Slider<T>(T c, out UISlider slider) where T : Component
+    static GameObject Button(string name, Transform parent, GameObject target, string function)
     {
-        slider = c.gameObject.AddComponent<UISlider>();
-        UISprite sprite = c.gameObject.AddComponent<UISprite>();
-        c.GetType().GetField("logicMgr").SetValue(c, UnityEngine.Object.FindObjectOfType<RH_GameLogic>());
-        c.GetType().GetField("sliderUI").SetValue(c, slider);
-        foreach (string f in new[] { "outterSlider", "innerSlider", "backSlider" })
-        {
-            c.GetType().GetField(f).SetValue(c, sprite);
-        }
-        c.GetType().GetField("sliderAniSpeed").SetValue(c, 1000f);
+        UIButtonMessage button = Part<UIButtonMessage>(name, parent);
+        button.target = target;
+        button.functionName = function;
+        return button.gameObject;
+    }
+
+    static GameObject Animated(string name, Transform parent)
+    {
+        GameObject go = Obj(name, parent, false);
+        go.AddComponent<Animation>();
+        return go;
     }
 
     static void BuildScene(string scene)
@@ -89,6 +90,8 @@ public class PlayTests : GameTest
             box.positiveItemAni = new[] { Seq("PositiveIn", box.transform), Seq("PositiveOut", box.transform) };
             box.nagativeItemAni = new[] { Seq("NegativeIn", box.transform), Seq("NegativeOut", box.transform) };
             box.itemPickAni = Enumerable.Range(0, 8).Select(i => Seq("Pick" + i, box.transform)).ToArray();
+            RHUScquencerScene backdrop = Part<RHUScquencerScene>("Backdrop", null);
+            backdrop.sequenceAni = Enumerable.Range(0, 12).Select(i => Seq(((SEQUENCE)i).ToString(), backdrop.transform)).ToArray();
         }
     }
 
@@ -101,12 +104,9 @@ public class PlayTests : GameTest
         RHSceneSequence sequence = Part<RHSceneSequence>("SceneSequence", gm);
         sequence.audioSourcePool = pool;
         sequence.feverAudio = sequence.retireAudio = sequence.stageClearAudio = clip;
-        foreach (string f in new[] { "readyGoObj", "retireSeqObject", "clearSeqObject" })
-        {
-            GameObject go = Obj(f, sequence.transform, false);
-            go.AddComponent<Animation>();
-            typeof(RHSceneSequence).GetField(f).SetValue(sequence, go);
-        }
+        sequence.readyGoObj = Animated("ReadyGo", sequence.transform);
+        sequence.retireSeqObject = Animated("Retire", sequence.transform);
+        sequence.clearSeqObject = Animated("Clear", sequence.transform);
         Part<RHNoticeAudio>("NoticeAudio", null).noticeAudioClips = new[] { clip };
 
         GameObject ui = Obj("InGameUI", null);
@@ -116,8 +116,12 @@ public class PlayTests : GameTest
         inGameUI.noticePanel = Tween("Notice", ui.transform).gameObject;
         inGameUI.greyBackground = Tween("Grey", ui.transform).gameObject;
         RHUI_PauseScreen ps = inGameUI.pauseScreen = Part<RHUI_PauseScreen>("PauseScreen", ui.transform);
-        ps.pauseButton = Obj("PauseButton", ui.transform);
+        ps.pauseButton = Button("PauseButton", ui.transform, ui, "OnPause");
         ps.pauseScreen = pauseScreen = Obj("Screen", ps.transform, false);
+        foreach (string function in new[] { "OnResume", "OnRestart", "OnEnd" })
+        {
+            Button(function, pauseScreen.transform, ui, function);
+        }
         ps.pauseTypo = Obj("Typo", ps.transform, false);
         count = inGameUI.count = Obj("Count", ui.transform, false);
         RHIngameCount counter = count.AddComponent<RHIngameCount>();
@@ -134,45 +138,37 @@ public class PlayTests : GameTest
 
         hud = Obj("HUD", ui.transform);
         Part<RHInGameUISequenceReciever>("UISequence", ui.transform).sequenceUIArray = new[] { hud };
+        RH_GameLogic logic = UnityEngine.Object.FindObjectOfType<RH_GameLogic>();
         RHScoreViewer score = Part<RHScoreViewer>("Score", hud.transform);
-        score.LogicMgr = UnityEngine.Object.FindObjectOfType<RH_GameLogic>();
+        score.LogicMgr = logic;
         scoreLabel = score.scoreLabe = score.gameObject.AddComponent<UILabel>();
         ScoreViewer viewer = Part<ScoreViewer>("ScoreViewer", hud.transform);
         viewer.drawUpdateLate = 5000;
         viewerLabel = viewer.gameObject.AddComponent<UILabel>();
         RHUI_ComboLebel combo = Part<RHUI_ComboLebel>("Combo", hud.transform);
         combo.gameObject.AddComponent<Animation>();
-        combo.logicMgr = score.LogicMgr;
+        combo.logicMgr = logic;
         combo.incommingAni = combo.outAni = Resources.Load<AnimationClip>("combo");
         comboLabel = combo.comboLabel = Part<UILabel>("ComboLabel", combo.transform);
         comboLabel.gameObject.AddComponent<Animation>();
-        Slider(Part<RHUI_LifeSlider>("Life", hud.transform), out lifeSlider);
-        Slider(Part<RHFeverSlider>("Fever", hud.transform), out feverSlider);
-        titleLabel = Part<RHUI_SongTitle>("Title", hud.transform).uiSongLabel = Part<UILabel>("TitleLabel", hud.transform);
-        titleLabel.transform.parent.Find("Title").gameObject.AddComponent<Animation>();
+        RHUI_LifeSlider life = Part<RHUI_LifeSlider>("Life", hud.transform);
+        life.logicMgr = logic;
+        lifeSlider = life.sliderUI = life.gameObject.AddComponent<UISlider>();
+        life.outterSlider = life.innerSlider = life.backSlider = life.gameObject.AddComponent<UISprite>();
+        life.sliderAniSpeed = 1000f;
+        RHFeverSlider fever = Part<RHFeverSlider>("Fever", hud.transform);
+        fever.logicMgr = logic;
+        feverSlider = fever.sliderUI = fever.gameObject.AddComponent<UISlider>();
+        fever.outterSlider = fever.innerSlider = fever.backSlider = fever.gameObject.AddComponent<UISprite>();
+        fever.sliderAniSpeed = 1000f;
+        RHUI_SongTitle title = Part<RHUI_SongTitle>("Title", hud.transform);
+        title.gameObject.AddComponent<Animation>();
+        titleLabel = title.uiSongLabel = title.gameObject.AddComponent<UILabel>();
         GameObject trayObject = Obj("Tray", hud.transform, false);
         Melmemex.IngameUI.RH_CP_ItemIconTray tray = trayObject.AddComponent<Melmemex.IngameUI.RH_CP_ItemIconTray>();
         tray.itemMananger = UnityEngine.Object.FindObjectOfType<RH_ItemManager>();
-        tray.logicMgr = score.LogicMgr;
+        tray.logicMgr = logic;
         trayObject.SetActive(true);
-    }
-
-    // An install whose app assets (StreamingAssets) hold the stage's bundles, built from the bundle sources.
-    void InstallWithBundles()
-    {
-        string from = Environment.GetEnvironmentVariable("RH_RESOURCES_PATH"), root = Path.Combine(dataPath, "install");
-        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(root, "Resources", Path.GetRelativePath(from, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(file, to);
-        }
-        Directory.CreateDirectory(Path.Combine(root, "StreamingAssets"));
-        foreach (string source in new[] { "Background/Sexyann.prefab.json", "Characters/Player_Ann.prefab.json", "Managers/Manager_Msravit.prefab.json", "Sound/MR/mr.wav" })
-        {
-            File.Copy(Path.Combine(from, "AssetBundleBuild/BuildSources", source), Path.Combine(root, "StreamingAssets", Path.GetFileName(source).Split('.')[0]));
-        }
-        Environment.SetEnvironmentVariable("RH_RESOURCES_PATH", Path.Combine(root, "Resources"));
     }
 
     // ---- a player's part
@@ -182,7 +178,7 @@ public class PlayTests : GameTest
         EngineHost.SceneLoaded += BuildScene;
         start();
         Assert.True(StepUntil(() => Main.gameDataLoaded, 20));
-        foreach (USSequencer s in new[] { "Player_Ann(Clone)", "Player_McWayne(Clone)", "Manager_Msravit(Clone)", "Manager_BurningHeart(Clone)", "Monster", "Box" }
+        foreach (USSequencer s in new[] { "Player_Ann(Clone)", "Player_McWayne(Clone)", "Manager_Msravit(Clone)", "Manager_BurningHeart(Clone)", "Monster", "Box", "Backdrop" }
             .Select(GameObject.Find).Where(go => go != null).SelectMany(go => go.GetComponentsInChildren<USSequencer>()))
         {
             string name = s.transform.parent.name.Replace("(Clone)", "") + "/" + s.name;
@@ -278,10 +274,6 @@ public class PlayTests : GameTest
     [InlineData(typeof(Melmemex.Components.RH_CP_StageLoader))]
     public void OtherLoadersHandTheStageToTheGame(Type stageLoader)
     {
-        if (stageLoader == typeof(Melmemex.UI.RH_CP_AssetLoader))
-        {
-            InstallWithBundles();
-        }
         Start(stageLoader, () => Main.StartStoryStage(1, 2, 1));
 
         Assert.Equal(5, UnityEngine.Object.FindObjectOfType<CNote>().parsedNotes[0].inputNotes.Length);
@@ -308,6 +300,7 @@ public class PlayTests : GameTest
 
         Assert.Equal(Main.selectedStageInfo.songInfo.Select(s => s.title).Distinct(), titles);
         Assert.Contains("Manager_Msravit/Outro", played);
+        Assert.Contains("Backdrop/CUT_SCENE2", played);
         Assert.Equal(1, Main.dataManager.playerData.playerInformation.rankingModeClearedCount);
         NoExceptions();
     }
@@ -344,17 +337,17 @@ public class PlayTests : GameTest
     {
         StartStory(1, 2, 1);
         EngineHost.Step(20);
-        EngineHost.PressKey(KeyCode.Escape);
-        EngineHost.Step(1);
+        EngineHost.Click(GameObject.Find("PauseButton"));
         float paused = audio.GetMusicPlayedTime();
         EngineHost.Step(60);
 
         Assert.Equal(GAME_STATE.PAUSE, Main.gameState);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(pauseScreen.activeSelf);
+        Assert.False(inGameUI.pauseScreen.pauseButton.activeSelf);
         Assert.Equal(paused, audio.GetMusicPlayedTime());
 
-        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Click(GameObject.Find("OnResume"));
         EngineHost.Step(1);
         Assert.True(count.activeSelf);
         Assert.Equal(GAME_STATE.PAUSE, Main.gameState);
@@ -364,16 +357,22 @@ public class PlayTests : GameTest
         EngineHost.Step(2);
         Assert.True(audio.GetMusicPlayedTime() > paused);
 
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Step(1);
+        Assert.Equal(GAME_STATE.PAUSE, Main.gameState);
+        EngineHost.PressKey(KeyCode.Escape);
+        Assert.True(StepUntil(() => Main.gameState == GAME_STATE.PLAYING, 2));
+
         EngineHost.ApplicationFocus(false);
         Assert.Equal(GAME_STATE.PAUSE, Main.gameState);
-        inGameUI.OnRestart();
+        EngineHost.Click(GameObject.Find("OnRestart"));
         Assert.True(StepUntil(() => EngineHost.LoadedLevelName == "AssetLoad", 2));
         Assert.Equal(1f, Time.timeScale);
         Assert.True(StepUntil(() => Main.gameState == GAME_STATE.PLAYING, 20));
 
         EngineHost.PressKey(KeyCode.Escape);
         EngineHost.Step(1);
-        inGameUI.OnEnd();
+        EngineHost.Click(GameObject.Find("OnEnd"));
         Assert.True(ToLobby(1));
         Assert.True(Main.playAborted);
         NoExceptions();
@@ -408,6 +407,8 @@ public class PlayTests : GameTest
         TapAt(1f);
         Assert.Equal(91f, logic.HP);
         TapBox();
+        Assert.Contains("Box/Pick0", played);
+        Assert.Equal(1, logic.stageResult.boxItemPositive);
         box.SendMessage("OnItemPickFinished");
         Assert.True(logic.coin > 0 && logic.coin % 20 == 0);
         TapAt(1.25f);
@@ -516,5 +517,4 @@ public class PlayTests : GameTest
         Assert.Equal(j >= 3 ? 98f : 100f, logic.HP);
         Assert.Equal((int)(scoreOf[j] * 20f * ((1 + comboFactor[j] * 0.005f) * Mathf.Pow(1.17f, 2))), logic.score);
     }
-
 }

@@ -145,7 +145,7 @@ public class ServiceTests : GameTest
         main.socialGameService.Authenticate();
         main.socialGameService.SubmitLeaderboardScore(LEADERBOARD_ID.Ox8EaEAIQIw, 150000);
         main.socialGameService.RefreshLeaderBoardRankList(LEADERBOARD_ID.Ox8EaEAIQIw);
-        Assert.True(main.socialGameService.googlePlayGameService.isGPGSListLoadSuccess);
+        Assert.True(StepUntil(() => main.socialGameService.googlePlayGameService.isGPGSListLoadSuccess, 2));
         Assert.Equal(1, main.socialGameService.googlePlayGameService.getUserRank());
 
         Restart();
@@ -168,6 +168,7 @@ public class ServiceTests : GameTest
         RHUI_OpenGoogleGiftingService button = Add<RHUI_OpenGoogleGiftingService>();
         button.type = type;
         EngineHost.Click(button.gameObject);
+        EngineHost.Step(60);
 
         Assert.Equal(before + coins, int.Parse(main.inventoryHelper.GetPostMsg()["coin"]));
         AssertNoException();

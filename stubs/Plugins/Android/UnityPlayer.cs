@@ -1,4 +1,5 @@
 // Stand-in for the game's Google Play Games activity (com.unity3d.player.UnityPlayer.currentActivity, device side): signs one player in at once; answers through FROMJAVA_* messages.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,9 +21,33 @@ namespace com.unity3d.player
         const string Receiver = "(Helper)RH_SocialGameService";
         readonly Dictionary<string, int> best = new Dictionary<string, int>();
 
+        // As UnitySendMessage from the Java side: delivered a moment later on the game's thread; an object that
+        // is not there (or not active) then gets nothing.
         static void Send(string message, string text)
         {
-            GameObject.Find(Receiver).SendMessage(message, text);
+            if (messenger == null)
+            {
+                GameObject go = new GameObject("GPGS messenger");
+                Object.DontDestroyOnLoad(go);
+                messenger = go.AddComponent<Messenger>();
+            }
+            messenger.StartCoroutine(Deliver(message, text));
+        }
+
+        static Messenger messenger;
+
+        class Messenger : MonoBehaviour { }
+
+        static IEnumerator Deliver(string message, string text)
+        {
+            yield return new WaitForSeconds(0.5f);
+            GameObject receiver = GameObject.Find(Receiver);
+            if (receiver == null)
+            {
+                Debug.LogError("UnitySendMessage: object " + Receiver + " not found");
+                yield break;
+            }
+            receiver.SendMessage(message, text);
         }
 
         // id!@><rank!@><score!@><name!@><imgURL, as the game's parser reads it.

@@ -615,7 +615,8 @@ namespace UnityEngine
             realTime += FrameSeconds;
             Input.BeginFrame();
             RunStarts();
-            RunMessage("FixedUpdate");
+            if (Time.timeScale > 0f)
+                RunMessage("FixedUpdate");
             RunMessage("Update");
             RunCoroutines();
             RunInvokes();
