@@ -455,6 +455,22 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void AutoPlayHitsEveryNoteEvenTwoAtOneTime()
+    {
+        Main.debug_AutoPlay = true;
+        loader = typeof(RHStageLoader);
+        EngineHost.SceneLoaded += BuildScene;
+        Main.StartStoryStage(1, 2, 1);
+        Assert.True(StepUntil(() => Main.gameDataLoaded, 20));
+        NoteElement[] notes = UnityEngine.Object.FindObjectOfType<CNote>().parsedNotes[0].inputNotes;
+        notes[2].hitTime = notes[1].hitTime;
+
+        Assert.True(ToLobby());
+
+        Assert.Equal(5, Main.GetPlayResult().perpect);
+    }
+
+    [Fact]
     public void WayneAndBurningHeartTakeTheirPlaces()
     {
         StartStory(2, 1, 1);
