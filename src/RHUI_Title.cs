@@ -105,7 +105,7 @@ public class RHUI_Title : MonoBehaviour
 
     void OnExitWindowCLosed(Melmemex.UI.PopupWindowResult result)
     {
-      if(result == Melmemex.UI.PopupWindowResult.Yes)
+      if(result == Melmemex.UI.PopupWindowResult.Ok)
       {
         Application.Quit();
       }

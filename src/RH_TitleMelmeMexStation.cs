@@ -52,7 +52,7 @@ public class RH_TitleMelmeMexStation : MonoBehaviour
 
     void OnExitWindowCLosed(Melmemex.UI.PopupWindowResult result)
     {
-      if(result == Melmemex.UI.PopupWindowResult.Yes)
+      if(result == Melmemex.UI.PopupWindowResult.Ok)
       {
         Application.Quit();
       }

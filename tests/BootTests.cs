@@ -43,6 +43,21 @@ public class BootTests : GameTest
         Assert.Equal("4321", RHSMainManager.Instance.inventoryHelper.GetPostMsg()["coin"]);
     }
 
+    [Fact]
+    public void EscapeOnTheTitleAsksAndOkQuits()
+    {
+        EngineHost.SceneLoaded += Scenes.Create;
+        Scenes.Create("CI_Logo");
+        Assert.True(StepUntil(() => RHSMainManager.Instance.mainState == MAIN_STATE.TITLE));
+
+        EngineHost.PressKey(KeyCode.Escape);
+        RH_CP_PopupWindow window = null;
+        Assert.True(StepUntil(() => (window = UnityEngine.Object.FindObjectOfType<RH_CP_PopupWindow>()) != null));
+        EngineHost.Click(window.transform.Find("OK").gameObject);
+
+        Assert.Contains("Application.Quit", EngineHost.Log);
+    }
+
     void Post(string json)
     {
         using (HttpClient client = new HttpClient())

@@ -27,7 +27,6 @@ namespace Melmemex.UI
         Cancel,
         Close,
         CloseOutSide,
-        Yes,
     }
 
     /// <summary>
