@@ -274,12 +274,13 @@ public class PlayTests : GameTest
     [InlineData(typeof(Melmemex.Components.RH_CP_StageLoader))]
     public void OtherLoadersHandTheStageToTheGame(Type stageLoader)
     {
-        Start(stageLoader, () => Main.StartStoryStage(1, 2, 1));
+        // A channel-4 stage: its background is one the loaders must find by name too.
+        Start(stageLoader, () => Main.StartStoryStage(4, 1, 1));
 
         Assert.Equal(5, UnityEngine.Object.FindObjectOfType<CNote>().parsedNotes[0].inputNotes.Length);
         Assert.NotNull(audio.musicAudioClips[0]);
-        Assert.NotNull(GameObject.Find("Player_Ann(Clone)"));
-        Assert.NotNull(GameObject.Find("Manager_Msravit(Clone)"));
+        Assert.NotNull(GameObject.Find("Player_Numi(Clone)"));
+        Assert.NotNull(GameObject.Find("Manager_Galaxystar(Clone)"));
         Assert.True(ToLobby());
         NoExceptions();
     }

@@ -19,6 +19,13 @@ namespace MelmemexInfo.Game
             dic.Add(BACKGROUND.SexyAnn, "Sexyann");
             dic.Add(BACKGROUND.SpaceAttack, "SpaceAttack");
             dic.Add(BACKGROUND.zdragon, "zdragon");
+            dic.Add(BACKGROUND.Cherryblossom_level6, "Cherryblossom_level6");
+            dic.Add(BACKGROUND.SpaceAttack_level6, "SpaceAttack_level6");
+            dic.Add(BACKGROUND.Nightmare_level6, "Nightmare_level6");
+            dic.Add(BACKGROUND.Halloween, "Halloween");
+            dic.Add(BACKGROUND.Halloween_level6, "Halloween_level6");
+            dic.Add(BACKGROUND.Yingyang, "Yingyang");
+            dic.Add(BACKGROUND.Shine, "Shine");
             resourceName =	dic;
         }
         public static Dictionary<BACKGROUND, string> ResourceName
