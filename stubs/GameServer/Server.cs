@@ -27,8 +27,7 @@ namespace GameServer
         public const string BundleIndexFile = "bundles.json";
 
         readonly object gate = new object();
-        readonly Dictionary<string, Dictionary<string, string>> saves;
-        readonly string saveFile;
+        readonly Dictionary<string, Dictionary<string, string>> saves = new Dictionary<string, Dictionary<string, string>>();
         string clientVersion = "1.1";
         string bundleFolder;
         int? latestAssetVersion;
@@ -36,14 +35,9 @@ namespace GameServer
         Thread thread;
 
         /// <param name="bundleFolder">Folder whose files are the bundles held (null: none).</param>
-        /// <param name="saveFile">JSON file the users' saves are read from and written to (null: memory only).</param>
-        public Server(string bundleFolder = null, string saveFile = null)
+        public Server(string bundleFolder = null)
         {
             this.bundleFolder = bundleFolder;
-            this.saveFile = saveFile;
-            saves = saveFile != null && File.Exists(saveFile)
-                ? JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(File.ReadAllText(saveFile))
-                : new Dictionary<string, Dictionary<string, string>>();
         }
 
         /// <summary>"127.0.0.1:port" once started.</summary>
@@ -199,7 +193,6 @@ namespace GameServer
                     case "/itemInventory/Store":
                         fields.Remove("userID");
                         Save(user)["inventory"] = JsonSerializer.Serialize(fields);
-                        Persist();
                         reply = InventoryText(user);
                         break;
                     case "/Inventory/Get":
@@ -262,7 +255,6 @@ namespace GameServer
                             Save(user)[key] = fields[key];
                         }
                     }
-                    Persist();
                     return "OK";
                 default:
                     throw new InvalidDataException("unknown Behaviour: " + behaviour);
@@ -291,13 +283,6 @@ namespace GameServer
             return save;
         }
 
-        void Persist()
-        {
-            if (saveFile != null)
-            {
-                File.WriteAllText(saveFile, JsonSerializer.Serialize(saves));
-            }
-        }
 
         // Bundles held: bundle name (file name) → version (bundles.json, else 1).
         Dictionary<string, int> Bundles()
