@@ -283,11 +283,5 @@ namespace UnityEngine
             object v;
             return Values.TryGetValue(name, out v) && v is bool && (bool)v;
         }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return Values.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
     }
 }

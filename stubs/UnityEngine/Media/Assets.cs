@@ -7,15 +7,6 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            AssetJson.Call(so, "Awake");
-            AssetJson.Call(so, "OnEnable");
-            return so;
-        }
     }
 
     public class TextAsset : Object
