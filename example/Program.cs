@@ -85,6 +85,8 @@ public static class Scenes
                     }
                 }
                 lobby.SetActive(true);
+                // The lobby scene's state reporter: the main state becomes LOBBY.
+                new GameObject("ChangeMainState").AddComponent<Melmemex.Components.RH_CP_ChangeMainState>();
                 break;
         }
     }

@@ -21,6 +21,8 @@ public class BootTests : GameTest
 
         Assert.Equal("Lobby_Renewal", EngineHost.LoadedLevelName);
         Assert.Contains(MAIN_STATE.TITLE, states);
+        EngineHost.Step(1);
+        Assert.Equal(MAIN_STATE.LOBBY, states[states.Count - 1]);
         Assert.True(RHSMainManager.Instance.saveLoadHelper.netSaveChecked);
         Dictionary<string, string> upload = server.Saves[SystemInfo.deviceUniqueIdentifier];
         Assert.Equal(RHSMainManager.Instance.inventoryHelper.GetPostMsg()["coin"], JsonReader.Deserialize<Dictionary<string, string>>(upload["inventory"])["coin"]);
