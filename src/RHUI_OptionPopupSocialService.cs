@@ -36,9 +36,11 @@ public class RHUI_OptionPopupSocialService : MonoBehaviour {
 
     void OpenAchievement()
     {
+        RHSMainManager.Instance.maincoreHelper.GetHelperComponent<RH_SocialGameService>().DisplayAchievementPage();
     }
 
     void OpenLeaderBoard()
     {
+        RHSMainManager.Instance.maincoreHelper.GetHelperComponent<RH_SocialGameService>().DisplayLeaderboardPage();
     }
 }

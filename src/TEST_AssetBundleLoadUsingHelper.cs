@@ -8,6 +8,7 @@ public class TEST_AssetBundleLoadUsingHelper : MonoBehaviour
     DownloadStateInfo downloadInfo;
     RHSMainManager mainMgr;
     string assetBundleName = string.Empty;
+    Object loadedAsset;
 
     void OnGUI()
     {
@@ -51,12 +52,13 @@ public class TEST_AssetBundleLoadUsingHelper : MonoBehaviour
 
     IEnumerator LoadAssets(string key)
     {
-        yield return null;
+        yield return this.mainMgr.assetBundleHelper.LoadAsset(key, (Object asset) => { this.loadedAsset = asset; });
+        LoadComplete();
     }
 
     void LoadComplete()
     {
-
+        Debug.Log("loadComplete : " + this.loadedAsset);
     }
 
     void DownloadComplete(bool result)

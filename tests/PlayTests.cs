@@ -384,8 +384,8 @@ public class PlayTests : GameTest
     {
         Melmemex.Maincore.Helpers.RH_Inventory inventory = Main.inventoryHelper;
         EngineHost.Step(2);
-        inventory.EarnCoin(5000);
-        foreach (ITEM_EFFECT_TYPE type in new[] { ITEM_EFFECT_TYPE.PerfectLife, ITEM_EFFECT_TYPE.ComboShield, ITEM_EFFECT_TYPE.GoodLuck })
+        inventory.EarnCoin(9000);
+        foreach (ITEM_EFFECT_TYPE type in new[] { ITEM_EFFECT_TYPE.PerfectLife, ITEM_EFFECT_TYPE.ComboShield, ITEM_EFFECT_TYPE.GoodLuck, ITEM_EFFECT_TYPE.HammersHigh })
         {
             Assert.True(inventory.AddItem(type));
             inventory.EquipItem(type, true);
@@ -402,7 +402,7 @@ public class PlayTests : GameTest
         Assert.Equal(1, Main.dataManager.playerData.playerInformation.itemUsedCount);
         Assert.Equal(0, inventory.itemInventoryDict[ITEM_EFFECT_TYPE.PerfectLife].count);
         Animator[] icons = GameObject.Find("Tray").GetComponentsInChildren<Animator>();
-        Assert.Equal(3, icons.Length);
+        Assert.Equal(4, icons.Length);
 
         monster.SendMessage("Attack");
         TapAt(1f);

@@ -120,6 +120,35 @@ public class SaveTests : GameTest
     }
 
     [Fact]
+    public void WhatChangedSinceTheLastResultIsThereAfterPauseAndQuit()
+    {
+        StartServer();
+        Boot();
+        // The first loading left the server a full copy; then the debug tool unlocks all, coins are earned, two items bought and equipped.
+        new GameObject("Debug").AddComponent<RHUtil_Debug>().SendMessage("OnUnlockAllContentsMessage");
+        EngineHost.Step();
+        Main.inventoryHelper.EarnCoin(3000);
+        Assert.True(Main.inventoryHelper.AddItem(ITEM_EFFECT_TYPE.PerfectLife));
+        Assert.True(Main.inventoryHelper.AddItem(ITEM_EFFECT_TYPE.HammersHigh));
+        Main.inventoryHelper.EquipItem(ITEM_EFFECT_TYPE.PerfectLife, true);
+        Main.inventoryHelper.EquipItem(ITEM_EFFECT_TYPE.HammersHigh, true);
+        int coin = Main.inventoryHelper.coin;
+        EngineHost.ApplicationPause(true);
+        EngineHost.ApplicationQuit();
+        EngineHost.Step();
+        AssertNoException();
+
+        RestartProcess();
+        Boot();
+
+        Assert.Equal(coin, Main.inventoryHelper.coin);
+        Assert.Equal(1, Main.inventoryHelper.itemInventoryDict[ITEM_EFFECT_TYPE.PerfectLife].count);
+        Assert.True(Main.inventoryHelper.itemInventoryDict[ITEM_EFFECT_TYPE.PerfectLife].equiped);
+        Assert.True(Main.inventoryHelper.itemInventoryDict[ITEM_EFFECT_TYPE.HammersHigh].equiped);
+        Assert.Equal(PrineTro.SaveDataUtil.GetAllStageIDList(), Progress.enableStageList);
+    }
+
+    [Fact]
     public void ANewPlayerStartsFromTheDefaults()
     {
         StartServer();
@@ -138,11 +167,15 @@ public class SaveTests : GameTest
         StartServer();
         Boot();
         NewServer();
-        // The options popup on closing sends the game state alone; later progress is kept on the device only.
+        // The options popup on closing sends the game state alone.
         Main.saveLoadHelper.Save(SaveType.SaveGameState);
         Assert.True(StepUntil(() => EngineHost.Log.Contains("OKSaveGameState")));
         Main.dataManager.StageCleared(RHData.GetID(1, 1, 1), new bool[3]);
+        // The player quits offline: the device keeps everything, the server the partial save.
+        Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", null);
         EngineHost.ApplicationQuit();
+        EngineHost.Step();
+        Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", server.Address);
 
         RestartProcess();
         Boot();

@@ -139,6 +139,19 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
+    public void OptionPopupSocialButtonsOpenTheServicePages()
+    {
+        StartGame().socialGameService.Authenticate();
+        RH_CP_PopupOption option = OpenOptions();
+        EngineHost.Click(option.transform.Find("Social/Achievements").gameObject);
+        EngineHost.Click(option.transform.Find("Social/Leaderboards").gameObject);
+
+        Assert.Equal(1, Count("GPGS: achievement page"));
+        Assert.Equal(1, Count("GPGS: leaderboard page"));
+        AssertNoException();
+    }
+
+    [Fact]
     public void TopPlayerListIsKeptAndReadBackAfterARestart()
     {
         RHSMainManager main = StartGame();
@@ -379,6 +392,18 @@ public class ServiceTests : GameTest
         tool = new GameObject("Debug");
         tool.AddComponent<RHUtil_Debug>().SendMessage("OnResetContentsMessage");
         Assert.Equal(new[] { RHUtil.Data.RHData.GetID(1, 1, 1) }, RHSMainManager.Instance.dataManager.playerData.playerInformation.enableStageList);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void BundleTestToolLoadsTheNamedBundle()
+    {
+        StartGame();
+        Add<TEST_AssetBundleLoadUsingHelper>();
+        EngineHost.TypeInGUITextField("Halloween");
+        EngineHost.ClickGUIButton("Load Asset");
+
+        Assert.True(StepUntil(() => EngineHost.Log.Contains("loadComplete : Halloween (UnityEngine.GameObject)"), 5));
         AssertNoException();
     }
 

@@ -322,9 +322,14 @@ public class ShopTests : GameTest
         GameObject price = new GameObject("Price");
         price.AddComponent<UILabel>();
         price.AddComponent<RHUI_ShopLabelString>().itemType = CASH_PURCHASE_ITEM_TYPE.LpPack1;
+        GameObject price4 = new GameObject("Price4");
+        price4.AddComponent<UILabel>();
+        price4.AddComponent<RHUI_ShopLabelString>().itemType = CASH_PURCHASE_ITEM_TYPE.LpPack4;
         GameObject pack = Button<RHUI_LPBuyMessage>(b => b.itemType = CASH_PURCHASE_ITEM_TYPE.LpPack1);
         EngineHost.Step();
+        // Each pack shows the price the store answers for it.
         Assert.Equal("$0.99", price.GetComponent<UILabel>().text);
+        Assert.Equal("$9.99", price4.GetComponent<UILabel>().text);
 
         EngineHost.Click(pack);
         EngineHost.Step();

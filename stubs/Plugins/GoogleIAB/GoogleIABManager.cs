@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 #pragma warning disable CS0067 // the success events are raised only by tests (through reflection)
@@ -24,10 +25,16 @@ public class GoogleIABManager : MonoBehaviour
 
     internal static void AnswerQueryInventory(string[] skus)
     {
+        // Each product's price is the one its cash shop item holds, as the store formats it; an id with no item gets no sku info.
+        RH_CashpurchaseElement[] items = Resources.LoadAll<RH_CashpurchaseElement>(Melmemex.DeviceSystem.RHGameProperties.CashPurchaseElementPath);
         List<GoogleSkuInfo> skuInfos = new List<GoogleSkuInfo>();
         foreach (string sku in skus)
         {
-            skuInfos.Add(new GoogleSkuInfo { productId = sku, price = "$0.99" });
+            RH_CashpurchaseElement item = Array.Find(items, i => i.AndroidID == sku);
+            if (item != null)
+            {
+                skuInfos.Add(new GoogleSkuInfo { productId = sku, price = "$" + item.Price.ToString("0.00", CultureInfo.InvariantCulture) });
+            }
         }
         Later(() => queryInventorySucceededEvent?.Invoke(new List<GooglePurchase>(), skuInfos));
     }

@@ -70,6 +70,11 @@ namespace UnityEngine
             GUI.clickLabel = label;
         }
 
+        public static void TypeInGUITextField(string text)
+        {
+            GUI.typedText = text;
+        }
+
         public static void Click(GameObject go)
         {
             if (!go.activeInHierarchy)

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GUI, GUILayout, GUILayoutUtility, GUILayoutOption and GUISkin (Unity 4 API): nothing is drawn;
-// a Button returns true once after EngineHost.ClickGUIButton(label); see README.md.
+// a Button returns true once after EngineHost.ClickGUIButton(label), a TextField the text of EngineHost.TypeInGUITextField once; see README.md.
 namespace UnityEngine
 {
     public sealed class GUISkin : ScriptableObject
@@ -20,6 +20,7 @@ namespace UnityEngine
     public class GUI
     {
         internal static string clickLabel;
+        internal static string typedText;
 
         internal static bool Clicked(string label)
         {
@@ -59,7 +60,13 @@ namespace UnityEngine
         public static void Space(float pixels) { }
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
+        public static string TextField(string text, params GUILayoutOption[] options)
+        {
+            string typed = GUI.typedText ?? text;
+            GUI.typedText = null;
+            return typed;
+        }
+
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
         public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return selected; }
         public static int SelectionGrid(int selected, GUIContent[] content, int xCount, params GUILayoutOption[] options) { return selected; }

@@ -230,6 +230,7 @@ namespace Melmemex.Maincore.Helpers
                 }
             }
             mainMgr.dataManager.SaveData();
+            StartCoroutine(CoSaveAll());
         }
     }
 
