@@ -1,7 +1,8 @@
 // The start: does what the engine does from the scene files (which are not here) and no more. It starts the
 // server stand-in, creates each scene's entry object when the game loads that scene, taps where a player would
-// tap to go on, and prints the log until the lobby has loaded.
+// tap to go on (OK to the first start's download), and prints the log until the lobby has loaded.
 using System;
+using System.IO;
 using Melmemex.UI;
 using UnityEngine;
 
@@ -53,6 +54,14 @@ public static class Scenes
             case "FirstLoading":
                 new GameObject("FirstLoading").AddComponent<RH_CP_FIrstLoading>();
                 break;
+            case "Downloading":
+                GameObject downloading = new GameObject("Downloading");
+                downloading.SetActive(false);
+                RH_CP_DownloadScene download = downloading.AddComponent<RH_CP_DownloadScene>();
+                download.percentLabel = new GameObject("Percent").AddComponent<UILabel>();
+                download.slider = new GameObject("Slider").AddComponent<UISlider>();
+                downloading.SetActive(true);
+                break;
             case "Lobby_Renewal":
                 // The lobby's driver with its mode panels (indexed by UI_SCENE_STATE), result screens
                 // (story, practice, ranking) and service buttons, all hidden until the driver shows one.
@@ -102,6 +111,12 @@ public static class Scenes
             {
                 EngineHost.Click(titleButton);
             }
+            // The first loading asks to download the bundles the app does not ship: OK.
+            RH_CP_PopupWindow question = UnityEngine.Object.FindObjectOfType<RH_CP_PopupWindow>();
+            if (question != null && EngineHost.LoadedLevelName == "FirstLoading")
+            {
+                EngineHost.Click(question.transform.Find("OK").gameObject);
+            }
             return EngineHost.LoadedLevelName == "Lobby_Renewal";
         }, maxFrames);
     }
@@ -111,7 +126,8 @@ public static class Program
 {
     public static int Main()
     {
-        using (GameServer.Server server = new GameServer.Server())
+        // The server holds every bundle the app names, from the bundles' sources in Resources/.
+        using (GameServer.Server server = new GameServer.Server(Path.Combine(Application.dataPath, "Resources", "AssetBundleBuild", "BuildSources")))
         {
             server.Start();
             Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", server.Address);

@@ -21,6 +21,9 @@ public class BootTests : GameTest
 
         Assert.Equal("Lobby_Renewal", EngineHost.LoadedLevelName);
         Assert.Contains(MAIN_STATE.TITLE, states);
+        // The first start downloaded the bundles the app does not ship.
+        Assert.Contains("Loaded level Downloading", EngineHost.Log);
+        Assert.True(File.Exists(Path.Combine(dataPath, "Player_lita")));
         EngineHost.Step(1);
         Assert.Equal(MAIN_STATE.LOBBY, states[states.Count - 1]);
         Assert.True(RHSMainManager.Instance.saveLoadHelper.netSaveChecked);

@@ -61,7 +61,7 @@ public abstract class GameTest : IDisposable
 
     protected void StartServer()
     {
-        server = new GameServer.Server();
+        server = new GameServer.Server(Path.Combine(RepositoryRoot(), "Resources", "AssetBundleBuild", "BuildSources"));
         server.Start();
         Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", server.Address);
     }

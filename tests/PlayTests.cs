@@ -178,7 +178,7 @@ public class PlayTests : GameTest
         EngineHost.SceneLoaded += BuildScene;
         start();
         Assert.True(StepUntil(() => Main.gameDataLoaded, 20));
-        foreach (USSequencer s in new[] { "Player_Ann(Clone)", "Player_McWayne(Clone)", "Manager_Msravit(Clone)", "Manager_BurningHeart(Clone)", "Monster", "Box", "Backdrop" }
+        foreach (USSequencer s in new[] { "Player_Ann(Clone)", "Player_McWayne(Clone)", "Player_lita(Clone)", "Manager_Msravit(Clone)", "Manager_BurningHeart(Clone)", "Manager_Shogun(Clone)", "Monster", "Box", "Backdrop" }
             .Select(GameObject.Find).Where(go => go != null).SelectMany(go => go.GetComponentsInChildren<USSequencer>()))
         {
             string name = s.transform.parent.name.Replace("(Clone)", "") + "/" + s.name;
@@ -274,7 +274,13 @@ public class PlayTests : GameTest
     [InlineData(typeof(Melmemex.Components.RH_CP_StageLoader))]
     public void OtherLoadersHandTheStageToTheGame(Type stageLoader)
     {
-        // A channel-4 stage: its background is one the loaders must find by name too.
+        // A channel-4 stage: its background is one the loaders must find by name too. Its bundles are not in the app:
+        // the first start downloaded them, and the bundle loader reads them from persistentDataPath.
+        StartServer();
+        Assert.True(StepUntil(() => Main.assetBundleHelper.isInitialized, 10));
+        bool downloaded = false;
+        Main.assetBundleHelper.DownloadAllAsset(result => downloaded = result);
+        Assert.True(StepUntil(() => downloaded, 10));
         Start(stageLoader, () => Main.StartStoryStage(4, 1, 1));
 
         Assert.Equal(5, UnityEngine.Object.FindObjectOfType<CNote>().parsedNotes[0].inputNotes.Length);
@@ -483,6 +489,26 @@ public class PlayTests : GameTest
         Assert.Equal("PlayerSpawn", GameObject.Find("Player_McWayne(Clone)").transform.parent.name);
         Assert.Contains(played, p => p.StartsWith("Manager_BurningHeart/Idle"));
         Assert.Contains("Player_McWayne/Input", played);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void LitaAndShogunReactOnAChannel3Stage()
+    {
+        StartStory(3, 1, 1);
+        foreach (NoteElement n in UnityEngine.Object.FindObjectOfType<CNote>().inputNote)
+        {
+            TapAt(n.hitTime);
+        }
+        monster.SendMessage("Attack");
+        EngineHost.Step(1);
+        Assert.True(ToLobby());
+
+        Assert.Contains("Player_lita/Input", played);
+        Assert.Contains("Player_lita/Damage", played);
+        Assert.Contains(played, p => p.StartsWith("Manager_Shogun/Idle"));
+        Assert.Contains("Manager_Shogun/Win", played);
+        Assert.Contains("Player_lita/Win", played);
         NoExceptions();
     }
 

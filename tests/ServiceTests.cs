@@ -13,7 +13,8 @@ using Xunit;
 
 public class ServiceTests : GameTest
 {
-    const string ExtraBundle = "{\"name\":\"Extra\",\"components\":[]}";
+    // The bundles the app does not ship (channels 3 and 4), downloaded on the first start.
+    static readonly string[] Downloaded = { "Cherryblossom", "Manager_Galaxystar", "Manager_Shogun", "Player_Numi", "Player_lita", "Shine", "Yingyang", "zdragon" };
 
     public ServiceTests()
     {
@@ -264,36 +265,20 @@ public class ServiceTests : GameTest
 
     // ---- Asset bundles
 
-    // The repository's Resources/ copied, with one more bundle element, "Extra", that is not inside the app.
-    void UseAppWithExtraBundle()
-    {
-        string from = Environment.GetEnvironmentVariable("RH_RESOURCES_PATH"), to = Path.Combine(dataPath, "app", "Resources");
-        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-        {
-            string target = Path.Combine(to, Path.GetRelativePath(from, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(file, target);
-        }
-        File.WriteAllText(Path.Combine(to, "AssetBundleElements", "Extra.asset.json"), "{\"type\":\"RH_AssetBundleElelement\",\"fields\":" +
-            "{\"name\":\"Extra\",\"assetBundleName\":\"Extra\",\"version\":1,\"byteSize\":\"" + ExtraBundle.Length + "\",\"crc\":\"0\",\"isNestedAsset\":false}}");
-        Environment.SetEnvironmentVariable("RH_RESOURCES_PATH", to);
-    }
-
-    // The server holds every bundle the app names; versions as {name: version}, else 1.
+    // The server holds the repository's bundles; versions as {name: version}, else 1.
     void ServeBundles(string versions)
     {
         string folder = Path.Combine(dataPath, "bundles");
-        Directory.CreateDirectory(folder);
-        foreach (string file in Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("RH_RESOURCES_PATH"), "AssetBundleElements")))
-        {
-            string name = Path.GetFileName(file).Replace(".asset.json", "");
-            File.WriteAllText(Path.Combine(folder, name), ExtraBundle.Replace("Extra", name));
-        }
-        File.WriteAllText(Path.Combine(folder, GameServer.Server.BundleIndexFile), versions);
         if (server == null)
         {
             StartServer();
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(server.BundleFolder, "*", SearchOption.AllDirectories))
+            {
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            }
         }
+        File.WriteAllText(Path.Combine(folder, GameServer.Server.BundleIndexFile), versions);
         server.BundleFolder = folder;
     }
 
@@ -313,21 +298,19 @@ public class ServiceTests : GameTest
     [Fact]
     public void BundleIsDownloadedFromTheServerAndLoaded()
     {
-        UseAppWithExtraBundle();
-        ServeBundles("{\"Extra\":2}");
+        StartServer();
         RHSMainManager main = RHSMainManager.Instance;
         Melmemex.UI.RH_CP_DownloadScene download = OpenDownloadScene();
         Assert.True(StepUntil(() => EngineHost.LoadedLevelName == "FirstLoading", 10));
 
         Assert.Equal("100%", download.percentLabel.text);
         Assert.Equal(1f, download.slider.sliderValue);
-        Assert.Equal(ExtraBundle, File.ReadAllText(Path.Combine(dataPath, "Extra")));
+        Assert.Equal(Downloaded, Directory.GetFiles(dataPath).Select(Path.GetFileName).Where(f => f != "PlayerPrefs.json").OrderBy(f => f, StringComparer.Ordinal));
         Assert.False(main.assetBundleHelper.isNeedToUpdate);
-        Assert.Equal(2, RHUtil.IO.RHDataIO.LoadData<Dictionary<string, AssetBundleVersionInfo>>("_assetVersionInfo_")["Extra"].version);
         UnityEngine.Object loaded = null;
-        main.assetBundleHelper.LoadAsset("Extra", asset => loaded = asset);
+        main.assetBundleHelper.LoadAsset("Shine", asset => loaded = asset);
         Assert.True(StepUntil(() => loaded != null, 1));
-        Assert.Equal("Extra", Assert.IsType<GameObject>(loaded).name);
+        Assert.Equal("Shine", Assert.IsType<GameObject>(loaded).name);
         AssertNoException();
     }
 
@@ -337,18 +320,17 @@ public class ServiceTests : GameTest
     [InlineData(3, true)]
     public void DownloadedBundleIsQueuedAgainOnlyForANewerVersion(int serverVersion, bool queued)
     {
-        UseAppWithExtraBundle();
-        ServeBundles("{\"Extra\":2}");
+        ServeBundles("{\"Shine\":2}");
         Assert.True(StepUntil(() => RHSMainManager.Instance.assetBundleHelper.isInitialized, 10));
         bool finished = false;
         RHSMainManager.Instance.assetBundleHelper.DownloadAllAsset(result => finished = result);
         Assert.True(StepUntil(() => finished, 10));
 
-        ServeBundles("{\"Extra\":" + serverVersion + "}");
+        ServeBundles("{\"Shine\":" + serverVersion + "}");
         Restart();
         RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
         Assert.Equal(queued, helper.isNeedToUpdate);
-        Assert.Equal(queued ? new[] { "Extra" } : new string[0], helper.downloadQueue.Select(e => e.AssetBundleName).ToArray());
+        Assert.Equal(queued ? new[] { "Shine" } : new string[0], helper.downloadQueue.Select(e => e.AssetBundleName).ToArray());
         bool? result = null;
         DownloadStateInfo state = helper.DownloadAllAsset(r => result = r);
         Assert.True(StepUntil(() => result == true, 10));
@@ -359,11 +341,10 @@ public class ServiceTests : GameTest
     [Fact]
     public void OfflineTheMissingBundleIsStillQueued()
     {
-        UseAppWithExtraBundle();
         RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
 
         Assert.True(helper.isNeedToUpdate);
-        Assert.Equal("Extra", Assert.Single(helper.downloadQueue).AssetBundleName);
+        Assert.Equal(Downloaded, helper.downloadQueue.Select(e => e.AssetBundleName).OrderBy(n => n, StringComparer.Ordinal));
         AssertNoException();
     }
 

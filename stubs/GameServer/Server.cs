@@ -34,7 +34,7 @@ namespace GameServer
         HttpListener listener;
         Thread thread;
 
-        /// <param name="bundleFolder">Folder whose files are the bundles held (null: none).</param>
+        /// <param name="bundleFolder">Folder whose files, in its subfolders too, are the bundles held (null: none).</param>
         public Server(string bundleFolder = null)
         {
             this.bundleFolder = bundleFolder;
@@ -159,12 +159,13 @@ namespace GameServer
                 string name = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
                 lock (gate)
                 {
-                    if (!Bundles().ContainsKey(name))
+                    string file;
+                    if (!BundleFiles().TryGetValue(name, out file))
                     {
                         return null;
                     }
                     type = "application/octet-stream";
-                    return File.ReadAllBytes(Path.Combine(bundleFolder, name));
+                    return File.ReadAllBytes(file);
                 }
             }
             string text = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
@@ -221,7 +222,7 @@ namespace GameServer
                             { "version", bundle.Value },
                             { "assetFileName", bundle.Key },
                             { "downloadPath", "http://" + StorageHost + "/bundles/" + Uri.EscapeDataString(bundle.Key) },
-                            { "MD5Hash", Convert.ToHexStringLower(MD5.HashData(File.ReadAllBytes(Path.Combine(bundleFolder, bundle.Key)))) },
+                            { "MD5Hash", Convert.ToHexStringLower(MD5.HashData(File.ReadAllBytes(BundleFiles()[bundle.Key]))) },
                         };
                     }
                     type = "application/json";
@@ -284,7 +285,7 @@ namespace GameServer
         }
 
 
-        // Bundles held: bundle name (file name) → version (bundles.json, else 1).
+        // Bundles held: bundle name → version (bundles.json, else 1).
         Dictionary<string, int> Bundles()
         {
             var result = new Dictionary<string, int>();
@@ -296,13 +297,28 @@ namespace GameServer
             var index = File.Exists(indexPath)
                 ? JsonSerializer.Deserialize<Dictionary<string, int>>(File.ReadAllText(indexPath))
                 : new Dictionary<string, int>();
-            foreach (string file in Directory.GetFiles(bundleFolder))
+            foreach (string name in BundleFiles().Keys)
+            {
+                int version;
+                result[name] = index.TryGetValue(name, out version) ? version : 1;
+            }
+            return result;
+        }
+
+        // The bundle folder's files, in its subfolders too: bundle name (the file name up to its first dot) → path.
+        Dictionary<string, string> BundleFiles()
+        {
+            var result = new Dictionary<string, string>();
+            if (bundleFolder == null || !Directory.Exists(bundleFolder))
+            {
+                return result;
+            }
+            foreach (string file in Directory.GetFiles(bundleFolder, "*", SearchOption.AllDirectories))
             {
                 string name = Path.GetFileName(file);
                 if (name != BundleIndexFile)
                 {
-                    int version;
-                    result[name] = index.TryGetValue(name, out version) ? version : 1;
+                    result[name.Split('.')[0]] = file;
                 }
             }
             return result;
