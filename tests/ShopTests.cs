@@ -330,6 +330,10 @@ public class ShopTests : GameTest
         // Each pack shows the price the store answers for it.
         Assert.Equal("$0.99", price.GetComponent<UILabel>().text);
         Assert.Equal("$9.99", price4.GetComponent<UILabel>().text);
+        EngineHost.Click(Button<RHUI_LPBuyMessage>(b => b.itemType = CASH_PURCHASE_ITEM_TYPE.LpPack4));
+        EngineHost.Step();
+        Assert.Equal("Buy 60 LP for $9.99?", Message());
+        Press("Cancel");
 
         EngineHost.Click(pack);
         EngineHost.Step();
