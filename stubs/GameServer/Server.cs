@@ -215,6 +215,7 @@ namespace GameServer
                     return LatestAssetVersion.ToString();
                 case "get":
                     var map = new Dictionary<string, object>();
+                    Dictionary<string, string> files = BundleFiles();
                     foreach (var bundle in Bundles())
                     {
                         map[bundle.Key] = new Dictionary<string, object>
@@ -222,7 +223,7 @@ namespace GameServer
                             { "version", bundle.Value },
                             { "assetFileName", bundle.Key },
                             { "downloadPath", "http://" + StorageHost + "/bundles/" + Uri.EscapeDataString(bundle.Key) },
-                            { "MD5Hash", Convert.ToHexStringLower(MD5.HashData(File.ReadAllBytes(BundleFiles()[bundle.Key]))) },
+                            { "MD5Hash", Convert.ToHexStringLower(MD5.HashData(File.ReadAllBytes(files[bundle.Key]))) },
                         };
                     }
                     type = "application/json";
