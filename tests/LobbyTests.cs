@@ -428,8 +428,10 @@ public class LobbyTests : GameTest
         AssertNoException();
     }
 
-    RHUI_RankingModeListView BuildRanking(out List<RHUI_RandomPlayButtonActive> random)
+    // The lobby with its ranking panel, opened.
+    RHUI_RankingModeListView OpenRanking(out List<RHUI_RandomPlayButtonActive> random)
     {
+        CreateLobby();
         GameObject panel = Panel(UI_SCENE_STATE.RandomPlay);
         Entrance(panel);
         RHUI_RankingModeListView list = Add<RHUI_RankingModeListView>(panel, "List");
@@ -456,6 +458,9 @@ public class LobbyTests : GameTest
             button.randomPlayMessage.fuctionName = "OpenEntrancePopRanking";
             random.Add(button);
         }
+        EngineHost.Step();
+        Send("GoRandomPlayMode");
+        EngineHost.Step();
         return list;
     }
 
@@ -474,12 +479,8 @@ public class LobbyTests : GameTest
     {
         Player.enableRandomLevel.Add(LEVEL_OF_DIFFICULTY.Shuffle);
         Player.randomLevelBestScoreInfo[LEVEL_OF_DIFFICULTY.Shuffle] = new List<BestScoreInfo> { new BestScoreInfo { score = 4321 } };
-        CreateLobby();
         List<RHUI_RandomPlayButtonActive> random;
-        RHUI_RankingModeListView list = BuildRanking(out random);
-        EngineHost.Step();
-        Send("GoRandomPlayMode");
-        EngineHost.Step();
+        RHUI_RankingModeListView list = OpenRanking(out random);
 
         RHUI_CellRanking own = Assert.Single(Cells(list));
         Assert.Equal(new[] { "-", "Player", "4321" }, Texts(own));
@@ -513,12 +514,8 @@ public class LobbyTests : GameTest
             social.FROMJAVA_SetTopPlayerList(string.Join("!@><", "p" + rank, rank.ToString(), (1000 - rank).ToString(), "P" + rank, "None"));
         }
         social.FROMJAVA_LoadLeaderboardState("Y");
-        CreateLobby();
         List<RHUI_RandomPlayButtonActive> random;
-        RHUI_RankingModeListView list = BuildRanking(out random);
-        EngineHost.Step();
-        Send("GoRandomPlayMode");
-        EngineHost.Step();
+        RHUI_RankingModeListView list = OpenRanking(out random);
 
         RHUI_CellRanking[] all = Cells(list);
         Assert.Equal(cells, all.Length);
