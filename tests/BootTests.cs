@@ -48,6 +48,41 @@ public class BootTests : GameTest
         Assert.Equal("4321", RHSMainManager.Instance.inventoryHelper.GetPostMsg()["coin"]);
     }
 
+    // The server is down at the first start's ping and back before OK is pressed on the offline popup.
+    [Fact]
+    public void FirstStartDownloadsTheBundlesOnceTheServerIsBack()
+    {
+        StartServer();
+        server.Stop();
+        GameObject watcher = new GameObject("ServerBack");
+        UnityEngine.Object.DontDestroyOnLoad(watcher);
+        watcher.AddComponent<OnFirstPopup>().action = () => server.Start(int.Parse(server.Address.Split(':')[1]));
+
+        Assert.True(Scenes.Boot(60 * 60));
+
+        Assert.Null(watcher.GetComponent<OnFirstPopup>().action);
+        foreach (string bundle in new[] { "Player_lita", "Player_Numi", "Manager_Shogun", "Manager_Galaxystar", "Cherryblossom", "zdragon", "Shine", "Yingyang" })
+        {
+            Assert.True(File.Exists(Path.Combine(dataPath, bundle)), bundle);
+        }
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+    }
+
+    // Late: the popup opens in a coroutine after Update, and the boot presses its OK once the frame ends.
+    class OnFirstPopup : MonoBehaviour
+    {
+        public Action action;
+
+        void LateUpdate()
+        {
+            if (action != null && FindObjectOfType<RH_CP_PopupWindow>() != null)
+            {
+                action();
+                action = null;
+            }
+        }
+    }
+
     [Fact]
     public void EscapeOnTheTitleAsksAndOkQuits()
     {

@@ -389,6 +389,19 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
+    public void BundleTestSpawnsTheServersBundle()
+    {
+        StartServer();
+        StartGame();
+        Add<AssetBundleTest>();
+        EngineHost.Step();
+        EngineHost.ClickGUIButton("Cherryblossom : Cherryblossom");
+
+        Assert.True(StepUntil(() => GameObject.Find("Cherryblossom(Clone)") != null, 5));
+        AssertNoException();
+    }
+
+    [Fact]
     public void DevPostStoresTheInventoryAndReadsItBack()
     {
         StartServer();

@@ -155,8 +155,8 @@ namespace GameServer
             string path = request.Url.AbsolutePath.TrimEnd('/');
             if (request.HttpMethod == "GET")
             {
-                // /bundles/<name> (RH_Downloader); also /1_0_asset/<name>, /MelmemexStationTest/<name> of the test tools.
-                string name = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
+                // /bundles/<name> (RH_Downloader); also /1_0_asset/<name>, /MelmemexStationTest/<name>.unity3d of the test tools; looked up up to the first dot, as held.
+                string name = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1)).Split('.')[0];
                 lock (gate)
                 {
                     string file;

@@ -342,7 +342,7 @@ namespace Melmemex.Item
 			base.Initialize(itemElement, targetManager, effectValue);
 			
 			// Adds once per Initialize, so several such items stack by addition.
-            targetManager.HammersHighEvent += OnEffect;
+			targetManager.HammersHighEvent += OnEffect;
 			targetManager.extraValue.hammersHigh += effectValue;
 		}
 		

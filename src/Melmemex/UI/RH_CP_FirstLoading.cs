@@ -79,6 +79,7 @@ namespace Melmemex.UI
             Dictionary<string, AssetBundleVersionInfo> assetVersionInfoDict = JsonReader.Deserialize<Dictionary<string, AssetBundleVersionInfo>>(www.text);
             Debug.Log(www.text);
             Debug.Log(assetVersionInfoDict.Count);
+            assetHelper.versionInfoDict = assetVersionInfoDict;
         }
 
         // 서버로부터 save Data 가져옴

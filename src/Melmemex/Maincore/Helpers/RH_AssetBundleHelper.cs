@@ -42,7 +42,7 @@ namespace Melmemex.Maincore.Helpers
 
       
         public  Dictionary<string, AssetBundleVersionInfo> assetVersionInfoDict;
-        private Dictionary<string, AssetBundleVersionInfo> versionInfoDict;
+        public Dictionary<string, AssetBundleVersionInfo> versionInfoDict;
 
         private Dictionary<string, RH_AssetBundleElelement> assetBundleDict = new Dictionary<string, RH_AssetBundleElelement>();
 
