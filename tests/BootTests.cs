@@ -61,7 +61,7 @@ public class BootTests : GameTest
         Assert.True(Scenes.Boot(60 * 60));
 
         Assert.Null(watcher.GetComponent<OnFirstPopup>().action);
-        foreach (string bundle in new[] { "Player_lita", "Player_Numi", "Manager_Shogun", "Manager_Galaxystar", "Cherryblossom", "zdragon", "Shine", "Yingyang" })
+        foreach (string bundle in Downloaded)
         {
             Assert.True(File.Exists(Path.Combine(dataPath, bundle)), bundle);
         }

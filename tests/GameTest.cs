@@ -12,6 +12,9 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
+    // The bundles the app does not ship (channels 3 and 4), downloaded on the first start.
+    protected static readonly string[] Downloaded = { "Cherryblossom", "Manager_Galaxystar", "Manager_Shogun", "Player_Numi", "Player_lita", "Shine", "Yingyang", "zdragon" };
+
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "rh-test-" + Guid.NewGuid().ToString("N"));
     protected GameServer.Server server;
     // The game's static fields as a freshly started process has them.

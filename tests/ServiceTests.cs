@@ -13,9 +13,6 @@ using Xunit;
 
 public class ServiceTests : GameTest
 {
-    // The bundles the app does not ship (channels 3 and 4), downloaded on the first start.
-    static readonly string[] Downloaded = { "Cherryblossom", "Manager_Galaxystar", "Manager_Shogun", "Player_Numi", "Player_lita", "Shine", "Yingyang", "zdragon" };
-
     public ServiceTests()
     {
         // A restarted game starts with the lobby's static state at its first values.
