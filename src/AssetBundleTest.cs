@@ -57,6 +57,9 @@ public class AssetBundleTest : MonoBehaviour {
                 {
                     StartCoroutine(LoadAsset(info.Name, (obj) =>
                         {
+                            if (obj == null)
+                                return;
+
                             // Keeps at most one spawned object alive by destroying the last one
                             // before instantiating the new one.
                             if (currentObj != null)
@@ -112,5 +115,7 @@ public class AssetBundleTest : MonoBehaviour {
         }
 
         result( request.asset as GameObject );
+        assetDownload.assetBundle.Unload(false);
+        assetDownload.Dispose();
     }
 }

@@ -46,6 +46,6 @@ public class GPGS_Client : MonoBehaviour
                 );
         }
 
-        return null;
+        yield break;
     }
 }

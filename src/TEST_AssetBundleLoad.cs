@@ -218,6 +218,7 @@ public class TEST_AssetBundleLoad : MonoBehaviour
     private IEnumerator DownloadAll(System.Action<bool> OnDownloadFinish = null)
     {
         isDownloadProgressing = true;
+        this.downloaded = 0f;
         Queue<string> downloadQueue = new Queue<string>();
 
         long totalSize = 0;

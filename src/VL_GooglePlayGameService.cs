@@ -214,7 +214,11 @@ public class VL_GooglePlayGameService : IRH_Saveable
 			saveLoadHelper.Save(this);
 			
 			isGPGSListLoadSuccess = true;
-		}		
+		}
+		else
+		{
+			topPlayerGPGSList = null;
+		}
 	}
 	
 	public bool IsUserInRankList()
@@ -280,7 +284,7 @@ public class VL_GooglePlayGameService : IRH_Saveable
 		foreach(TopPlayerFromPublicLeaderboard _tmptopPlayer in topPlayerLocalList)
 		{
 			string ValueMsg 	= CombinePlayerInfo(_tmptopPlayer.id, _tmptopPlayer.rank, _tmptopPlayer.score, _tmptopPlayer.name, _tmptopPlayer.iconImgURL);
-			string KeyMsg 		= _tmptopPlayer.rank;
+			string KeyMsg 		= (postMsg.Count + 1).ToString();
 			
 			postMsg.Add(KeyMsg, ValueMsg);
 		}
@@ -305,6 +309,7 @@ public class VL_GooglePlayGameService : IRH_Saveable
 			{
 				Debug.Log("Already list SET!!!!!!");
 				Debug.Log("LOAD NO!!!!!!!!!!!!!!!!!!!!!!!!!!");
+				return false;
 			}
 			
 			for (int i = 0; i < valueDict.Count; i++)

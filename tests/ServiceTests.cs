@@ -168,6 +168,25 @@ public class ServiceTests : GameTest
         Assert.Equal("Player", top.name);
     }
 
+    [Fact]
+    public void TiedPlayersAreAllKeptAndASecondLoadAddsNoneTwice()
+    {
+        RH_SocialGameService social = StartGame().socialGameService;
+        string[] ranks = { "1", "1", "3" };
+        for (int i = 0; i < ranks.Length; i++)
+        {
+            social.FROMJAVA_SetTopPlayerList(string.Join("!@><", "p" + i, ranks[i], "100", "P" + i, "None"));
+        }
+        social.FROMJAVA_LoadLeaderboardState("Y");
+
+        Restart();
+        RHSMainManager main = StartGame();
+        VL_GooglePlayGameService service = main.socialGameService.googlePlayGameService;
+        main.maincoreHelper.GetHelperComponent<RH_SaveLoadHelper>().Load(service);
+        Assert.Equal(new[] { "p0", "p1", "p2" }, service.topPlayerLocalList.Select(p => p.id));
+        AssertNoException();
+    }
+
     [Theory]
     [InlineData(GOOGLE_GIFTING_TYPE.Inbox, 10)]
     [InlineData(GOOGLE_GIFTING_TYPE.Wish, 0)]
@@ -395,6 +414,10 @@ public class ServiceTests : GameTest
         EngineHost.ClickGUIButton("Cherryblossom : Cherryblossom");
 
         Assert.True(StepUntil(() => GameObject.Find("Cherryblossom(Clone)") != null, 5));
+        GameObject first = GameObject.Find("Cherryblossom(Clone)");
+        EngineHost.ClickGUIButton("Cherryblossom : Cherryblossom");
+
+        Assert.True(StepUntil(() => first == null && GameObject.Find("Cherryblossom(Clone)") != null, 5));
         AssertNoException();
     }
 

@@ -69,6 +69,7 @@ namespace Brinolio.Test
         /// </summary>
         void OnEnable() {
             int count = 0;
+            messageTypes.Clear();
             
             // Enum.GetValues returns the values sorted by their underlying number, so row indices
             // follow that order.

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     static class MediaHost
     {
-        // A fresh start: PlayerPrefs read from the file again, assets loaded again, Random reseeded, audio unpaused.
+        // A fresh start: PlayerPrefs read from the file again, assets and bundles loaded again, Random reseeded, audio unpaused.
         internal static void Reset()
         {
             PlayerPrefs.Reload();
@@ -11,6 +11,7 @@ namespace UnityEngine
             Random.seed = 0;
             AudioListener.Reset();
             Social.user = new LocalUser();
+            AssetBundle.loaded.Clear();
         }
     }
 }

@@ -65,7 +65,8 @@ namespace UnityEngine
             }
         }
 
-        // The bundle's one asset is named after the bundle's file name without extension.
+        // The bundle's one asset is named after the bundle's file name without extension. As in the engine, a
+        // bundle can't be loaded while another one of the same name is loaded and not unloaded: then it is null.
         public AssetBundle assetBundle
         {
             get
@@ -73,7 +74,13 @@ namespace UnityEngine
                 if (bundle == null && isDone && reply.error == null)
                 {
                     string file = url.Split('?')[0];
-                    bundle = new AssetBundle(reply.bytes, Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(file.Substring(file.LastIndexOf('/') + 1))));
+                    string name = Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(file.Substring(file.LastIndexOf('/') + 1)));
+                    if (!AssetBundle.loaded.Add(name))
+                    {
+                        Debug.LogError("The AssetBundle '" + url + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                        return null;
+                    }
+                    bundle = new AssetBundle(reply.bytes, name);
                 }
                 return bundle;
             }
@@ -166,6 +173,7 @@ namespace UnityEngine
     // A bundle file is one plain-format asset (prefab or asset JSON, a WAV, or else text), made its main asset.
     public sealed class AssetBundle : Object
     {
+        internal static readonly HashSet<string> loaded = new HashSet<string>();
         byte[] data;
         Object main;
 
@@ -194,6 +202,7 @@ namespace UnityEngine
         // Drops the bundle's data; objects already loaded from it stay as they are.
         public void Unload(bool unloadAllLoadedObjects)
         {
+            loaded.Remove(name);
             data = null;
             main = null;
         }
