@@ -16,8 +16,9 @@ public class RHUI_PopupManager : MonoBehaviour
             string path = "Prefebs/Popup/UI_Popup(New)";
             GameObject popup = Instantiate(Resources.Load(path, typeof(GameObject))) as GameObject;
             popup.transform.parent = this.transform;
-            popupList = popup.GetComponentInChildren<RHUI_PopupList>();
+            popupGameObject = popup;
         }
+        popupList = popupGameObject.GetComponentInChildren<RHUI_PopupList>();
     }
 
     public void EnqueueToPopupQueue(PopupType type, CallBackPopup act = null, object sender = null)

@@ -473,22 +473,27 @@ public class ShopTests : GameTest
         AssertNoException();
     }
 
-    [Fact]
-    public void OlderPopupRegistryOpensAndClosesTheUnlockPopups()
+    // The registry makes its own popups, or takes those the scene already holds (tagged Popup).
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void OlderPopupRegistryOpensAndClosesTheUnlockPopups(bool sceneHoldsPopups)
     {
+        GameObject scenePopups = sceneHoldsPopups ? (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefebs/Popup/UI_Popup(New)", typeof(GameObject))) : null;
         Lobby();
+        Transform popups = sceneHoldsPopups ? scenePopups.transform : main.popupManager.transform.Find("UI_Popup(New)(Clone)");
         RHUI_StageManager stages = Add<RHUI_StageManager>();
         RHUI_ChannelManager channels = Add<RHUI_ChannelManager>();
 
         stages.OpenStageUnlockPopup();
-        GameObject stageOpen = main.popupManager.transform.Find("UI_Popup(New)(Clone)/StageOpen").gameObject;
+        GameObject stageOpen = popups.Find("StageOpen").gameObject;
         Assert.True(stageOpen.activeSelf);
         Assert.Equal(RHUI_ExitPopupManager.PopupState.OPEN, RHUI_ExitPopupManager.state);
         EngineHost.Click(stageOpen.transform.Find("Close").gameObject);
         Assert.False(stageOpen.activeSelf);
 
         channels.OpenLockNoticePopup();
-        GameObject channelOpen = main.popupManager.transform.Find("UI_Popup(New)(Clone)/ChannelOpen").gameObject;
+        GameObject channelOpen = popups.Find("ChannelOpen").gameObject;
         Assert.True(channelOpen.activeSelf);
         EngineHost.Click(channelOpen.transform.Find("Close").gameObject);
         Assert.False(channelOpen.activeSelf);
