@@ -37,15 +37,16 @@ public class RH_TEMP_Popup : RHUI_Popup
             currentButtonString = message[1];
         }
 
+        ActiveRoutine();
         switch (type)
         {
             case PopupContentType.SystemNotice:
                 systemNoticeObj.SetActive(true);
                 break;
             case PopupContentType.PurchaseWithLP:
+                purchaseWithLP.SetActive(true);
                 break;
         }
-        ActiveRoutine();
 
         SetActivePopup(true);
     }
@@ -54,6 +55,7 @@ public class RH_TEMP_Popup : RHUI_Popup
 
     void RH_TEMP_Popup_OnPopupClosed(PopupResult obj)
     {
+        OnPopupClosed = null;
         systemNoticeObj.SetActive(false);
         purchaseWithLP.SetActive(false);
         SetActivePopup(false);

@@ -473,6 +473,39 @@ public class ShopTests : GameTest
         AssertNoException();
     }
 
+    // The plain popup shows the content it is opened with; a button answers only the open it closes.
+    [Fact]
+    public void PlainPopupShowsItsContentAndAnswersEachOpenOnce()
+    {
+        GameObject window = new GameObject("Popup");
+        window.SetActive(false);
+        RH_TEMP_Popup popup = window.AddComponent<RH_TEMP_Popup>();
+        popup.systemNoticeObj = new GameObject("SystemNotice");
+        popup.purchaseWithLP = new GameObject("PurchaseWithLP");
+        popup.tureObjs = new List<GameObject>();
+        GameObject ok = Button<UIButtonMessage>(b => { b.target = window; b.functionName = "OnOk"; });
+        GameObject cancel = Button<UIButtonMessage>(b => { b.target = window; b.functionName = "OnCancle"; });
+        foreach (GameObject part in new[] { popup.systemNoticeObj, popup.purchaseWithLP, ok, cancel })
+        {
+            part.transform.parent = window.transform;
+        }
+        List<string> answers = new List<string>();
+
+        popup.OpenPopup(PopupContentType.SystemNotice, "notice", r => answers.Add("notice " + r));
+        Assert.True(popup.systemNoticeObj.activeInHierarchy);
+        Assert.False(popup.purchaseWithLP.activeSelf);
+        EngineHost.Click(ok);
+        Assert.False(window.activeSelf);
+        popup.OpenPopup(PopupContentType.PurchaseWithLP, "buy", r => answers.Add("buy " + r));
+        Assert.True(popup.purchaseWithLP.activeInHierarchy);
+        Assert.False(popup.systemNoticeObj.activeSelf);
+        EngineHost.Click(cancel);
+
+        Assert.False(window.activeSelf);
+        Assert.Equal(new List<string> { "notice Ok", "buy Cancle" }, answers);
+        AssertNoException();
+    }
+
     // The registry makes its own popups, or takes those the scene already holds (tagged Popup).
     [Theory]
     [InlineData(false)]
