@@ -12,9 +12,10 @@ public class RHUI_ResultCloseMessage : MonoBehaviour {
     void OnEnable()
     {
         isPossibleSendMessage = false;
+        StartCoroutine(EnableSendMessage());
     }
 
-    IEnumerator Start()
+    IEnumerator EnableSendMessage()
     {
         yield return new WaitForSeconds(duration);
         isPossibleSendMessage = true;

@@ -198,12 +198,25 @@ public class ResultTests : GameTest
             star.AddComponent<RHUI_SetActiveStar>().missionOrder = (STORYMODE_MISSION_ORDER)i;
             story.starMark.Add(star);
         }
+        RHUI_ResultCloseMessage closeMessage = close.gameObject.AddComponent<RHUI_ResultCloseMessage>();
+        closeMessage.target = new GameObject("Closer");
+        closeMessage.target.AddComponent<RHUI_ClosePopup>().closePopup = new List<GameObject> { story.gameObject };
+        closeMessage.functionName = "OnClick";
         Show(story, close);
         Assert.Equal(Comma(score), Label(story, "scoreAnim"));
         Assert.Equal("2", Label(story, "perfectAnim"));
         Assert.Equal("55", Label(story, "coinAnim"));
         Assert.Equal("0", Label(story, "missAnim"));
         Assert.Equal(new[] { true, false, true }, story.starMark.Select(s => s.GetComponent<UISprite>().enabled));
+
+        // The close button closes the screen once its delay is over, also when the screen is shown again.
+        EngineHost.Step(120);
+        EngineHost.Click(close.gameObject);
+        Assert.False(story.gameObject.activeSelf);
+        Show(story, close);
+        EngineHost.Step(120);
+        EngineHost.Click(close.gameObject);
+        Assert.False(story.gameObject.activeSelf);
     }
 
     // Each first-clear reward (items, coins, LP) is paid once; a second clear pays only the stage's coins.
