@@ -12,7 +12,7 @@ public class RHUEnableCompAwake : MonoBehaviour
 		if(compType == typeof(MeshRenderer))
 			((MeshRenderer)targetComp).enabled = enable;
 		if(compType == typeof(GameObject))
-			((GameObject)targetComp).SetActive(false);
+			((GameObject)targetComp).SetActive(enable);
 	}
 	
 	void Start()
