@@ -94,6 +94,7 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 			if (playingMusciID != string.Empty && standByPlayID == string.Empty)
 			{
 				standByPlayID = playingMusciID;
+				PlayMusic();
 			}
 			else
 			{ 
