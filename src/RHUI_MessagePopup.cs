@@ -62,6 +62,7 @@ public class RHUI_MessagePopup : MonoBehaviour {
         List<NOTICE_MESSAGE> noticeList = RHSMainManager.Instance.dataManager.GetNoticeList();
         if (noticeList.Count != 0)
         {
+            RHUI_ExitPopupManager.state = RHUI_ExitPopupManager.PopupState.CLOSE;
             ActivePopup();
 
         }
