@@ -20,5 +20,9 @@ public class RHUI_SetActivePracticeModeEntracnceWindowSprite : MonoBehaviour
 		{
 			sprite.enabled = false;
 		}
+		else
+		{
+			sprite.enabled = true;
+		}
 	}
 }
