@@ -20,6 +20,7 @@ public class RHUI_SystemNotice : MonoBehaviour
   
   public void OnPause()
   {
+    StopAllCoroutines();
     noticeWindow.SetActive(true);
     tweener.Play(true);
     greyBack.SetActive(true);
