@@ -568,13 +568,13 @@ public class RHDataManager {
 		bool isBoss         = false;
 		
 		foreach(SongInfo song in RHSMainManager.Instance.selectedStageInfo.songInfo) {
-			if (song.bossStage)
+			if (song.bossStage) {
 				isBoss = true;
+				targetBossId = song.id;
+			}
 			
 			if (playerInfo.reward_BossStage.Contains(song.id))
 				isExist = true;
-			
-			targetBossId = song.id;
 		}
 		
 		if (!isExist && isBoss) {

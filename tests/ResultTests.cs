@@ -407,6 +407,21 @@ public class ResultTests : GameTest
         Assert.Equal(score.ToString(), main.socialGameService.googlePlayGameService.topPlayerLocalList[0].score);
     }
 
+    // A cleared ranking play pays 2 LP for its boss song once, kept under that song wherever it stands in the list.
+    [Fact]
+    public void RandomClearPaysEachBossSongOnce()
+    {
+        Boot();
+        foreach (string[] play in new[] { new[] { "0105", "0101" }, new[] { "0101", "0405" }, new[] { "0405", "0102" } })
+        {
+            main.selectedStageInfo.songInfo = play.Select(id => main.dataManager.songHandler.songInfoData[id]).ToArray();
+            main.dataManager.RandomCleared(LEVEL_OF_DIFFICULTY.Hard, 1000, CHARACTER.JULY_ANN, true);
+        }
+
+        Assert.Equal(new[] { "0105", "0405" }, Info.reward_BossStage);
+        Assert.Equal(4, main.inventoryHelper.lp);
+    }
+
     // Cleared and retired ranking plays keep the best five, highest first; a retired story stage
     // does not enter them.
     [Fact]
