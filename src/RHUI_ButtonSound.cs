@@ -63,7 +63,7 @@ public class RHUI_ButtonSound : MonoBehaviour
 	public void PlayClip(AudioClip clip = null, bool isClipErase = false)
 	{
 		// 이전 사운드 있을 시 초기화 후 재생
-		if(audioClip != null)
+		if(audioClip != null && clip != null)
 		{
 			audioClip = null;
 		}
@@ -90,7 +90,7 @@ public class RHUI_ButtonSound : MonoBehaviour
 
 		// isPlay is released only after the clip's full length, so a 2 s clip blocks click sounds
 		// for 2 s.
-		float time = audioClip.length;
+		float time = audioClip != null ? audioClip.length : 0f;
 
 		yield return new WaitForSeconds(time);
 

@@ -166,6 +166,32 @@ public class ShopTests : GameTest
         AssertNoException();
     }
 
+    // A button replaying its own sound (no clip given) plays it, then sounds again on a click once it is over;
+    // one with no sound plays nothing.
+    [Fact]
+    public void ButtonSoundPlayedWithoutAClipSoundsAgainAfterward()
+    {
+        Lobby();
+        RHUI_ButtonSound sound = Add<RHUI_ButtonSound>();
+        sound.audioClip = Resources.Load<AudioClip>("mr");
+        sound.PlayClip();
+        EngineHost.Step();
+        AudioSource played = GameObject.Find("NGUI Sound").GetComponent<AudioSource>();
+        Assert.True(played.isPlaying);
+        Assert.True(StepUntil(() => !played.isPlaying, 5));
+        EngineHost.Step(2);
+
+        EngineHost.Click(sound.gameObject);
+        Assert.True(played.isPlaying);
+        Assert.Same(Resources.Load<AudioClip>("mr"), sound.audioClip);
+
+        // A button with no sound of its own plays nothing, without an error.
+        RHUI_ButtonSound silent = Add<RHUI_ButtonSound>();
+        silent.PlayClip();
+        EngineHost.Step(2);
+        AssertNoException();
+    }
+
     [Fact]
     public void NotEnoughCoinsAsksToOpenTheCoinShop()
     {
