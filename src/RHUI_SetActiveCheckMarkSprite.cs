@@ -47,7 +47,7 @@ public class RHUI_SetActiveCheckMarkSprite : MonoBehaviour {
 		if(RHUI_UIManager.CurrentSceneState == UI_SCENE_STATE.TrackPlay) {
 			disableCheckMark.enabled = true;
 		}
-		else if(InventoryHelper.itemInventoryDict[itemType].count != 0) {
+		else if(InventoryHelper.itemInventoryDict.ContainsKey(itemType) && InventoryHelper.itemInventoryDict[itemType].count != 0) {
 			if(InventoryHelper.itemInventoryDict[itemType].equiped) {
 				disableCheckMark.enabled = false;
 			}

@@ -166,6 +166,25 @@ public class ShopTests : GameTest
         AssertNoException();
     }
 
+    // The shop's check marks on enable: an equipped item shows its checked mark; no item (Default) shows the unchecked one.
+    [Fact]
+    public void CheckMarksShowTheEquippedItemAndNoneForNoItem()
+    {
+        Lobby();
+        main.inventoryHelper.EarnItem(ITEM_EFFECT_TYPE.HammersHigh);
+        main.inventoryHelper.EquipItem(ITEM_EFFECT_TYPE.HammersHigh, true);
+        foreach (ITEM_EFFECT_TYPE type in new[] { ITEM_EFFECT_TYPE.HammersHigh, ITEM_EFFECT_TYPE.Default })
+        {
+            bool equipped = type != ITEM_EFFECT_TYPE.Default;
+            UISprite check = null, checkedMark = null;
+            Button<RHUI_SetActiveCheckMarkSprite>(m => { m.itemType = type; check = m.gameObject.AddComponent<UISprite>(); check.enabled = equipped; });
+            Button<RHUI_SetActiveCheckMarkSpriteDisable>(m => { m.itemType = type; checkedMark = m.gameObject.AddComponent<UISprite>(); checkedMark.enabled = !equipped; });
+            Assert.Equal(!equipped, check.enabled);
+            Assert.Equal(equipped, checkedMark.enabled);
+        }
+        AssertNoException();
+    }
+
     // A button replaying its own sound (no clip given) plays it, then sounds again on a click once it is over;
     // one with no sound plays nothing.
     [Fact]
