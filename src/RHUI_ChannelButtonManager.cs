@@ -9,6 +9,11 @@ public class RHUI_ChannelButtonManager : MonoBehaviour
         RHSMainManager.Instance.purchaseHelper.TestEvent += new System.Action(purchaseHelper_TestEvent);
     }
 
+    void OnDisable()
+    {
+        RHSMainManager.Instance.purchaseHelper.TestEvent -= new System.Action(purchaseHelper_TestEvent);
+    }
+
     void purchaseHelper_TestEvent()
     {
         SetRefreshChannelButtons();

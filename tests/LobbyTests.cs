@@ -294,6 +294,35 @@ public class LobbyTests : GameTest
         AssertNoException();
     }
 
+    // A channel button that counts its refreshes.
+    class Refreshes : MonoBehaviour
+    {
+        public int count;
+
+        void OnEnable()
+        {
+            count++;
+        }
+    }
+
+    // The purchase helper's event refreshes the channel buttons once, however often the story has been opened.
+    [Fact]
+    public void ChannelButtonsRefreshOnceOnThePurchaseEventAfterTheStoryReopens()
+    {
+        CreateLobby();
+        Story story = BuildStory();
+        Refreshes button = ChannelButton<Refreshes>(story, null).GetComponent<Refreshes>();
+        EngineHost.Step();
+        Send("GoStroyMode");
+        Send("GoModeSelectScene");
+        Send("GoStroyMode");
+        int refreshes = button.count;
+
+        ((System.Action)typeof(Melmemex.Maincore.Helpers.RH_PurchaseHelper).GetField("TestEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RHSMainManager.Instance.purchaseHelper))();
+        Assert.Equal(refreshes + 1, button.count);
+        AssertNoException();
+    }
+
     [Fact]
     public void ChannelsStepBothWaysAndTheStoryRemembersWhereAStageStarted()
     {
