@@ -94,7 +94,7 @@ public class RHPlyerInfoHandler
         playerInfo.shouldNotice_Notice = new List<NOTICE_MESSAGE>();
         playerInfo.shouldNotice_ModeOpen = new List<NOTICE_MESSAGE>();
         playerInfo.shouldNoticeNew_Track = new List<EpisodeID>();
-        playerInfo.shouldNotice_Notice = new List<NOTICE_MESSAGE>();
+        playerInfo.shouldNoticeNew_Random = new List<EpisodeID>();
         playerInfo.shouldNoticeNew_JukeBox = new List<EpisodeID>();
 
         playerInfo.volumeSettingInfo = new VolumeInfo { master = 1.0f, sfx = 1.0f };
