@@ -77,7 +77,7 @@ public class RHUI_ResultRandomPlay : MonoBehaviour
         {
             yield return null;
         }
-        while( scoreAnim.isComplete == false )
+        while( coinAnim.isComplete == false )
         {
             yield return null;
         }

@@ -75,7 +75,7 @@ public class RHUI_ResultStory : MonoBehaviour
         {
             yield return null;
         }
-        while( scoreAnim.isComplete == false )
+        while( coinAnim.isComplete == false )
         {
             yield return null;
         }

@@ -82,7 +82,7 @@ public class RHUI_ResultTrackPlay : MonoBehaviour
         {
             yield return null;
         }
-        while( scoreAnim.isComplete == false )
+        while( coinAnim.isComplete == false )
         {
             yield return null;
         }
