@@ -1041,10 +1041,9 @@ public class RHDataManager {
 	/// <param name="target"></param>
 	/// <returns></returns>
 	protected bool isLaterStage(StageID source, StageID target) {
-		if (source.channel < target.channel) { return false; }
-		if (source.episode < target.episode) { return false; }
-		if (source.stage <= target.stage) { return false; }
-		return true;
+		if (source.channel != target.channel) { return source.channel > target.channel; }
+		if (source.episode != target.episode) { return source.episode > target.episode; }
+		return source.stage > target.stage;
 	}
 	
 	
