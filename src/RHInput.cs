@@ -41,6 +41,7 @@ public class RHInput : MonoBehaviour {
 					}
 					break;
 				case TouchPhase.Ended:
+				case TouchPhase.Canceled:
 					if(lastTouchResult[0].fingerID == touch.fingerId) {
 						temp[0] = NOTE_TYPE.NONE;
 						lastTouchResult[0].fingerID = 0;

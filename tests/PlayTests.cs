@@ -195,13 +195,13 @@ public class PlayTests : GameTest
         Start(typeof(RHStageLoader), () => Main.StartStoryStage(channel, episode, stage));
     }
 
-    // A tap whose Began the game reads at music time t (or the first frame after it).
-    void TapAt(float t)
+    // A tap whose Began the game reads at music time t (or the first frame after it), ended by the finger or the system.
+    void TapAt(float t, TouchPhase end = TouchPhase.Ended)
     {
         Assert.True(StepUntil(() => audio.GetMusicPlayedTime() + 1f / 60f >= t - 1e-4f, 5));
         EngineHost.Touch(new Vector2(100, 100), TouchPhase.Began);
         EngineHost.Step(1);
-        EngineHost.Touch(new Vector2(100, 100), TouchPhase.Ended);
+        EngineHost.Touch(new Vector2(100, 100), end);
         EngineHost.Step(3);
     }
 
@@ -239,7 +239,8 @@ public class PlayTests : GameTest
 
         foreach (NoteElement n in notes.inputNote)
         {
-            TapAt(n.hitTime);
+            // The first touch is cancelled by the system: the lane takes the next ones all the same.
+            TapAt(n.hitTime, n.hitTime == 1f ? TouchPhase.Canceled : TouchPhase.Ended);
         }
         EngineHost.Step(60);
 
