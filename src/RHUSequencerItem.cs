@@ -62,7 +62,8 @@ public class RHUSequencerItem : RHUSequencerObject {
 			
 			isPickable = true;
 			
-			StartCoroutine(OutgoingItem());
+			StopCoroutine("OutgoingItem");
+			StartCoroutine("OutgoingItem");
 		}
 	}
 	

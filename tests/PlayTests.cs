@@ -425,6 +425,13 @@ public class PlayTests : GameTest
         Assert.Equal(2, logic.combo);
         Assert.Equal(2, logic.extraValue.comboDefence);
         Assert.All(icons, a => Assert.True(a.GetBool("OnEvent")));
+
+        // The next box comes before the picked one's showing time is up: it stays its own two beats.
+        GameObject.Find("GameManager").GetComponent<RHGameManager>().PlayItemAnimation(1);
+        float shown = Time.time;
+        Assert.Contains("Box/NegativeIn", played);
+        Assert.True(StepUntil(() => played.Contains("Box/NegativeOut"), 2));
+        Assert.True(Time.time - shown >= 1f - 1e-3f);
         NoExceptions();
     }
 
