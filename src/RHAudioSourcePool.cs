@@ -74,6 +74,7 @@ public class RHAudioSourcePool : MonoBehaviour
 					workingAudioSources[i].loop = false;
 					useableAudioSources.Push(workingAudioSources[i]);
 					workingAudioSources.Remove(workingAudioSources[i]);
+					i--;
 				}
 				yield return null;
 			}

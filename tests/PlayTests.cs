@@ -546,6 +546,18 @@ public class PlayTests : GameTest
         NoExceptions();
     }
 
+    [Fact]
+    public void AudioPoolStopsEverySourcePlayingTheClip()
+    {
+        RHAudioSourcePool pool = Add<RHAudioSourcePool>();
+        AudioClip clip = Resources.Load<AudioClip>("mr");
+        pool.PlayAudio(clip, true);
+        pool.PlayAudio(clip, true);
+        pool.StopAudio(clip);
+        EngineHost.Step(3);
+        Assert.DoesNotContain(pool.GetComponents<AudioSource>(), a => a.isPlaying);
+    }
+
     [Theory]
     [InlineData(0, -0.01f, JUDGE_TYPE.PERFECT)]
     [InlineData(0, -0.045f, JUDGE_TYPE.GREAT)]
