@@ -87,7 +87,8 @@ public class RHUSequenceManager : RHUSequencerObject {
 		if(comboAnimations != null)
 			RegSeqDelegate(comboAnimations);
 		
-		RegSeqDelegate(comboFailAnimation);
+		if(comboFailAnimation != null)
+			RegSeqDelegate(comboFailAnimation);
 		
 		aniMgr.ComboDelegate += new Cani.PlayMotion(OnCombo);
 	}
