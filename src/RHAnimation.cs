@@ -120,9 +120,9 @@ public class RHAnimationJudge : RHAnimationObject
 			if(judgeAniObjs[judgeNum])
 			{
 				judgeAniObjs[judgeNum].SetActive(true);
+				judgeAniObjs[judgeNum].animation.Stop();
+				judgeAniObjs[judgeNum].animation.Play();
 			}
-			judgeAniObjs[judgeNum].animation.Stop();
-			judgeAniObjs[judgeNum].animation.Play();
 		}
 	}
 }
