@@ -70,7 +70,7 @@ public class RHAnimPoolingManager : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		if(!targetObj || aniMgr)
+		if(!targetObj)
 		{
 			Debug.Log("There is no GameObj to Initiate pooling");
 			return;
