@@ -55,12 +55,13 @@ public class RHUSequencerMonster : RHUSequencerObject {
 	}
 	
 	public void OnChangeBPM(float targetBPM){
+		float prevBPM = BPM;
 		if(changeNoteAniBpm ){
-			if(BPM != targetBPM) 
+			if(prevBPM != targetBPM) 
 				ChangeAnimationSpeed(noteAnimation, targetBPM);
 		}
 		if(changeJudgeAniBpm){
-			if(BPM != targetBPM) 
+			if(prevBPM != targetBPM) 
 				ChangeAnimationSpeed(judgeAnimation, targetBPM);
 		}
 	}
