@@ -37,6 +37,7 @@ public class RHComboGradeScale : MonoBehaviour
 		else
 		{
 			transform.localScale = new Vector3(scaleOrigin,scaleOrigin,1);
+			comboGrade = 0;
 		}
 
 	}

@@ -520,6 +520,59 @@ public class PlayTests : GameTest
         NoExceptions();
     }
 
+    [Fact]
+    public void EffectsFollowCombosJudgesAndTempo()
+    {
+        StartStory(1, 2, 1);
+        Cani cani = UnityEngine.Object.FindObjectOfType<Cani>();
+        // A manager without a combo fail animation, a combo scale, judge effects with no GREAT one, and a pool.
+        RHUSequenceManager manager = Part<RHUSequenceManager>("Manager", null);
+        manager.outroAni01 = manager.outroAni02 = manager.retireAni = manager.winAni = Seq("Outro", manager.transform);
+        manager.idleAnimations = new[] { Seq("Idle", manager.transform), Seq("Idle2", manager.transform) };
+        manager.comboAnimations = new[] { Seq("Combo", manager.transform) };
+        manager.comboAnimations[0].PlaybackStarted += () => played.Add("Manager/Combo");
+        RHComboGradeScale scale = Part<RHComboGradeScale>("ComboScale", null);
+        scale.aniMgr = cani;
+        scale.gradeScale = new[] { 1.2f, 1.5f };
+        RHAnimationJudge judgeEffects = Part<RHAnimationJudge>("JudgeEffects", null);
+        judgeEffects.aniMgr = cani;
+        GameObject perfect = Animated("Perfect", judgeEffects.transform);
+        judgeEffects.judgeAniObjs = new[] { perfect, null };
+        GameObject pool = Obj("Pool", null, false);
+        RHAnimPoolingManager pooling = pool.AddComponent<RHAnimPoolingManager>();
+        pooling.targetObj = Obj("Flyer", null);
+        pooling.targetObj.tag = "Flyer";
+        pooling.targetObj.AddComponent<Animation>();
+        pooling.targetObj.AddComponent<RHAnimPoolObjOneAniType>();
+        pooling.aniMgr = cani;
+        pool.SetActive(true);
+        Assert.Equal(1 + pooling.pollingObjectsCount, GameObject.FindGameObjectsWithTag("Flyer").Length);
+        monster.changeNoteAniBpm = monster.changeJudgeAniBpm = true;
+        EngineHost.Step(1);
+
+        cani.BPMChangeDelegate(240f);
+        Assert.Equal(2f, monster.noteAnimation.PlaybackRate);
+        Assert.Equal(2f, monster.judgeAnimation[0].PlaybackRate);
+
+        TapAt(1f);
+        Assert.True(perfect.activeSelf);
+        logic.combo = 19;
+        TapAt(1.25f - 0.045f);
+        Assert.Equal(new[] { JUDGE_TYPE.PERFECT, JUDGE_TYPE.GREAT }, judges);
+        Assert.Equal(20, logic.combo);
+        Assert.Equal(1.2f, scale.transform.localScale.x);
+        Assert.Contains("Manager/Combo", played);
+        TapAt(1.34f);
+        Assert.Equal(JUDGE_TYPE.MISS, judges.Last());
+        Assert.Equal(1f, scale.transform.localScale.x);
+        TapAt(1.5f);
+        logic.combo = 19;
+        TapAt(1.75f);
+        Assert.Equal(20, logic.combo);
+        Assert.Equal(1.2f, scale.transform.localScale.x);
+        NoExceptions();
+    }
+
     // ---- rules
     [Fact]
     public void FeverTurnsHitsPerfectGuardsHpAndDrains()
