@@ -91,6 +91,7 @@ public class RHUSequenceManager : RHUSequencerObject {
 			RegSeqDelegate(comboFailAnimation);
 		
 		aniMgr.ComboDelegate += new Cani.PlayMotion(OnCombo);
+		aniMgr.BPMChangeDelegate += new Cani.BPMChangeEvent(OnBpmChanged);
 	}
 	
 	protected void Update() {
