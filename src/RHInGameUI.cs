@@ -27,7 +27,7 @@ public class RHInGameUI : MonoBehaviour {
 			noticePanelTween = noticePanel.GetComponent<TweenScale>();
 		if(greyBackground)
 			greyBackgroundTween = greyBackground.GetComponent<TweenScale>();
-		if(gameMgr)
+		if(!gameMgr)
 			gameMgr = GameObject.Find("GameManager").GetComponent<RHGameManager>();
 
 		Time.timeScale = 1;
