@@ -29,6 +29,7 @@ public class RHIngameCount : MonoBehaviour
 	void OnEnable()
 	{
 		DisableAll();
+		gameObject.SendMessage("OnPlayAudio",count3Audio);
 		count3.gameObject.SetActive(true);
 	}
 
