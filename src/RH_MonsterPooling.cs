@@ -13,7 +13,7 @@ public class RH_MonsterPooling : MonoBehaviour {
 
 	public List<MonsterResource> monsterResourceList = new List<MonsterResource>();
 
-	void OnEnable()
+	void Awake()
 	{
 		foreach (MonsterResource each in monsterResourceList)
 		{
