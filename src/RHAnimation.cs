@@ -70,7 +70,7 @@ public class RHAnimPoolingManager : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		if(!targetObj || aniMgr)
+		if(!targetObj)
 		{
 			Debug.Log("There is no GameObj to Initiate pooling");
 			return;
@@ -120,9 +120,9 @@ public class RHAnimationJudge : RHAnimationObject
 			if(judgeAniObjs[judgeNum])
 			{
 				judgeAniObjs[judgeNum].SetActive(true);
+				judgeAniObjs[judgeNum].animation.Stop();
+				judgeAniObjs[judgeNum].animation.Play();
 			}
-			judgeAniObjs[judgeNum].animation.Stop();
-			judgeAniObjs[judgeNum].animation.Play();
 		}
 	}
 }

@@ -87,9 +87,11 @@ public class RHUSequenceManager : RHUSequencerObject {
 		if(comboAnimations != null)
 			RegSeqDelegate(comboAnimations);
 		
-		RegSeqDelegate(comboFailAnimation);
+		if(comboFailAnimation != null)
+			RegSeqDelegate(comboFailAnimation);
 		
 		aniMgr.ComboDelegate += new Cani.PlayMotion(OnCombo);
+		aniMgr.BPMChangeDelegate += new Cani.BPMChangeEvent(OnBpmChanged);
 	}
 	
 	protected void Update() {

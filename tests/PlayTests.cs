@@ -195,13 +195,13 @@ public class PlayTests : GameTest
         Start(typeof(RHStageLoader), () => Main.StartStoryStage(channel, episode, stage));
     }
 
-    // A tap whose Began the game reads at music time t (or the first frame after it).
-    void TapAt(float t)
+    // A tap whose Began the game reads at music time t (or the first frame after it), ended by the finger or the system.
+    void TapAt(float t, TouchPhase end = TouchPhase.Ended)
     {
         Assert.True(StepUntil(() => audio.GetMusicPlayedTime() + 1f / 60f >= t - 1e-4f, 5));
         EngineHost.Touch(new Vector2(100, 100), TouchPhase.Began);
         EngineHost.Step(1);
-        EngineHost.Touch(new Vector2(100, 100), TouchPhase.Ended);
+        EngineHost.Touch(new Vector2(100, 100), end);
         EngineHost.Step(3);
     }
 
@@ -239,7 +239,8 @@ public class PlayTests : GameTest
 
         foreach (NoteElement n in notes.inputNote)
         {
-            TapAt(n.hitTime);
+            // The first touch is cancelled by the system: the lane takes the next ones all the same.
+            TapAt(n.hitTime, n.hitTime == 1f ? TouchPhase.Canceled : TouchPhase.Ended);
         }
         EngineHost.Step(60);
 
@@ -424,6 +425,13 @@ public class PlayTests : GameTest
         Assert.Equal(2, logic.combo);
         Assert.Equal(2, logic.extraValue.comboDefence);
         Assert.All(icons, a => Assert.True(a.GetBool("OnEvent")));
+
+        // The next box comes before the picked one's showing time is up: it stays its own two beats.
+        GameObject.Find("GameManager").GetComponent<RHGameManager>().PlayItemAnimation(1);
+        float shown = Time.time;
+        Assert.Contains("Box/NegativeIn", played);
+        Assert.True(StepUntil(() => played.Contains("Box/NegativeOut"), 2));
+        Assert.True(Time.time - shown >= 1f - 1e-3f);
         NoExceptions();
     }
 
@@ -512,6 +520,59 @@ public class PlayTests : GameTest
         NoExceptions();
     }
 
+    [Fact]
+    public void EffectsFollowCombosJudgesAndTempo()
+    {
+        StartStory(1, 2, 1);
+        Cani cani = UnityEngine.Object.FindObjectOfType<Cani>();
+        // A manager without a combo fail animation, a combo scale, judge effects with no GREAT one, and a pool.
+        RHUSequenceManager manager = Part<RHUSequenceManager>("Manager", null);
+        manager.outroAni01 = manager.outroAni02 = manager.retireAni = manager.winAni = Seq("Outro", manager.transform);
+        manager.idleAnimations = new[] { Seq("Idle", manager.transform), Seq("Idle2", manager.transform) };
+        manager.comboAnimations = new[] { Seq("Combo", manager.transform) };
+        manager.comboAnimations[0].PlaybackStarted += () => played.Add("Manager/Combo");
+        RHComboGradeScale scale = Part<RHComboGradeScale>("ComboScale", null);
+        scale.aniMgr = cani;
+        scale.gradeScale = new[] { 1.2f, 1.5f };
+        RHAnimationJudge judgeEffects = Part<RHAnimationJudge>("JudgeEffects", null);
+        judgeEffects.aniMgr = cani;
+        GameObject perfect = Animated("Perfect", judgeEffects.transform);
+        judgeEffects.judgeAniObjs = new[] { perfect, null };
+        GameObject pool = Obj("Pool", null, false);
+        RHAnimPoolingManager pooling = pool.AddComponent<RHAnimPoolingManager>();
+        pooling.targetObj = Obj("Flyer", null);
+        pooling.targetObj.tag = "Flyer";
+        pooling.targetObj.AddComponent<Animation>();
+        pooling.targetObj.AddComponent<RHAnimPoolObjOneAniType>();
+        pooling.aniMgr = cani;
+        pool.SetActive(true);
+        Assert.Equal(1 + pooling.pollingObjectsCount, GameObject.FindGameObjectsWithTag("Flyer").Length);
+        monster.changeNoteAniBpm = monster.changeJudgeAniBpm = true;
+        EngineHost.Step(1);
+
+        cani.BPMChangeDelegate(240f);
+        Assert.Equal(2f, monster.noteAnimation.PlaybackRate);
+        Assert.Equal(2f, monster.judgeAnimation[0].PlaybackRate);
+
+        TapAt(1f);
+        Assert.True(perfect.activeSelf);
+        logic.combo = 19;
+        TapAt(1.25f - 0.045f);
+        Assert.Equal(new[] { JUDGE_TYPE.PERFECT, JUDGE_TYPE.GREAT }, judges);
+        Assert.Equal(20, logic.combo);
+        Assert.Equal(1.2f, scale.transform.localScale.x);
+        Assert.Contains("Manager/Combo", played);
+        TapAt(1.34f);
+        Assert.Equal(JUDGE_TYPE.MISS, judges.Last());
+        Assert.Equal(1f, scale.transform.localScale.x);
+        TapAt(1.5f);
+        logic.combo = 19;
+        TapAt(1.75f);
+        Assert.Equal(20, logic.combo);
+        Assert.Equal(1.2f, scale.transform.localScale.x);
+        NoExceptions();
+    }
+
     // ---- rules
     [Fact]
     public void FeverTurnsHitsPerfectGuardsHpAndDrains()
@@ -536,6 +597,18 @@ public class PlayTests : GameTest
         EngineHost.Step(2);
         Assert.DoesNotContain(GameObject.Find("AudioSourcePool").GetComponents<AudioSource>(), a => a.isPlaying);
         NoExceptions();
+    }
+
+    [Fact]
+    public void AudioPoolStopsEverySourcePlayingTheClip()
+    {
+        RHAudioSourcePool pool = Add<RHAudioSourcePool>();
+        AudioClip clip = Resources.Load<AudioClip>("mr");
+        pool.PlayAudio(clip, true);
+        pool.PlayAudio(clip, true);
+        pool.StopAudio(clip);
+        EngineHost.Step(3);
+        Assert.DoesNotContain(pool.GetComponents<AudioSource>(), a => a.isPlaying);
     }
 
     [Theory]
