@@ -83,6 +83,19 @@ public class BootTests : GameTest
         }
     }
 
+    // The server wants a newer client: the first loading stops at the update popup, whose OK opens the store.
+    [Fact]
+    public void BootStopsAtTheUpdatePopupWhenTheServerWantsANewerClient()
+    {
+        StartServer();
+        server.ClientVersion = "1.2";
+
+        Assert.False(Scenes.Boot(60 * 60));
+
+        Assert.Equal("FirstLoading", EngineHost.LoadedLevelName);
+        Assert.Contains(EngineHost.Log, l => l.StartsWith("Application.OpenURL"));
+    }
+
     [Fact]
     public void EscapeOnTheTitleAsksAndOkQuits()
     {

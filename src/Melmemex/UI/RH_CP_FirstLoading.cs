@@ -15,6 +15,7 @@ namespace Melmemex.UI
 
         string dataDownloadURL = string.Empty;
         bool networkEnable;
+        bool versionDifferent;
 
         IEnumerator Start()
         {
@@ -47,6 +48,10 @@ namespace Melmemex.UI
             yield return StartCoroutine(CheckNetwork());
             mainMgr.Info_System.IsNetworkEnable = networkEnable;
             yield return StartCoroutine(LoginAndVersionCheck());
+            if (versionDifferent)
+            {
+                yield break;
+            }
             yield return StartCoroutine(GetAssetBundleVersionJsonFromServer());
 
             if (assetHelper.isNeedToUpdate == true)
@@ -176,6 +181,7 @@ namespace Melmemex.UI
             // 버전 다름
             if (www.text != "1.1")
             {
+                versionDifferent = true;
                 DrawVersionDiffrentWindow();
                 yield break;
             }
