@@ -2,8 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using JsonFx.Json;
 using UnityEngine;
 using Xunit;
@@ -94,6 +96,52 @@ public class BootTests : GameTest
 
         Assert.Equal("FirstLoading", EngineHost.LoadedLevelName);
         Assert.Contains(EngineHost.Log, l => l.StartsWith("Application.OpenURL"));
+    }
+
+    // On a later start the server answers the ping, then fails the login, the bundle versions and the saved data:
+    // the start goes on to the lobby with the device's own data, and asks for no update.
+    [Fact]
+    public void BootGoesOnWhenTheServerFailsEveryRequestButThePing()
+    {
+        StartServer();
+        Assert.True(Scenes.Boot(60 * 60));
+        server.Stop();
+        Restart();
+
+        using (HttpListener pingOnly = PingOnly(server.Address))
+        {
+            Assert.True(Scenes.Boot(60 * 60));
+        }
+
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Application.OpenURL"));
+    }
+
+    // Answers the ping alone on the given address, and every other request with 503 and no text.
+    static HttpListener PingOnly(string address)
+    {
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://" + address + "/");
+        listener.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    bool ping = context.Request.Url.AbsolutePath == "/ping";
+                    byte[] body = Encoding.UTF8.GetBytes(ping ? "pingOK" : "");
+                    context.Response.StatusCode = ping ? 200 : 503;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (Exception)
+            {
+                // closed
+            }
+        }) { IsBackground = true }.Start();
+        return listener;
     }
 
     [Fact]

@@ -79,6 +79,7 @@ namespace Melmemex.UI
 
             if (!string.IsNullOrEmpty(www.error))
             {
+                yield break;
             }
 
             Dictionary<string, AssetBundleVersionInfo> assetVersionInfoDict = JsonReader.Deserialize<Dictionary<string, AssetBundleVersionInfo>>(www.text);
@@ -101,6 +102,7 @@ namespace Melmemex.UI
 
             if (!string.IsNullOrEmpty(www.error))
             {
+                yield break;
             }
 
             Dictionary<string, string> dataDict = JsonReader.Deserialize<Dictionary<string, string>>(www.text);
@@ -176,6 +178,7 @@ namespace Melmemex.UI
 
             if (!string.IsNullOrEmpty(www.error))
             {
+                yield break;
             }
 
             // 버전 다름
