@@ -311,6 +311,30 @@ public class ServiceTests : GameTest
         AssertNoException();
     }
 
+    // The server fails to send one bundle: the download stops there and the update is still needed; the next
+    // download, once the server has the bundle again, fetches it and the rest.
+    [Fact]
+    public void BundleThatFailedToDownloadIsFetchedByTheNextDownload()
+    {
+        ServeBundles("{}");
+        RHSMainManager main = StartGame();
+        string shine = Path.Combine(server.BundleFolder, "Shine.prefab.json"), away = Path.Combine(dataPath, "Shine.away");
+        File.Move(shine, away);
+        OpenDownloadScene();
+        Assert.True(StepUntil(() => EngineHost.LoadedLevelName == "FirstLoading", 10));
+
+        Assert.True(main.assetBundleHelper.isNeedToUpdate);
+        Assert.False(File.Exists(Path.Combine(dataPath, "Shine")));
+        File.Move(away, shine);
+        OpenDownloadScene();
+        Assert.True(StepUntil(() => !main.assetBundleHelper.isNeedToUpdate, 10));
+        foreach (string bundle in Downloaded)
+        {
+            Assert.True(File.Exists(Path.Combine(dataPath, bundle)), bundle);
+        }
+        AssertNoException();
+    }
+
     // After a download, the next start queues the bundle again only when the server has a newer version.
     [Theory]
     [InlineData(2, false)]

@@ -51,7 +51,7 @@ namespace Melmemex.Network
 
             while (downloadQueue.Count > 0)
             {
-                RH_AssetBundleElelement element = downloadQueue.Dequeue();
+                RH_AssetBundleElelement element = downloadQueue.Peek();
                 string assetBundleName = element.AssetBundleName;
 
                 state.CurrentState = DOWNLOAD_STATE.WaitForConnect;
@@ -103,6 +103,7 @@ namespace Melmemex.Network
                     string prebsKey = RHSMainManager.Instance.assetBundleHelper.assetVersionInfoPrebsKey;
                     RHSMainManager.Instance.assetBundleHelper.assetVersionInfoDict[assetBundleName].version = versionInfoDict[assetBundleName].version;
                     RHUtil.IO.RHDataIO.SaveData<Dictionary<string,AssetBundleVersionInfo>>(RHSMainManager.Instance.assetBundleHelper.assetVersionInfoDict, prebsKey);
+                    downloadQueue.Dequeue();
 
                 }
 

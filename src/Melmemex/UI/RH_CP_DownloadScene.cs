@@ -82,7 +82,7 @@ namespace Melmemex.UI
             //GarbageCollect
             GC.Collect();
 
-            RHSMainManager.Instance.assetBundleHelper.isNeedToUpdate = false;
+            RHSMainManager.Instance.assetBundleHelper.isNeedToUpdate = !result;
             Application.LoadLevel("FirstLoading");
         }
 
