@@ -71,6 +71,16 @@ public class ServiceTests : GameTest
         sound.AddComponent<AudioSource>();
         sound.AddComponent<Melmemex.Audio.RH_CP_VolumeOptionApply>();
         Assert.Equal(0.3f, sound.GetComponent<AudioSource>().volume);
+        GameObject relative = new GameObject("RelativeSound");
+        relative.SetActive(false);
+        relative.AddComponent<AudioSource>().volume = 0.8f;
+        relative.AddComponent<Melmemex.Audio.RH_CP_VolumeOptionApply>().relativeVolumeApply = true;
+        for (int i = 0; i < 3; i++)
+        {
+            relative.SetActive(true);
+            Assert.Equal(0.24f, relative.GetComponent<AudioSource>().volume, 4);
+            relative.SetActive(false);
+        }
 
         EngineHost.ApplicationQuit();
         Restart();

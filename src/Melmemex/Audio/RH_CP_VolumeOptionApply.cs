@@ -1,6 +1,6 @@
 /*
  * On every enable, RH_CP_VolumeOptionApply sets its AudioSource's volume from the SFX setting,
- * either replacing the volume or scaling the current one. The static Volume class reads the master
+ * either replacing the volume or scaling the one it first had. The static Volume class reads the master
  * and SFX levels from the player's saved volume settings through the RHSMainManager singleton.
  */
 using UnityEngine;
@@ -17,6 +17,7 @@ namespace Melmemex.Audio
 	{
 		public AudioSource	source;
 		public bool			relativeVolumeApply;
+		float				baseVolume = -1f;
 		
 		void			OnEnable()
 		{
@@ -27,9 +28,11 @@ namespace Melmemex.Audio
 			//상대적
 			if(relativeVolumeApply)
 			{
-				// Multiplies the current volume. For example, 0.8 with SFX 0.5 gives 0.4, and a
-				// later enable scales that result again to 0.2.
-				source.volume = source.volume * Volume.SFX;		
+				// Multiplies the volume the source had at the first enable. For example, 0.8 with
+				// SFX 0.5 gives 0.4, on every enable.
+				if(baseVolume < 0f)
+					baseVolume = source.volume;
+				source.volume = baseVolume * Volume.SFX;		
 			}
 			else
 			{
