@@ -159,7 +159,7 @@ namespace Melmemex.Item
 					&& RHSMainManager.Instance.dataManager.stringHandler.itemNameDict.ContainsKey(effectType)){
 					itemName = RHSMainManager.Instance.dataManager.stringHandler.itemNameDict[effectType];
 				}
-				Debug.Log(RHSMainManager.Instance.dataManager.stringHandler.itemNameDict[effectType]);
+				Debug.Log(itemName);
 				return itemName; 
 			}
 		}
