@@ -53,7 +53,7 @@ namespace Melmemex.Components
             // 고정된 Delay 시간이 지나야 함.
             // 1. 조건 1 true, 조건 2 true  -> delay 적용.
             // 2. 조건 1 true, 조건 2 false -> delay 적용 안함 잘못된 결과 도출.
-            if ( ingnoreTimeScale && ( Time.realtimeSinceStartup - startTime >= delayTime ) )
+            if ( ingnoreTimeScale && !triggers && ( Time.realtimeSinceStartup - startTime >= delayTime ) )
             {
                 ActiveTarget( true );
                 triggers = true;

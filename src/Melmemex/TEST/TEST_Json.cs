@@ -39,7 +39,7 @@ namespace Melmemex.TEST
                 yield return null;
             }
 
-            if (!RHSMainManager.Instance.isInitialized)
+            while (!RHSMainManager.Instance.isInitialized)
             {
                 yield return null;
             }
@@ -145,6 +145,7 @@ namespace Melmemex.TEST
             NetworkState netstate = netHelper.GetNetworkState( (NETWORK_RESULT result) =>
                 {
                     this.jsonString += result.ToString();
+                    netstate = NetworkState.IsDone;
                 });
             
             while(netstate != NetworkState.IsDone)

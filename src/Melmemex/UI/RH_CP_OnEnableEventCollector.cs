@@ -35,6 +35,7 @@ namespace Melmemex.UI
 					collector.eventMessage = this.eventMessage;
 					collector.useBroadcastMessage = this.useBroadcastMessage;
 					collector.useCoroutineWhenReport = this.useCoroutineWhenReport;
+					collector.sendMessageOption = this.sendMessageOption;
 					collector.hideFlags = HideFlags.DontSave | HideFlags.NotEditable;
 				}
 			}
@@ -60,7 +61,7 @@ namespace Melmemex.UI
 			foreach(GameObject reciever in recieverList)
 			{
 				if(useBroadcastMessage)
-					reciever.BroadcastMessage(eventMessage);
+					reciever.BroadcastMessage(eventMessage, sendMessageOption);
 				else
 					reciever.SendMessage(eventMessage, sendMessageOption);
 			}
