@@ -2,8 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using JsonFx.Json;
 using UnityEngine;
 using Xunit;
@@ -81,6 +83,65 @@ public class BootTests : GameTest
                 action = null;
             }
         }
+    }
+
+    // The server wants a newer client: the first loading stops at the update popup, whose OK opens the store.
+    [Fact]
+    public void BootStopsAtTheUpdatePopupWhenTheServerWantsANewerClient()
+    {
+        StartServer();
+        server.ClientVersion = "1.2";
+
+        Assert.False(Scenes.Boot(60 * 60));
+
+        Assert.Equal("FirstLoading", EngineHost.LoadedLevelName);
+        Assert.Contains(EngineHost.Log, l => l.StartsWith("Application.OpenURL"));
+    }
+
+    // On a later start the server answers the ping, then fails the login, the bundle versions and the saved data:
+    // the start goes on to the lobby with the device's own data, and asks for no update.
+    [Fact]
+    public void BootGoesOnWhenTheServerFailsEveryRequestButThePing()
+    {
+        StartServer();
+        Assert.True(Scenes.Boot(60 * 60));
+        server.Stop();
+        Restart();
+
+        using (HttpListener pingOnly = PingOnly(server.Address))
+        {
+            Assert.True(Scenes.Boot(60 * 60));
+        }
+
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Application.OpenURL"));
+    }
+
+    // Answers the ping alone on the given address, and every other request with 503 and no text.
+    static HttpListener PingOnly(string address)
+    {
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://" + address + "/");
+        listener.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    bool ping = context.Request.Url.AbsolutePath == "/ping";
+                    byte[] body = Encoding.UTF8.GetBytes(ping ? "pingOK" : "");
+                    context.Response.StatusCode = ping ? 200 : 503;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (Exception)
+            {
+                // closed
+            }
+        }) { IsBackground = true }.Start();
+        return listener;
     }
 
     [Fact]

@@ -71,6 +71,16 @@ public class ServiceTests : GameTest
         sound.AddComponent<AudioSource>();
         sound.AddComponent<Melmemex.Audio.RH_CP_VolumeOptionApply>();
         Assert.Equal(0.3f, sound.GetComponent<AudioSource>().volume);
+        GameObject relative = new GameObject("RelativeSound");
+        relative.SetActive(false);
+        relative.AddComponent<AudioSource>().volume = 0.8f;
+        relative.AddComponent<Melmemex.Audio.RH_CP_VolumeOptionApply>().relativeVolumeApply = true;
+        for (int i = 0; i < 3; i++)
+        {
+            relative.SetActive(true);
+            Assert.Equal(0.24f, relative.GetComponent<AudioSource>().volume, 4);
+            relative.SetActive(false);
+        }
 
         EngineHost.ApplicationQuit();
         Restart();
@@ -327,6 +337,30 @@ public class ServiceTests : GameTest
         main.assetBundleHelper.LoadAsset("Shine", asset => loaded = asset);
         Assert.True(StepUntil(() => loaded != null, 1));
         Assert.Equal("Shine", Assert.IsType<GameObject>(loaded).name);
+        AssertNoException();
+    }
+
+    // The server fails to send one bundle: the download stops there and the update is still needed; the next
+    // download, once the server has the bundle again, fetches it and the rest.
+    [Fact]
+    public void BundleThatFailedToDownloadIsFetchedByTheNextDownload()
+    {
+        ServeBundles("{}");
+        RHSMainManager main = StartGame();
+        string shine = Path.Combine(server.BundleFolder, "Shine.prefab.json"), away = Path.Combine(dataPath, "Shine.away");
+        File.Move(shine, away);
+        OpenDownloadScene();
+        Assert.True(StepUntil(() => EngineHost.LoadedLevelName == "FirstLoading", 10));
+
+        Assert.True(main.assetBundleHelper.isNeedToUpdate);
+        Assert.False(File.Exists(Path.Combine(dataPath, "Shine")));
+        File.Move(away, shine);
+        OpenDownloadScene();
+        Assert.True(StepUntil(() => !main.assetBundleHelper.isNeedToUpdate, 10));
+        foreach (string bundle in Downloaded)
+        {
+            Assert.True(File.Exists(Path.Combine(dataPath, bundle)), bundle);
+        }
         AssertNoException();
     }
 

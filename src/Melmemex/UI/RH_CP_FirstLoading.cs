@@ -15,6 +15,7 @@ namespace Melmemex.UI
 
         string dataDownloadURL = string.Empty;
         bool networkEnable;
+        bool versionDifferent;
 
         IEnumerator Start()
         {
@@ -47,6 +48,10 @@ namespace Melmemex.UI
             yield return StartCoroutine(CheckNetwork());
             mainMgr.Info_System.IsNetworkEnable = networkEnable;
             yield return StartCoroutine(LoginAndVersionCheck());
+            if (versionDifferent)
+            {
+                yield break;
+            }
             yield return StartCoroutine(GetAssetBundleVersionJsonFromServer());
 
             if (assetHelper.isNeedToUpdate == true)
@@ -74,6 +79,7 @@ namespace Melmemex.UI
 
             if (!string.IsNullOrEmpty(www.error))
             {
+                yield break;
             }
 
             Dictionary<string, AssetBundleVersionInfo> assetVersionInfoDict = JsonReader.Deserialize<Dictionary<string, AssetBundleVersionInfo>>(www.text);
@@ -96,6 +102,7 @@ namespace Melmemex.UI
 
             if (!string.IsNullOrEmpty(www.error))
             {
+                yield break;
             }
 
             Dictionary<string, string> dataDict = JsonReader.Deserialize<Dictionary<string, string>>(www.text);
@@ -171,11 +178,13 @@ namespace Melmemex.UI
 
             if (!string.IsNullOrEmpty(www.error))
             {
+                yield break;
             }
 
             // 버전 다름
             if (www.text != "1.1")
             {
+                versionDifferent = true;
                 DrawVersionDiffrentWindow();
                 yield break;
             }
