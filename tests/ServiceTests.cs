@@ -3,7 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using Melmemex.AssetBundle;
 using Melmemex.Data;
 using Melmemex.Maincore.Helpers;
@@ -311,19 +315,27 @@ public class ServiceTests : GameTest
         AssertNoException();
     }
 
-    // After a download, the next start queues the bundle again only when the server has a newer version.
+    // The first start's download of the bundles the server holds, versions as ServeBundles takes them.
+    void DownloadBundles(string versions)
+    {
+        ServeBundles(versions);
+        Assert.True(StepUntil(() => RHSMainManager.Instance.assetBundleHelper.isInitialized, 10));
+        bool finished = false;
+        RHSMainManager.Instance.assetBundleHelper.DownloadAllAsset(result => finished = result);
+        Assert.True(StepUntil(() => finished, 10));
+    }
+
+    // After a download, the next start queues the bundle again only when the server has a newer version;
+    // a shipped bundle the server no longer lists stays as it is.
     [Theory]
     [InlineData(2, false)]
     [InlineData(3, true)]
     public void DownloadedBundleIsQueuedAgainOnlyForANewerVersion(int serverVersion, bool queued)
     {
-        ServeBundles("{\"Shine\":2}");
-        Assert.True(StepUntil(() => RHSMainManager.Instance.assetBundleHelper.isInitialized, 10));
-        bool finished = false;
-        RHSMainManager.Instance.assetBundleHelper.DownloadAllAsset(result => finished = result);
-        Assert.True(StepUntil(() => finished, 10));
+        DownloadBundles("{\"Shine\":2}");
 
         ServeBundles("{\"Shine\":" + serverVersion + "}");
+        File.Delete(Path.Combine(server.BundleFolder, "MiniAnn.prefab.json"));
         Restart();
         RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
         Assert.Equal(queued, helper.isNeedToUpdate);
@@ -332,6 +344,45 @@ public class ServiceTests : GameTest
         DownloadStateInfo state = helper.DownloadAllAsset(r => result = r);
         Assert.True(StepUntil(() => result == true, 10));
         Assert.Equal(DOWNLOAD_STATE.Complete, state.CurrentState);
+        AssertNoException();
+    }
+
+    // A server on this machine that answers every request with the same page, as a network's sign-in page does.
+    static HttpListener Answering(string page)
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string address = probe.LocalEndpoint.ToString();
+        probe.Stop();
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://" + address + "/");
+        listener.Start();
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); } catch (Exception) { return; }
+                byte[] body = Encoding.UTF8.GetBytes(page);
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+        });
+        Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", address);
+        return listener;
+    }
+
+    [Fact]
+    public void AStartWhoseVersionCheckGetsAPageStillEndsTheBundleCheck()
+    {
+        DownloadBundles("{}");
+
+        using (Answering("<html>Sign in to use this network</html>"))
+        {
+            Restart();
+            RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
+            Assert.False(helper.isNeedToUpdate);
+        }
         AssertNoException();
     }
 

@@ -206,7 +206,7 @@ namespace Melmemex.Maincore.Helpers
             {
                 string assetBundleName = assetBundleDict[key].AssetBundleName;
                 //compare server version & client version
-                if (assetVersionInfoDict[assetBundleName].version < versionInfoDict[assetBundleName].version)
+                if (versionInfoDict.ContainsKey(assetBundleName) && assetVersionInfoDict[assetBundleName].version < versionInfoDict[assetBundleName].version)
                 {
                     if (!downloadQueue.Contains(assetBundleDict[key]))
                     {
@@ -237,7 +237,7 @@ namespace Melmemex.Maincore.Helpers
                 Debug.Log("server Error");
                 yield break;
             }
-            serverLastestAssetVersion= int.Parse(www.text);
+            int.TryParse(www.text, out serverLastestAssetVersion);
         }
 
         /// <summary>
