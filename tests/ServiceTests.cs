@@ -392,7 +392,25 @@ public class ServiceTests : GameTest
         RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
 
         Assert.True(helper.isNeedToUpdate);
+        Assert.Equal(HELPER_ASSET_BUNDLE_STATE.NeedUpdate, helper.State);
         Assert.Equal(Downloaded, helper.downloadQueue.Select(e => e.AssetBundleName).OrderBy(n => n, StringComparer.Ordinal));
+        AssertNoException();
+    }
+
+    // Queued loads: one that fails (its bundle not downloaded yet) answers null, and the next still loads.
+    [Fact]
+    public void LoadQueueGoesOnPastABundleThatFailsToLoad()
+    {
+        RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
+        List<UnityEngine.Object> loaded = new List<UnityEngine.Object>();
+        helper.LoadQueue.Enqueue(new LoadQueueInfo("Shine", loaded.Add));
+        helper.LoadQueue.Enqueue(new LoadQueueInfo("Halloween", loaded.Add));
+        helper.ProcessLoadingQueue();
+
+        Assert.True(StepUntil(() => loaded.Count == 2, 1));
+        Assert.Null(loaded[0]);
+        Assert.Equal("Halloween", Assert.IsType<GameObject>(loaded[1]).name);
+        Assert.Equal(HELPER_ASSET_BUNDLE_STATE.Idle, helper.State);
         AssertNoException();
     }
 

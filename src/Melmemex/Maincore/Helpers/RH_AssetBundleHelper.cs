@@ -57,7 +57,7 @@ namespace Melmemex.Maincore.Helpers
         // when update asset bundle to newest version from server, this queue is used
         public Queue<RH_AssetBundleElelement> downloadQueue = new Queue<RH_AssetBundleElelement>();
 
-        public HELPER_ASSET_BUNDLE_STATE State { get; private set; }
+        public HELPER_ASSET_BUNDLE_STATE State { get { return state; } }
         void Start()
         {
             RHSMainManager.Instance.onMainStateChanged += Instance_onMainStateChanged;
@@ -277,7 +277,7 @@ namespace Melmemex.Maincore.Helpers
                             element.result(null);
                         }
                         Debug.Log(string.Format("Error : {0}",asset.error));
-                        yield break;
+                        continue;
                     }
                     if(element.result != null)
                     {
