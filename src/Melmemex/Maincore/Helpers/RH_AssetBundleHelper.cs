@@ -179,6 +179,7 @@ namespace Melmemex.Maincore.Helpers
             if (downloadQueue.Count > 0)
             {
                 isNeedToUpdate = true;
+                state = HELPER_ASSET_BUNDLE_STATE.NeedUpdate;
                
             }
             isInitialized = true;
