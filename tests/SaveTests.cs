@@ -186,12 +186,16 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void AnOlderInventorySaveWithoutLpOrPremiumPackLoads()
+    public void AnOlderInventorySaveWithoutLpPremiumPackOrANewerItemLoads()
     {
-        // A saved inventory holding item counts and coins but no "lp" or "PremiumPack" key.
+        // A saved inventory holding item counts and coins but no "lp" or "PremiumPack" key, nor the good-luck item's.
         Dictionary<string, string> older = new Dictionary<string, string> { { "coin", "1500" } };
         foreach (ITEM_EFFECT_TYPE type in Enum.GetValues(typeof(ITEM_EFFECT_TYPE)))
         {
+            if (type == ITEM_EFFECT_TYPE.GoodLuck)
+            {
+                continue;
+            }
             older[type.ToString()] = type == ITEM_EFFECT_TYPE.FeverBoost ? "3" : "0";
             older[type + "Equip"] = "False";
         }

@@ -140,11 +140,12 @@ namespace Melmemex.Maincore.Helpers
                 if (type == ITEM_EFFECT_TYPE.Default)
                     continue;
                 Debug.Log(type.ToString());
-                if(int.TryParse(valueDict[type.ToString()],out temp))
+                if(valueDict.ContainsKey(type.ToString()) && int.TryParse(valueDict[type.ToString()],out temp))
                 {
                     itemInventoryDict[type].count = int.Parse(valueDict[type.ToString()]);
                 }
-                itemInventoryDict[type].equiped = bool.Parse(valueDict[type.ToString() + "Equip"]);
+                if (valueDict.ContainsKey(type.ToString() + "Equip"))
+                    itemInventoryDict[type].equiped = bool.Parse(valueDict[type.ToString() + "Equip"]);
             }
             string savedValue;
             int savedNumber;
