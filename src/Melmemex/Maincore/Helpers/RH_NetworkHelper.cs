@@ -98,7 +98,7 @@ namespace Melmemex.Maincore.Helpers
 
                             netEnable = false;
                             yield return StartCoroutine(DrawNetConnectPopup());
-                            
+                            startTime = Time.realtimeSinceStartup;
                         }
                         yield return null;
                     }
