@@ -239,7 +239,7 @@ namespace Melmemex.Maincore.Helpers
 
             var jsonContent = JsonWriter.Serialize(contentDict);
             headers["Content-Type"] = "application/json";
-            headers.Add("Content-Length", jsonContent.Length);
+            headers.Add("Content-Length", System.Text.Encoding.UTF8.GetByteCount(jsonContent));
             var encoding = new System.Text.UTF8Encoding();
             var www = new WWW(url, encoding.GetBytes(jsonContent), headers);
             return www;
