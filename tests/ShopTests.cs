@@ -378,7 +378,8 @@ public class ShopTests : GameTest
         AssertNoException();
     }
 
-    // Three windows queued to show at once, the first still open when the lobby (with a medal waiting for it) comes.
+    // Three windows queued to show at once and one queued without a queue type, the first still open when the lobby
+    // (with a medal waiting for it) comes.
     [Fact]
     public void QueuedPopupsShowOneAfterAnother()
     {
@@ -388,10 +389,11 @@ public class ShopTests : GameTest
         {
             main.popupWindowMananger.Enqueue(new PopupWindowContentsInfo { message = text, callBackFunc = r => closed.Add(text + " " + r) }, PopupWindowQueueType.Immediatly);
         }
+        main.popupWindowMananger.Enqueue(new PopupWindowContentsInfo { message = "fourth", callBackFunc = r => closed.Add("fourth " + r) });
         main.popupWindowMananger.Enqueue(new PopupWindowContentsInfo { message = "medal", type = PopupWindowType.RewardMessage }, PopupWindowQueueType.OnLobby);
         Lobby();
 
-        foreach (string text in new[] { "first", "second", "third", "medal" })
+        foreach (string text in new[] { "first", "second", "third", "fourth", "medal" })
         {
             Assert.True(StepUntil(() => Shown() != null, 1));
             EngineHost.Step(30);
@@ -400,7 +402,7 @@ public class ShopTests : GameTest
         }
 
         Assert.Null(Shown());
-        Assert.Equal(new List<string> { "first Ok", "second Cancel", "third Ok" }, closed);
+        Assert.Equal(new List<string> { "first Ok", "second Cancel", "third Ok", "fourth Ok" }, closed);
         Assert.True(main.popupWindowMananger.IsEnableToProcessPopup);
     }
 

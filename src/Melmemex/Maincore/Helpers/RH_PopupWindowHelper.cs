@@ -101,6 +101,10 @@ namespace Melmemex.Maincore.Helpers
 
         public void Enqueue(PopupWindowContentsInfo popupWindowContent, PopupWindowQueueType queueType = PopupWindowQueueType.Default)
         {
+            if (queueType == PopupWindowQueueType.Default)
+            {
+                queueType = PopupWindowQueueType.Immediatly;
+            }
             if (popupQueue[queueType].Count >= queueNum)
             {
                 throw new System.Exception(string.Format("{0} : There is no room to enqueue : current Num : {1}", this.name, queueNum.ToString()));
