@@ -414,6 +414,20 @@ public class ServiceTests : GameTest
         AssertNoException();
     }
 
+    // ---- Core
+
+    // The flow master as a scene holds it starts once the main manager is up; it is none of the core's helpers.
+    [Fact]
+    public void FlowMasterStartsInASceneAndIsNoCoreHelper()
+    {
+        RHSMainManager main = StartGame();
+        Add<RH_MainFlowMaster>();
+        EngineHost.Step(2);
+
+        Assert.Null(main.maincoreHelper.GetHelperComponent<RH_MainFlowMaster>());
+        AssertNoException();
+    }
+
     // ---- Dev tools
 
     [Fact]

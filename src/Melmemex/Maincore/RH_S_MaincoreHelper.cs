@@ -62,7 +62,7 @@ namespace Melmemex.Maincore
 
         public T GetHelperComponent<T>() where T : MonoBehaviour
         {
-            if (ComponentDict[typeof(T)] != null)
+            if (ComponentDict.ContainsKey(typeof(T)) && ComponentDict[typeof(T)] != null)
             {
                 return ComponentDict[typeof(T)] as T;
             }

@@ -12,6 +12,10 @@ namespace Melmemex.Maincore.Helpers
         RHSMainManager mainMgr;
         IEnumerator Start()
         {
+            if (mainMgr == null)
+            {
+                mainMgr = RHSMainManager.Instance;
+            }
             while (!mainMgr.isInitialized)
             {
                 yield return null;
