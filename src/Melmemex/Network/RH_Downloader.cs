@@ -80,6 +80,7 @@ namespace Melmemex.Network
                         {
                             DownloadFinishEvent(false);
                         }
+                        DownloadFinishEvent -= OnDownloadFinish;
                         yield break;
                     }
 
@@ -116,6 +117,7 @@ namespace Melmemex.Network
             {
                 DownloadFinishEvent(true);
             }
+            DownloadFinishEvent -= OnDownloadFinish;
 
 
         }
@@ -168,6 +170,7 @@ namespace Melmemex.Network
                         {
                             DownloadFinishEvent(false);
                         }
+                        DownloadFinishEvent -= OnDownloadFinish;
                         yield break;
                     }
 
@@ -200,6 +203,7 @@ namespace Melmemex.Network
             {
                 DownloadFinishEvent(true);
             }
+            DownloadFinishEvent -= OnDownloadFinish;
 
 
         }
