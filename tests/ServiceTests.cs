@@ -494,6 +494,10 @@ public class ServiceTests : GameTest
 
         Assert.Contains("\"goodLuckType\":\"\"", server.Saves["tester@mail.example"]["inventory"]);
         Assert.Equal(2, EngineHost.Log.Count(l => l.StartsWith("WWW OK!") && l.Contains("hasGoodLuck^False#goodLuckType^#")));
+        // The network helper reads the same reply, the empty good-luck type too.
+        Dictionary<string, string> parsed = RHSMainManager.Instance.networkHelper.NetworkResultParse(EngineHost.Log.Last(l => l.StartsWith("WWW OK!")).Substring(7));
+        Assert.Equal("False", parsed["hasGoodLuck"]);
+        Assert.Equal("", parsed["goodLuckType"]);
         AssertNoException();
     }
 }

@@ -274,7 +274,7 @@ namespace Melmemex.Maincore.Helpers
                 string[] indexSplit = resultStr.Split(indexParseChar, StringSplitOptions.RemoveEmptyEntries);  // result index sep
                 foreach (string indexStr in indexSplit)
                 {
-                    string[] singleSplit = indexStr.Split(key_value_parseChar, StringSplitOptions.RemoveEmptyEntries);   // single index info split
+                    string[] singleSplit = indexStr.Split(key_value_parseChar, StringSplitOptions.None);   // single index info split
                     resultDict[singleSplit[0]] = singleSplit[1];
                 }
                 return resultDict;
