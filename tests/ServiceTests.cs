@@ -3,7 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using Melmemex.AssetBundle;
 using Melmemex.Data;
 using Melmemex.Maincore.Helpers;
@@ -364,19 +368,27 @@ public class ServiceTests : GameTest
         AssertNoException();
     }
 
-    // After a download, the next start queues the bundle again only when the server has a newer version.
+    // The first start's download of the bundles the server holds, versions as ServeBundles takes them.
+    void DownloadBundles(string versions)
+    {
+        ServeBundles(versions);
+        Assert.True(StepUntil(() => RHSMainManager.Instance.assetBundleHelper.isInitialized, 10));
+        bool finished = false;
+        RHSMainManager.Instance.assetBundleHelper.DownloadAllAsset(result => finished = result);
+        Assert.True(StepUntil(() => finished, 10));
+    }
+
+    // After a download, the next start queues the bundle again only when the server has a newer version;
+    // a shipped bundle the server no longer lists stays as it is.
     [Theory]
     [InlineData(2, false)]
     [InlineData(3, true)]
     public void DownloadedBundleIsQueuedAgainOnlyForANewerVersion(int serverVersion, bool queued)
     {
-        ServeBundles("{\"Shine\":2}");
-        Assert.True(StepUntil(() => RHSMainManager.Instance.assetBundleHelper.isInitialized, 10));
-        bool finished = false;
-        RHSMainManager.Instance.assetBundleHelper.DownloadAllAsset(result => finished = result);
-        Assert.True(StepUntil(() => finished, 10));
+        DownloadBundles("{\"Shine\":2}");
 
         ServeBundles("{\"Shine\":" + serverVersion + "}");
+        File.Delete(Path.Combine(server.BundleFolder, "MiniAnn.prefab.json"));
         Restart();
         RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
         Assert.Equal(queued, helper.isNeedToUpdate);
@@ -388,13 +400,84 @@ public class ServiceTests : GameTest
         AssertNoException();
     }
 
+    // A server on this machine that answers every request with the same page, as a network's sign-in page does.
+    static HttpListener Answering(string page)
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string address = probe.LocalEndpoint.ToString();
+        probe.Stop();
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://" + address + "/");
+        listener.Start();
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); } catch (Exception) { return; }
+                byte[] body = Encoding.UTF8.GetBytes(page);
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+        });
+        Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", address);
+        return listener;
+    }
+
+    [Fact]
+    public void AStartWhoseVersionCheckGetsAPageStillEndsTheBundleCheck()
+    {
+        DownloadBundles("{}");
+
+        using (Answering("<html>Sign in to use this network</html>"))
+        {
+            Restart();
+            RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
+            Assert.False(helper.isNeedToUpdate);
+        }
+        AssertNoException();
+    }
+
     [Fact]
     public void OfflineTheMissingBundleIsStillQueued()
     {
         RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
 
         Assert.True(helper.isNeedToUpdate);
+        Assert.Equal(HELPER_ASSET_BUNDLE_STATE.NeedUpdate, helper.State);
         Assert.Equal(Downloaded, helper.downloadQueue.Select(e => e.AssetBundleName).OrderBy(n => n, StringComparer.Ordinal));
+        AssertNoException();
+    }
+
+    // Queued loads: one that fails (its bundle not downloaded yet) answers null, and the next still loads.
+    [Fact]
+    public void LoadQueueGoesOnPastABundleThatFailsToLoad()
+    {
+        RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
+        List<UnityEngine.Object> loaded = new List<UnityEngine.Object>();
+        helper.LoadQueue.Enqueue(new LoadQueueInfo("Shine", loaded.Add));
+        helper.LoadQueue.Enqueue(new LoadQueueInfo("Halloween", loaded.Add));
+        helper.ProcessLoadingQueue();
+
+        Assert.True(StepUntil(() => loaded.Count == 2, 1));
+        Assert.Null(loaded[0]);
+        Assert.Equal("Halloween", Assert.IsType<GameObject>(loaded[1]).name);
+        Assert.Equal(HELPER_ASSET_BUNDLE_STATE.Idle, helper.State);
+        AssertNoException();
+    }
+
+    // ---- Core
+
+    // The flow master as a scene holds it starts once the main manager is up; it is none of the core's helpers.
+    [Fact]
+    public void FlowMasterStartsInASceneAndIsNoCoreHelper()
+    {
+        RHSMainManager main = StartGame();
+        Add<RH_MainFlowMaster>();
+        EngineHost.Step(2);
+
+        Assert.Null(main.maincoreHelper.GetHelperComponent<RH_MainFlowMaster>());
         AssertNoException();
     }
 
@@ -468,6 +551,10 @@ public class ServiceTests : GameTest
 
         Assert.Contains("\"goodLuckType\":\"\"", server.Saves["tester@mail.example"]["inventory"]);
         Assert.Equal(2, EngineHost.Log.Count(l => l.StartsWith("WWW OK!") && l.Contains("hasGoodLuck^False#goodLuckType^#")));
+        // The network helper reads the same reply, the empty good-luck type too.
+        Dictionary<string, string> parsed = RHSMainManager.Instance.networkHelper.NetworkResultParse(EngineHost.Log.Last(l => l.StartsWith("WWW OK!")).Substring(7));
+        Assert.Equal("False", parsed["hasGoodLuck"]);
+        Assert.Equal("", parsed["goodLuckType"]);
         AssertNoException();
     }
 }

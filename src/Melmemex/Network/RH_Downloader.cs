@@ -80,6 +80,7 @@ namespace Melmemex.Network
                         {
                             DownloadFinishEvent(false);
                         }
+                        DownloadFinishEvent -= OnDownloadFinish;
                         yield break;
                     }
 
@@ -117,6 +118,7 @@ namespace Melmemex.Network
             {
                 DownloadFinishEvent(true);
             }
+            DownloadFinishEvent -= OnDownloadFinish;
 
 
         }
@@ -169,6 +171,7 @@ namespace Melmemex.Network
                         {
                             DownloadFinishEvent(false);
                         }
+                        DownloadFinishEvent -= OnDownloadFinish;
                         yield break;
                     }
 
@@ -201,6 +204,7 @@ namespace Melmemex.Network
             {
                 DownloadFinishEvent(true);
             }
+            DownloadFinishEvent -= OnDownloadFinish;
 
 
         }

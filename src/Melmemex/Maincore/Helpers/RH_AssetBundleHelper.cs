@@ -57,7 +57,7 @@ namespace Melmemex.Maincore.Helpers
         // when update asset bundle to newest version from server, this queue is used
         public Queue<RH_AssetBundleElelement> downloadQueue = new Queue<RH_AssetBundleElelement>();
 
-        public HELPER_ASSET_BUNDLE_STATE State { get; private set; }
+        public HELPER_ASSET_BUNDLE_STATE State { get { return state; } }
         void Start()
         {
             RHSMainManager.Instance.onMainStateChanged += Instance_onMainStateChanged;
@@ -179,6 +179,7 @@ namespace Melmemex.Maincore.Helpers
             if (downloadQueue.Count > 0)
             {
                 isNeedToUpdate = true;
+                state = HELPER_ASSET_BUNDLE_STATE.NeedUpdate;
                
             }
             isInitialized = true;
@@ -206,7 +207,7 @@ namespace Melmemex.Maincore.Helpers
             {
                 string assetBundleName = assetBundleDict[key].AssetBundleName;
                 //compare server version & client version
-                if (assetVersionInfoDict[assetBundleName].version < versionInfoDict[assetBundleName].version)
+                if (versionInfoDict.ContainsKey(assetBundleName) && assetVersionInfoDict[assetBundleName].version < versionInfoDict[assetBundleName].version)
                 {
                     if (!downloadQueue.Contains(assetBundleDict[key]))
                     {
@@ -237,7 +238,7 @@ namespace Melmemex.Maincore.Helpers
                 Debug.Log("server Error");
                 yield break;
             }
-            serverLastestAssetVersion= int.Parse(www.text);
+            int.TryParse(www.text, out serverLastestAssetVersion);
         }
 
         /// <summary>
@@ -277,7 +278,7 @@ namespace Melmemex.Maincore.Helpers
                             element.result(null);
                         }
                         Debug.Log(string.Format("Error : {0}",asset.error));
-                        yield break;
+                        continue;
                     }
                     if(element.result != null)
                     {

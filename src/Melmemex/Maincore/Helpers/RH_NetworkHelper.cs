@@ -98,7 +98,7 @@ namespace Melmemex.Maincore.Helpers
 
                             netEnable = false;
                             yield return StartCoroutine(DrawNetConnectPopup());
-                            
+                            startTime = Time.realtimeSinceStartup;
                         }
                         yield return null;
                     }
@@ -239,7 +239,7 @@ namespace Melmemex.Maincore.Helpers
 
             var jsonContent = JsonWriter.Serialize(contentDict);
             headers["Content-Type"] = "application/json";
-            headers.Add("Content-Length", jsonContent.Length);
+            headers.Add("Content-Length", System.Text.Encoding.UTF8.GetByteCount(jsonContent));
             var encoding = new System.Text.UTF8Encoding();
             var www = new WWW(url, encoding.GetBytes(jsonContent), headers);
             return www;
@@ -274,7 +274,7 @@ namespace Melmemex.Maincore.Helpers
                 string[] indexSplit = resultStr.Split(indexParseChar, StringSplitOptions.RemoveEmptyEntries);  // result index sep
                 foreach (string indexStr in indexSplit)
                 {
-                    string[] singleSplit = indexStr.Split(key_value_parseChar, StringSplitOptions.RemoveEmptyEntries);   // single index info split
+                    string[] singleSplit = indexStr.Split(key_value_parseChar, StringSplitOptions.None);   // single index info split
                     resultDict[singleSplit[0]] = singleSplit[1];
                 }
                 return resultDict;
