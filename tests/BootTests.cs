@@ -2,10 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using JsonFx.Json;
 using UnityEngine;
 using Xunit;
@@ -108,40 +106,12 @@ public class BootTests : GameTest
         server.Stop();
         Restart();
 
-        using (HttpListener pingOnly = PingOnly(server.Address))
+        using (Answering(server.Address, path => path == "/ping" ? "pingOK" : null))
         {
             Assert.True(Scenes.Boot(60 * 60));
         }
 
         Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Application.OpenURL"));
-    }
-
-    // Answers the ping alone on the given address, and every other request with 503 and no text.
-    static HttpListener PingOnly(string address)
-    {
-        HttpListener listener = new HttpListener();
-        listener.Prefixes.Add("http://" + address + "/");
-        listener.Start();
-        new Thread(() =>
-        {
-            try
-            {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    bool ping = context.Request.Url.AbsolutePath == "/ping";
-                    byte[] body = Encoding.UTF8.GetBytes(ping ? "pingOK" : "");
-                    context.Response.StatusCode = ping ? 200 : 503;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-            catch (Exception)
-            {
-                // closed
-            }
-        }) { IsBackground = true }.Start();
-        return listener;
     }
 
     [Fact]

@@ -3,8 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +70,29 @@ public abstract class GameTest : IDisposable
         server = new GameServer.Server(Path.Combine(RepositoryRoot(), "Resources", "AssetBundleBuild", "BuildSources"));
         server.Start();
         Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", server.Address);
+    }
+
+    // A server on this machine at the given address that answers each request with the page answer gives for its
+    // path, or with 503 and no text where that is null.
+    protected static HttpListener Answering(string address, Func<string, string> answer)
+    {
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://" + address + "/");
+        listener.Start();
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); } catch (Exception) { return; }
+                string page = answer(context.Request.Url.AbsolutePath);
+                byte[] body = Encoding.UTF8.GetBytes(page ?? "");
+                context.Response.StatusCode = page == null ? 503 : 200;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+        });
+        return listener;
     }
 
     protected static T Add<T>(string name = null) where T : Component

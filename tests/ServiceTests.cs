@@ -3,11 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading.Tasks;
 using Melmemex.AssetBundle;
 using Melmemex.Data;
 using Melmemex.Maincore.Helpers;
@@ -400,37 +396,14 @@ public class ServiceTests : GameTest
         AssertNoException();
     }
 
-    // A server on this machine that answers every request with the same page, as a network's sign-in page does.
-    static HttpListener Answering(string page)
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        string address = probe.LocalEndpoint.ToString();
-        probe.Stop();
-        HttpListener listener = new HttpListener();
-        listener.Prefixes.Add("http://" + address + "/");
-        listener.Start();
-        Task.Run(() =>
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); } catch (Exception) { return; }
-                byte[] body = Encoding.UTF8.GetBytes(page);
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
-            }
-        });
-        Environment.SetEnvironmentVariable("RH_SERVER_ADDRESS", address);
-        return listener;
-    }
-
     [Fact]
     public void AStartWhoseVersionCheckGetsAPageStillEndsTheBundleCheck()
     {
         DownloadBundles("{}");
+        server.Stop();
 
-        using (Answering("<html>Sign in to use this network</html>"))
+        // A network's sign-in page answers every request.
+        using (Answering(server.Address, path => "<html>Sign in to use this network</html>"))
         {
             Restart();
             RH_AssetBundleHelper helper = StartGame().assetBundleHelper;
