@@ -12,8 +12,8 @@ public class RH_BurnningHeart : RHUSequenceManager {
 	new void Start () {
 		base.Start();
 		if(mainMgr.selectedStageInfo.background == BACKGROUND.Buddahandsome) {
-			Transform ManagerPointPoint = GameObject.FindGameObjectWithTag("ManagerSpawn").transform;
-			transform.parent = ManagerPointPoint;
+			Transform ManagerSpawnPoint = GameObject.FindGameObjectWithTag("ManagerSpawn").transform;
+			transform.parent = ManagerSpawnPoint;
 			introAni = null;
 		}
 	}
