@@ -17,8 +17,8 @@ public class RHAimingPointObject : MonoBehaviour
 		logicMgr.JudgeTimingChangeEvent += logicMgr_JudgeTimingChangeEvent;
 	}
 
-	void logicMgr_JudgeTimingChangeEvent (float item , float judgeExtra)
+	void logicMgr_JudgeTimingChangeEvent (float judgeItem , float judgeExtra)
 	{
-		transform.localScale = scaleOrigin*item*judgeExtra;
+		transform.localScale = scaleOrigin*judgeItem*judgeExtra;
 	}
 }
