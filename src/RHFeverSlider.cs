@@ -57,8 +57,8 @@ public class RHFeverSlider : MonoBehaviour {
 
 		sliderUI.sliderValue = FeverToSliderValue( preFever );
 	}
-	float FeverToSliderValue( float life )
+	float FeverToSliderValue( float fever )
 	{
-		return life / logicMgr.GetMaxFever();
+		return fever / logicMgr.GetMaxFever();
 	}
 }
