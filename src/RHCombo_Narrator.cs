@@ -17,7 +17,7 @@ public class RHCombo_Narrator : MonoBehaviour
 	{
 		if(narratorAudio.Length>0)
 		{
-			audioSourcePool.PlayAudio(narratorAudio[(int)Random.Range(0,narratorAudio.Length)],false);
+			audioSourcePool.PlayAudio(narratorAudio[Random.Range(0,narratorAudio.Length)],false);
 		}
 	}
 

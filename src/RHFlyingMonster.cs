@@ -51,7 +51,7 @@ public class RHFlyingMonster : MonoBehaviour
 	IEnumerator StartFly()
 	{
 		GameObject obj = monsterPool.pop();
-		obj.animation.clip = flyingAnimations[(int)Random.Range(0,flyingAnimations.Length)];
+		obj.animation.clip = flyingAnimations[Random.Range(0,flyingAnimations.Length)];
 		obj.animation.Play();
 
 		while(obj.animation.isPlaying)
