@@ -41,9 +41,9 @@ public class RHUSequenceCommon : RHUSequencerObject {
 			RegSeqDelegate(judgeAnimations);
 		}
 		
-		if((bool)idleAnimation) RegSeqDelegate(idleAnimation);
+		if(idleAnimation) RegSeqDelegate(idleAnimation);
 		
-		if((bool)damageAniamtion) {
+		if(damageAniamtion) {
 			aniMgr.DamageDelegate += new Cani.DamageEvent(OnDamage);
 			RegSeqDelegate(damageAniamtion);
 		}
