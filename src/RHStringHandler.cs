@@ -47,7 +47,7 @@ public class RHStringHandler
 
 	protected void LoadStringInfo(string path)
 	{
-		TextAsset resource = (TextAsset)Resources.Load<TextAsset>(path);
+		TextAsset resource = Resources.Load<TextAsset>(path);
 		XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(resource.text);
 
@@ -223,7 +223,7 @@ public class RHStringHandler
 				returnStr = achievementMessages[achievement].frontStr + achievementMessages[achievement].behindStr;
 				break;
 			case ACHIEVEMENT_TYPE.Score_Up:
-				returnStr = achievementMessages[achievement].frontStr + string.Format("{0:N0}", (int)value) + achievementMessages[achievement].behindStr;
+				returnStr = achievementMessages[achievement].frontStr + string.Format("{0:N0}", value) + achievementMessages[achievement].behindStr;
 				break;
 			case ACHIEVEMENT_TYPE.Judge_Miss_Down:
 			case ACHIEVEMENT_TYPE.BoxItem_Up:
