@@ -83,7 +83,7 @@ public class RHUSequencerItem : RHUSequencerObject {
 	}
 	
 	IEnumerator OutgoingItem() {
-		float remainingTime = ((float)60 / BPM) * showItemBeatTime;
+		float remainingTime = (60f / BPM) * showItemBeatTime;
 		
 		yield return new WaitForSeconds(remainingTime);
 		
