@@ -449,7 +449,7 @@ public class RH_GameLogic : RH_SubManager
 
     void DecreaseFever()
     {
-        fever -= GetMaxFever() / (float)feverTime * Time.deltaTime;
+        fever -= GetMaxFever() / feverTime * Time.deltaTime;
         if (fever <= 0)
         {
             fever = 0;
