@@ -25,7 +25,7 @@ public class RHUSequencerObject : MonoBehaviour {
 		beatTime *= GetBpmToPlaybakRate(originalBpm, BPM);
 		
 		playingSequencer = beatAni;
-		playingSequencer.PlaybackRate = beatAni.PlaybackRate;;
+		playingSequencer.PlaybackRate = beatAni.PlaybackRate;
 		playingSequencer.Play();
 		isPlaying = true;
 	}
@@ -68,9 +68,7 @@ public class RHUSequencerObject : MonoBehaviour {
 	}
 	
 	protected float GetBpmToPlaybakRate(float originalBPM, float targetBPM) {
-		float playbackRate = targetBPM / originalBpm;
-		
-		return playbackRate;
+		return targetBPM / originalBpm;
 	}
 	
 	protected void PlayNewAnimation(USSequencer targetAni) {		
