@@ -195,7 +195,7 @@ public class RHGameManager : RH_SubManager {
 
 			}
 		}
-		StartCoroutine(BroadCastAfter("OnNoteEnd", 1));
+		StartCoroutine(BroadCastAfter(BROADCAST_MSG.noteEnd, 1));
 	}
 	
 	protected IEnumerator UpdateInputNotes() {
@@ -363,7 +363,7 @@ public class RHGameManager : RH_SubManager {
 			if(MainMgr.selectedStageInfo.dialogueAtEnd)
 			{
 				
-				yield return new WaitForSeconds(5f);
+				yield return new WaitForSeconds(WAIT_SECONDS.sequenceClear);
 				aniMgr.SceneSequenceDelegate(SEQUENCE.BOSS_DIALOGUE);
 				yield return new WaitForSeconds(3f);
 				yield return StartCoroutine(StartDialogue(MainMgr.selectedStageInfo.stageID,1));
@@ -371,7 +371,7 @@ public class RHGameManager : RH_SubManager {
 			}
 			else
 			{
-				StartCoroutine(StartResultAfter(5f));
+				StartCoroutine(StartResultAfter(WAIT_SECONDS.goResult));
 			}
 			
 		}
