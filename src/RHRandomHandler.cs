@@ -9,14 +9,14 @@ public class RHRandomHandler : MonoBehaviour {
 
 	public List<string> GetRandomSongIds(LEVEL_OF_DIFFICULTY level){
 		var result = new List<string>();
-		var local = (DIFFICULT_LEVEL)level;
+		var difficultLevel = (DIFFICULT_LEVEL)level;
 
-		switch(local){
+		switch(difficultLevel){
 		case DIFFICULT_LEVEL.shuffle1:
 			result = PickShuffleSongIDs(5);
 			break;
 		default :
-			result = PickRandomSongIDs(local, 3);
+			result = PickRandomSongIDs(difficultLevel, 3);
 			break;
 		}
 		return result;
