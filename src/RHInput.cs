@@ -15,7 +15,7 @@ public class RHInput : MonoBehaviour {
 
 	private touchResult[] lastTouchResult = new touchResult[2];
 	public NOTE_TYPE[] GetInput() {
-		NOTE_TYPE[] temp = new NOTE_TYPE[2];
+		NOTE_TYPE[] result = new NOTE_TYPE[2];
 		int touchCount = Input.touchCount;
 		if(touchCount > 0) {
 			foreach(Touch touch in Input.touches) {
@@ -26,14 +26,14 @@ public class RHInput : MonoBehaviour {
 					if(tag == "GameItem")
 					{
 						if(lastTouchResult[1].touchType == NOTE_TYPE.NONE && !isDownFinger[touch.fingerId]) {
-							temp[1] = NOTE_TYPE.ITEM;
+							result[1] = NOTE_TYPE.ITEM;
 							lastTouchResult[1].touchType = NOTE_TYPE.ITEM;
 							lastTouchResult[1].fingerID = touch.fingerId;
 							isDownFinger[touch.fingerId] = true;
 						}
 					} else if(tag != "Pause") {
 						if(lastTouchResult[0].touchType == NOTE_TYPE.NONE && !isDownFinger[touch.fingerId]) {
-							temp[0] = NOTE_TYPE.TOUCH;
+							result[0] = NOTE_TYPE.TOUCH;
 							lastTouchResult[0].touchType = NOTE_TYPE.TOUCH;
 							lastTouchResult[0].fingerID = touch.fingerId;
 							isDownFinger[touch.fingerId] = true;
@@ -43,13 +43,13 @@ public class RHInput : MonoBehaviour {
 				case TouchPhase.Ended:
 				case TouchPhase.Canceled:
 					if(lastTouchResult[0].fingerID == touch.fingerId) {
-						temp[0] = NOTE_TYPE.NONE;
+						result[0] = NOTE_TYPE.NONE;
 						lastTouchResult[0].fingerID = 0;
 						lastTouchResult[0].touchType = NOTE_TYPE.NONE;
 						isDownFinger[touch.fingerId] = false;
 					}
 					if(lastTouchResult[1].fingerID == touch.fingerId) {
-						temp[1] = NOTE_TYPE.NONE;
+						result[1] = NOTE_TYPE.NONE;
 						lastTouchResult[1].fingerID = 0;
 						lastTouchResult[1].touchType = NOTE_TYPE.NONE;
 						isDownFinger[touch.fingerId] = false;
@@ -58,7 +58,7 @@ public class RHInput : MonoBehaviour {
 				}
 			}
 		}
-		return temp;
+		return result;
 	}
 
 	bool IsItemTouch(Touch touch) {
