@@ -22,28 +22,28 @@ public class RHUScquencerScene : RHUSequencerObject {
 	}
 	
 	void OnSceneChangeimmediately(SEQUENCE seq) {
-		int num = (int)seq;
+		int seqNum = (int)seq;
 		
-		if(sequenceAni[num]) {
-			sequenceAni[num].SetPlaybackTime(0.95f);
-			sequenceAni[num].Play();
+		if(sequenceAni[seqNum]) {
+			sequenceAni[seqNum].SetPlaybackTime(0.95f);
+			sequenceAni[seqNum].Play();
 		}
 	}
 	
 	void OnSequence(SEQUENCE seq) {
-		int num = (int)seq;
+		int seqNum = (int)seq;
 		
-		if(sequenceAni[num]) {
-			sequenceAni[num].Play();
+		if(sequenceAni[seqNum]) {
+			sequenceAni[seqNum].Play();
 			
-			if(num > 0 && sequenceAni[num-1])
-				StartCoroutine(DelSeqAfter(1f, num-1));
+			if(seqNum > 0 && sequenceAni[seqNum-1])
+				StartCoroutine(DelSeqAfter(1f, seqNum-1));
 		}
 	}
 	
-	IEnumerator DelSeqAfter(float delay, int num) {
+	IEnumerator DelSeqAfter(float delay, int seqNum) {
 		yield return new WaitForSeconds(delay);
 		
-		sequenceAni[num]	= null;
+		sequenceAni[seqNum]	= null;
 	}
 }	
