@@ -142,12 +142,12 @@ public class RH_DEV_POST : MonoBehaviour
 
         char[] deli1 = { '#' };
         char[] deli2 = { '^' };
-        var rStr = resultStr.Split(deli1, System.StringSplitOptions.RemoveEmptyEntries);
-        foreach (string tmpStr in rStr)
+        var records = resultStr.Split(deli1, System.StringSplitOptions.RemoveEmptyEntries);
+        foreach (string record in records)
         {
-            var tmp = tmpStr.Split(deli2, System.StringSplitOptions.None);
+            var keyValue = record.Split(deli2, System.StringSplitOptions.None);
 
-            retDict[tmp[0]] = tmp[1];
+            retDict[keyValue[0]] = keyValue[1];
         }
 
         // Requires the reply to contain a "coin" key, since the indexer throws if it is missing.
