@@ -48,12 +48,12 @@ public class RH_ItemManager : RH_SubManager
 
     void CallInitializeAll()
     {
-        string str = string.Empty;
+        string effectTypeNames = string.Empty;
         foreach (RH_ItemElement item in itemList)
         {
             item.Initialize(logicMgr);
 
-            str += item.EffectType.ToString();
+            effectTypeNames += item.EffectType.ToString();
         }
 
         isInitialized = true;
