@@ -53,7 +53,7 @@ public class RH_TEMP_Popup : RHUI_Popup
 
     public event Action<PopupResult> OnPopupClosed;
 
-    void RH_TEMP_Popup_OnPopupClosed(PopupResult obj)
+    void RH_TEMP_Popup_OnPopupClosed(PopupResult result)
     {
         OnPopupClosed = null;
         systemNoticeObj.SetActive(false);
