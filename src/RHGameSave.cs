@@ -10,7 +10,6 @@ using RHUtil.Data;
 using RhDevelopersCollaboration.AssetBundle;
 using RhDevelopersCollaboration.Json;
 using RhDevelopersCollaboration.Util.UnityEngine;
-using UnityEngine;
 
 /// <summary>
 /// Used when stage is over for save
