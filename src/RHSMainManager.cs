@@ -482,8 +482,8 @@ public class RHSMainManager
     public RandomStageInfo GetRandomStageInfo(LEVEL_OF_DIFFICULTY difficulty)
     {
         RandomStageInfo info = new RandomStageInfo();
-        int num = dataManager.GetRandomBestScores(difficulty)[0].score;
-        info.bestScore = String.Format("{0:N0}", num);
+        int bestScore = dataManager.GetRandomBestScores(difficulty)[0].score;
+        info.bestScore = String.Format("{0:N0}", bestScore);
 
         switch (difficulty)
         {
