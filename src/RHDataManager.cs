@@ -952,9 +952,9 @@ public class RHDataManager {
 	/// ステージにおけるダイアログ表示状態を指定した個数分更新する
 	/// </summary>
 	/// <param name="stageID"></param>
-	/// <param name="num"></param>
-	public void CheckStoryAchievementInfo(StageID stageID, int num) {
-		if (num == 3) {
+	/// <param name="count"></param>
+	public void CheckStoryAchievementInfo(StageID stageID, int count) {
+		if (count == 3) {
 			CheckStoryAchievementInfo(stageID);
 			return;
 		}
@@ -967,7 +967,7 @@ public class RHDataManager {
 			}
 		}
 		if (noticeID.Count > 0) {
-			for (int i=0; i<num; i++) {
+			for (int i=0; i<count; i++) {
 				if (noticeID.Count > 0) {
 					playerData.playerInformation.shouldNoticeAchievementList.Remove(noticeID[0]);
 					playerData.playerInformation.noticedAchievementList.Add(noticeID[0]);

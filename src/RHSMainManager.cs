@@ -604,16 +604,16 @@ public class RHSMainManager
         this.dataManager.CheckStoryAchievementInfo(stageID);
     }
 
-    public void CheckStoryAchievementInfo(StageID stageID, int num)
+    public void CheckStoryAchievementInfo(StageID stageID, int count)
     {
-        this.dataManager.CheckStoryAchievementInfo(stageID, num);
+        this.dataManager.CheckStoryAchievementInfo(stageID, count);
     }
 
-    public void CheckStoryAchievementInfo(int channel, int episode, int stage, int num)
+    public void CheckStoryAchievementInfo(int channel, int episode, int stage, int count)
     {
         StageID stageID = RHData.GetID(channel, episode, stage);
 
-        CheckStoryAchievementInfo(stageID, num);
+        CheckStoryAchievementInfo(stageID, count);
     }
     #endregion
 
