@@ -1076,9 +1076,9 @@ public class RHDataManager {
 			stageID.stage
 		);
 		
-		if (nextStage.stage < 5) { nextStage.stage++; }
-		else if (nextStage.episode < 3) { nextStage.episode++; nextStage.stage = 1; }
-		else if (nextStage.channel < 4) { nextStage.channel++; nextStage.episode = 1; nextStage.stage = 1; }
+		if (nextStage.stage < MELMEMEX_INFO.stageCount) { nextStage.stage++; }
+		else if (nextStage.episode < MELMEMEX_INFO.episodeCount) { nextStage.episode++; nextStage.stage = 1; }
+		else if (nextStage.channel < MELMEMEX_INFO.channelCount) { nextStage.channel++; nextStage.episode = 1; nextStage.stage = 1; }
 		
 		return nextStage;
 	}
