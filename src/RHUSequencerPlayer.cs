@@ -102,10 +102,10 @@ public class RHUSequencerPlayer : RHUSequencerObject
     // Sequence 요청 시 해당 애니메이션 재생
     protected void OnSequence(SEQUENCE seq)
     {
-        int i = (int)seq;
+        int seqNum = (int)seq;
 
-        if (sequenceAni[i])
-            PlayNewAnimation(sequenceAni[i]);
+        if (sequenceAni[seqNum])
+            PlayNewAnimation(sequenceAni[seqNum]);
     }
     
     protected void OnSceneSequence(SEQUENCE seq)
