@@ -21,7 +21,7 @@ public class RHUI_SetActiveOnAirAnimation : MonoBehaviour
 
     private void SetActiveOnAirAnimation()
     {
-        StageID stageID = RHData.GetID((int)RHUI_ChannelInfo.CurrentChannel + 1, (int)RHUI_Episode.curEpState + 1, (int)1);
+        StageID stageID = RHData.GetID((int)RHUI_ChannelInfo.CurrentChannel + 1, (int)RHUI_Episode.curEpState + 1, 1);
 
         bool isOnAirStatus = (RHSMainManager.Instance.dataManager.GetEnableStage(stageID));
 

@@ -21,8 +21,8 @@ public class RHUI_SetStageNameLabel : MonoBehaviour {
 	
 	void SetStageInfo (EPISODE_STATE episodeNumber, STAGE_STATE stageLevel)
 	{
-		if( episodeNumber == (EPISODE_STATE)EPISODE_STATE.Episode3 &&
-			stageLevel == (STAGE_STATE)STAGE_STATE.Stage5 ) 
+		if( episodeNumber == EPISODE_STATE.Episode3 &&
+			stageLevel == STAGE_STATE.Stage5 ) 
 		{
 			stageLevelLabel.text = "BOSS";
 		}
