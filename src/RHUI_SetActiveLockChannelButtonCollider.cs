@@ -31,8 +31,8 @@ public class RHUI_SetActiveLockChannelButtonCollider : MonoBehaviour {
 				return;
 			}
 		
-		Melmemex.Info.STAGE_LOCK_STATE temp = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
-		if(temp == Melmemex.Info.STAGE_LOCK_STATE.Locked)
+		Melmemex.Info.STAGE_LOCK_STATE nextChannelLockState = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
+		if(nextChannelLockState == Melmemex.Info.STAGE_LOCK_STATE.Locked)
 		{
 			collider.enabled = true;
 		}

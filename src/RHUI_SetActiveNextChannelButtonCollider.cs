@@ -21,8 +21,8 @@ public class RHUI_SetActiveNextChannelButtonCollider : MonoBehaviour {
 			collider.enabled = false;
 			return;
 		}
-		Melmemex.Info.STAGE_LOCK_STATE temp = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
-		if(temp == Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
+		Melmemex.Info.STAGE_LOCK_STATE nextChannelLockState = RHSMainManager.Instance.Info_State.GetChannelLockStage((int)RHUI_ChannelInfo.CurrentChannel + 2);
+		if(nextChannelLockState == Melmemex.Info.STAGE_LOCK_STATE.Unlocked)
 		{
 			collider.enabled = true;
 		}
