@@ -38,20 +38,20 @@ public class RHUI_SetActiveStageStarAnimation : MonoBehaviour
 
             EPISODE_STATE curEpisode = RHUI_Episode.curEpState;
 
-            StoryPlayListInfo IsCurStagePlayListInfo = RHSMainManager.Instance.GetStoryArchivementCount(
+            StoryPlayListInfo curStagePlayListInfo = RHSMainManager.Instance.GetStoryArchivementCount(
                 (int)curCharacter + 1, (int)curEpisode + 1, (int)stage + 1, true);
 
-            if (IsCurStagePlayListInfo.achievementCount < (int)missionOrder + 1)
+            if (curStagePlayListInfo.achievementCount < (int)missionOrder + 1)
             {
                 SetActiveAnimaiton(false);
             }
-            else if (IsCurStagePlayListInfo.notDisplayedCount == 0)
+            else if (curStagePlayListInfo.notDisplayedCount == 0)
             {
                 // 전에 다 소환이 됨 -> 애니메이션을 보여주지 않는다
                 SetActiveAnimaiton(false);
             }
 
-            if (IsCurStagePlayListInfo.notDisplayedCount == 3)
+            if (curStagePlayListInfo.notDisplayedCount == 3)
             {
                 // 애니메이션 보여줌
                 RHSMainManager.Instance.CheckStoryAchievementInfo(
@@ -59,9 +59,9 @@ public class RHUI_SetActiveStageStarAnimation : MonoBehaviour
 
                 SetActiveAnimaiton(true);
             }
-            else if (IsCurStagePlayListInfo.notDisplayedCount == 2)
+            else if (curStagePlayListInfo.notDisplayedCount == 2)
             {
-                if (IsCurStagePlayListInfo.achievementCount == 2)
+                if (curStagePlayListInfo.achievementCount == 2)
                 {
                     if (missionOrder == STORYMODE_MISSION_ORDER.Mission1 || missionOrder == STORYMODE_MISSION_ORDER.Mission2)
                     {
@@ -70,7 +70,7 @@ public class RHUI_SetActiveStageStarAnimation : MonoBehaviour
                         SetActiveAnimaiton(true);
                     }
                 }
-                else if (IsCurStagePlayListInfo.achievementCount == 3)
+                else if (curStagePlayListInfo.achievementCount == 3)
                 {
                     if (missionOrder == STORYMODE_MISSION_ORDER.Mission2 ||
                         missionOrder == STORYMODE_MISSION_ORDER.Mission3)
@@ -81,9 +81,9 @@ public class RHUI_SetActiveStageStarAnimation : MonoBehaviour
                     }
                 }
             }
-            else if (IsCurStagePlayListInfo.notDisplayedCount == 1)
+            else if (curStagePlayListInfo.notDisplayedCount == 1)
             {
-                int achievmentCount = IsCurStagePlayListInfo.achievementCount;
+                int achievmentCount = curStagePlayListInfo.achievementCount;
                 if (((achievmentCount - 1) == (int)missionOrder))
                 {
                     // 애니매이션 보여줌

@@ -33,10 +33,10 @@ public class RHUI_SetActiveStageStarList : MonoBehaviour
 
             EPISODE_STATE curEpisode = RHUI_Episode.curEpState;
 
-            StoryPlayListInfo IsCurStagePlayListInfo = RHSMainManager.Instance.GetStoryArchivementCount(
+            StoryPlayListInfo curStagePlayListInfo = RHSMainManager.Instance.GetStoryArchivementCount(
                 (int)curCharacter + 1, (int)curEpisode + 1, (int)stage + 1, true);
 
-            if (IsCurStagePlayListInfo.notDisplayedCount != 0)
+            if (curStagePlayListInfo.notDisplayedCount != 0)
             {
                 RHSMainManager.Instance.CheckStoryAchievementInfo(
                     (int)curCharacter + 1, (int)curEpisode + 1, (int)stage + 1);
@@ -44,16 +44,16 @@ public class RHUI_SetActiveStageStarList : MonoBehaviour
             }
 
             
-            for (int i = 0; i < IsCurStagePlayListInfo.achievementCount; i++)
+            for (int i = 0; i < curStagePlayListInfo.achievementCount; i++)
             {
-                if (IsCurStagePlayListInfo.notDisplayedCount == 0)
+                if (curStagePlayListInfo.notDisplayedCount == 0)
                 {
                     SetOffStarAnimation(starAnimationList[i], starMark[i]);
 
-                } else if (IsCurStagePlayListInfo.notDisplayedCount > 0)
+                } else if (curStagePlayListInfo.notDisplayedCount > 0)
                 {
 
-                    int startNumber = IsCurStagePlayListInfo.achievementCount - IsCurStagePlayListInfo.notDisplayedCount;
+                    int startNumber = curStagePlayListInfo.achievementCount - curStagePlayListInfo.notDisplayedCount;
                     if (startNumber < 0)
                         startNumber = 0;
 

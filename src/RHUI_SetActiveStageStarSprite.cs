@@ -37,14 +37,14 @@ public class RHUI_SetActiveStageStarSprite : MonoBehaviour
 
             EPISODE_STATE curEpisode = RHUI_Episode.curEpState;
 
-            StoryPlayListInfo IsCurStagePlayListInfo = RHSMainManager.Instance.GetStoryArchivementCount(
+            StoryPlayListInfo curStagePlayListInfo = RHSMainManager.Instance.GetStoryArchivementCount(
                 (int)curCharacter + 1, (int)curEpisode + 1, (int)stage + 1, true);
 
-            if (IsCurStagePlayListInfo.achievementCount >= (int)missionOrder + 1)
+            if (curStagePlayListInfo.achievementCount >= (int)missionOrder + 1)
             {
                 starSprite.enabled = true;
             }
-            else if (IsCurStagePlayListInfo.achievementCount < (int)missionOrder + 1)
+            else if (curStagePlayListInfo.achievementCount < (int)missionOrder + 1)
             {
                 starSprite.enabled = false;
             }
