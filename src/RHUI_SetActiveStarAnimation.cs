@@ -26,13 +26,13 @@ public class RHUI_SetActiveStarAnimation : MonoBehaviour {
 	{
 		List<AchievementInfo> achievementInfo = RHSMainManager.Instance.GetStoryAchievementInfo();
 		int index = (int)missionOrder;
-		AchievementInfo tmpAchievement1 = achievementInfo[index];
+		AchievementInfo achievement = achievementInfo[index];
 		
-		if(tmpAchievement1.earned == true) {
+		if(achievement.earned == true) {
 			Animation animaion = gameObject.GetComponent<Animation>();
 			RHUI_AnimationDelay animationDelay = gameObject.GetComponent<RHUI_AnimationDelay>();
 			
-			if(tmpAchievement1.notDisplayed == true) {
+			if(achievement.notDisplayed == true) {
 				animaion.enabled = true;
 				animationDelay.enabled = true;
 			} else {

@@ -55,8 +55,8 @@ public class RHUI_SetActiveStarSound : MonoBehaviour {
 			}
 			else if(archivementCount.notDisplayedCount == 1) {
 				
-				int achieveType = archivementCount.achievementCount;
-				int achieveIndex = achieveType - 1;
+				int earnedCount = archivementCount.achievementCount;
+				int achieveIndex = earnedCount - 1;
 				
 				if(achieveIndex == index) {
 					audioSource.enabled = true;
