@@ -25,8 +25,7 @@ public class RHUI_SetTop5ScoreLabel : MonoBehaviour
 		System.Collections.Generic.List<BestScoreInfo> top5ScoreList = RHSMainManager.Instance.dataManager.GetRandomBestScores(currentLevel);
 		
 		BestScoreInfo bestScore = top5ScoreList[(int)rankState];
-		string rankString = RHUtil_NumberComma.AddCommaToNumber(bestScore.score);
-		scoreLabel.text = rankString;
+		scoreLabel.text = RHUtil_NumberComma.AddCommaToNumber(bestScore.score);
 		
 		if(bestScore.score == 0)
 		{

@@ -70,8 +70,6 @@ public class RHUI_Sync : MonoBehaviour
         }
 
         // caculate Step Value
-        int retVal = middleIdx - totalStep / 2;
-
-        return retVal;
+        return middleIdx - totalStep / 2;
     }
 }

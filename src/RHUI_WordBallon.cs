@@ -21,8 +21,7 @@ public class RHUI_WordBallon : MonoBehaviour
 	
 	IEnumerator DelayInActiveWordBallon()
 	{
-		float dur = duration;
-		yield return new WaitForSeconds(dur);
+		yield return new WaitForSeconds(duration);
 		
 		InactiveWordBallon();
 	}

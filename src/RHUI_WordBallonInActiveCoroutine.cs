@@ -12,9 +12,7 @@ public class RHUI_WordBallonInActiveCoroutine : MonoBehaviour
 	
 	private IEnumerator DelayInActiveWordBallon()
 	{
-		float dur = duration;
-		
-		yield return new WaitForSeconds(dur);
+		yield return new WaitForSeconds(duration);
 		
 		InactiveWordBallon();
 	}
