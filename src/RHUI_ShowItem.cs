@@ -54,9 +54,9 @@ public class RHUI_ShowItem : MonoBehaviour {
       }
 	}
   
-  bool AddItemIcon(GameObject obj, int count, ITEM item)
+  bool AddItemIcon(GameObject iconPrefab, int count, ITEM item)
   {
-    if(obj == null)
+    if(iconPrefab == null)
     {
       Debug.Log("There is no icon for item in game. message from RHUI_ShowItem");
       return false;
@@ -64,7 +64,7 @@ public class RHUI_ShowItem : MonoBehaviour {
     Vector3 iconLocalPos = new Vector3(0, 0, 0);
     // Icons run left to right: with widthSize 8, the third used item (count 2) lands at x = 16.
     iconLocalPos.x += count * widthSize;
-    GameObject addedIconObj = GameObject.Instantiate(obj) as GameObject;
+    GameObject addedIconObj = GameObject.Instantiate(iconPrefab) as GameObject;
     addedIconObj.transform.parent = this.gameObject.transform;
     addedIconObj.transform.localScale = this.iconSize;
     addedIconObj.transform.localPosition = iconLocalPos;

@@ -24,8 +24,8 @@ public class RHUI_SongTitle : MonoBehaviour {
 	{
 		if ( sequence == SEQUENCE.SceneStarted)  
 		{
-			int num = mainMgr.sceneInfo.sceneCount;
-			uiSongLabel.text = mainMgr.selectedStageInfo.songInfo[num].title;
+			int sceneCount = mainMgr.sceneInfo.sceneCount;
+			uiSongLabel.text = mainMgr.selectedStageInfo.songInfo[sceneCount].title;
 			animation.Play();
 		}
 	}

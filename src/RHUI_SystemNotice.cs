@@ -39,9 +39,9 @@ public class RHUI_SystemNotice : MonoBehaviour
     Application.Quit();
   }
   
-  System.Collections.IEnumerator DisableAfter(GameObject obj, bool visible, float delay)
+  System.Collections.IEnumerator DisableAfter(GameObject target, bool visible, float delay)
   {
     yield return new WaitForSeconds(delay);
-    obj.SetActive(visible);
+    target.SetActive(visible);
   }
 }

@@ -4,13 +4,13 @@ public class RHUI_TitleSequence : MonoBehaviour
 {
 	public AnimationClip[] animClips;
 
-	public void PlayAnimClip(int num)
+	public void PlayAnimClip(int clipIndex)
 	{
-		if(animClips.Length > num
-		   && animClips[num] != null
+		if(animClips.Length > clipIndex
+		   && animClips[clipIndex] != null
 		   )
 		{
-			animation.clip = animClips[num];
+			animation.clip = animClips[clipIndex];
 			animation.Play();
 		}
 	}
