@@ -11,10 +11,10 @@ public class RHUI_WordBallonManager : MonoBehaviour
 	{
 		NOTICE_MESSAGE wordBallonState = (NOTICE_MESSAGE)value;
 
-		foreach(GameObject bool_wordBallon in wordBallonList)
+		foreach(GameObject wordBallonObj in wordBallonList)
 		{
 			RHUI_WordBallonInfo wordBallon
-				= bool_wordBallon.GetComponent<RHUI_WordBallonInfo>();
+				= wordBallonObj.GetComponent<RHUI_WordBallonInfo>();
 
 			if(wordBallon != null && wordBallon.wordBallonInfo == wordBallonState)
 			{
@@ -23,8 +23,8 @@ public class RHUI_WordBallonManager : MonoBehaviour
 					curWordBallon.SetActive(false);
 				}
 
-				bool_wordBallon.SetActive(true);
-				curWordBallon = bool_wordBallon;
+				wordBallonObj.SetActive(true);
+				curWordBallon = wordBallonObj;
 				return;
 			}
 		}

@@ -10,9 +10,9 @@ public class RHUI_WordBallonMessage : MonoBehaviour
 
 	private void OnClick()
 	{
-		bool isNotEnable = RHSMainManager.Instance.dataManager.GetEnableCharacter((CHARACTER)character);
+		bool isCharacterEnabled = RHSMainManager.Instance.dataManager.GetEnableCharacter((CHARACTER)character);
 
-		if(!isNotEnable) 
+		if(!isCharacterEnabled) 
 		{
 			object target = noticeMessage;
 
