@@ -25,7 +25,7 @@ public class RHUI_StageButton : MonoBehaviour
         USER_SELCTED_CHARCTER curChannel = RHUI_ChannelInfo.CurrentChannel;
         EPISODE_STATE curEpisode = RHUI_Episode.curEpState;
 
-        for(int i = 0; i < 5; ++i)
+        for(int i = 0; i < MELMEMEX_INFO.stageCount; ++i)
         {
             bool isActiveStage = RHSMainManager.Instance.GetStoryStageEnabled( (int)curChannel + 1, (int)curEpisode + 1, i + 1 );
 

@@ -288,7 +288,7 @@ public class RHUI_UIManager : MonoBehaviour
             // Past 25 counted plays no interstitials are shown; at counts 5, 10, 15, 20 and 25 one
             // is shown. For example, the result of the fifth counted play shows an ad, and the sixth
             // goes straight back to the lobby.
-            if (admob.playCounter.PlayCount > 25)
+            if (admob.playCounter.PlayCount > RHUI_UserPlayCount.MAX_PLAY_COUNT_TO_SHOW_AD)
             {
                 resultHandler.ActiveResultScreen(CurrentSceneState, false);
                 GoLobby(CurrentSceneState);
