@@ -22,17 +22,17 @@ public class RHUI_StageSelectPopup : MonoBehaviour {
 
     void SetStarMarkList()
     {
-        int count = 0;
-        int episode = 0;
+        int missionIndex = 0;
+        int nextMissionIndex = 0;
         for (int i = 0; i < starMark.Count; i++)
         {
             if (i % 2 == 0 || i == 0)
             {
-                count = episode;
-                starMarkList[count] = new List<GameObject>();
-                episode++;
+                missionIndex = nextMissionIndex;
+                starMarkList[missionIndex] = new List<GameObject>();
+                nextMissionIndex++;
             }
-            starMarkList[count].Add(starMark[i]);
+            starMarkList[missionIndex].Add(starMark[i]);
         }
     }
 

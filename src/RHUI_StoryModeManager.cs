@@ -58,9 +58,9 @@ public class RHUI_StoryModeManager : MonoBehaviour {
 	}
 
     private void GoEpisode(object value) {
-        System.Collections.ArrayList tempArray = (System.Collections.ArrayList)value;
-        USER_SELCTED_CHARCTER channel = (USER_SELCTED_CHARCTER)((int)tempArray[0]);
-        EPISODE_STATE ep = (EPISODE_STATE)((int)tempArray[1]);
+        System.Collections.ArrayList channelAndEpisode = (System.Collections.ArrayList)value;
+        USER_SELCTED_CHARCTER channel = (USER_SELCTED_CHARCTER)((int)channelAndEpisode[0]);
+        EPISODE_STATE ep = (EPISODE_STATE)((int)channelAndEpisode[1]);
         if (channel == RHUI_ChannelInfo.CurrentChannel && ep == RHUI_Episode.curEpState)
             return;
         GoEpisode(ep);
