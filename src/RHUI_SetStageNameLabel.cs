@@ -27,12 +27,12 @@ public class RHUI_SetStageNameLabel : MonoBehaviour {
 			stageLevelLabel.text = "BOSS";
 		}
 		else {
-			StringBuilder tmpText = new StringBuilder ("Ep. ");
-			tmpText.Append ((int)episodeNumber+1);
-			tmpText.Append ("  Stage ");
-			tmpText.Append ((int)stageLevel+1);
+			StringBuilder stageText = new StringBuilder ("Ep. ");
+			stageText.Append ((int)episodeNumber+1);
+			stageText.Append ("  Stage ");
+			stageText.Append ((int)stageLevel+1);
 			
-			stageLevelLabel.text = tmpText.ToString ();
+			stageLevelLabel.text = stageText.ToString ();
 		}
 		
 		
