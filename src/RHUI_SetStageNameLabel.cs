@@ -21,18 +21,18 @@ public class RHUI_SetStageNameLabel : MonoBehaviour {
 	
 	void SetStageInfo (EPISODE_STATE episodeNumber, STAGE_STATE stageLevel)
 	{
-		if( episodeNumber == (EPISODE_STATE)EPISODE_STATE.Episode3 &&
-			stageLevel == (STAGE_STATE)STAGE_STATE.Stage5 ) 
+		if( episodeNumber == EPISODE_STATE.Episode3 &&
+			stageLevel == STAGE_STATE.Stage5 ) 
 		{
 			stageLevelLabel.text = "BOSS";
 		}
 		else {
-			StringBuilder tmpText = new StringBuilder ("Ep. ");
-			tmpText.Append ((int)episodeNumber+1);
-			tmpText.Append ("  Stage ");
-			tmpText.Append ((int)stageLevel+1);
+			StringBuilder stageText = new StringBuilder ("Ep. ");
+			stageText.Append ((int)episodeNumber+1);
+			stageText.Append ("  Stage ");
+			stageText.Append ((int)stageLevel+1);
 			
-			stageLevelLabel.text = tmpText.ToString ();
+			stageLevelLabel.text = stageText.ToString ();
 		}
 		
 		
