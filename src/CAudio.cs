@@ -82,7 +82,7 @@ public class CAudio : MonoBehaviour {
 		BeatInfo resultBeatInfo = new BeatInfo();
 		
 		resultBeatInfo.Beat = getCurrentBeat();
-		resultBeatInfo.beatTime = (float)(GetMusicPlayedTime() - (CurrentBpmToTime() * resultBeatInfo.Beat));
+		resultBeatInfo.beatTime = GetMusicPlayedTime() - (CurrentBpmToTime() * resultBeatInfo.Beat);
 		
 		return resultBeatInfo;
 	}
@@ -92,7 +92,7 @@ public class CAudio : MonoBehaviour {
 	// 예시. 1박자 비트의 주기를 구할 때, BPM 값 120의 주기는 => 60 / 120 = 0.5 임. 즉 0.5의 주기값을 가짐.
 	public float CurrentBpmToTime()
 	{
-		return 60 / (float)BPM;
+		return 60 / BPM;
 	}
 
 	// 현재 곡의 BPM을 초로 변환하는 함수. BPM에 맞는 비트의 주기를 반환.
