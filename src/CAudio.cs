@@ -29,14 +29,14 @@ public class CAudio : MonoBehaviour {
 	
 	public double musicStartedTime;
 
-	public void StoreMR(int num)
+	public void StoreMR(int sceneNumber)
 	{
-		if(num != 0) //클리어 화면일 때 비우기.
+		if(sceneNumber != 0) //클리어 화면일 때 비우기.
 		{
-			musicAudioClips[num-1] = null;
+			musicAudioClips[sceneNumber-1] = null;
 		}
-		musicAudioSource.clip = musicAudioClips[num];
-		BPM = songInfos[num].bpm;
+		musicAudioSource.clip = musicAudioClips[sceneNumber];
+		BPM = songInfos[sceneNumber].bpm;
 	}
 
 	public void PlayMR()

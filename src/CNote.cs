@@ -29,12 +29,12 @@ public class CNote : MonoBehaviour
 		return inputNote[index].hitTime + (RHSMainManager.Instance.dataManager.playerData).SyncFloatValue;
 	}
 
-	public void StoreDocAsset(int num)
+	public void StoreDocAsset(int sceneNumber)
 	{
-		musicNote = parsedNotes[num].musicNotes;
-		inputNote = parsedNotes[num].inputNotes;
-		itemNote = parsedNotes [num].itemNotes;
-		noticeNote = parsedNotes [num].noticeNotes;
+		musicNote = parsedNotes[sceneNumber].musicNotes;
+		inputNote = parsedNotes[sceneNumber].inputNotes;
+		itemNote = parsedNotes [sceneNumber].itemNotes;
+		noticeNote = parsedNotes [sceneNumber].noticeNotes;
 		
 		currentSongInfo.level = 0;
 		currentSongInfo.songName = "not support for renewal dev period.";
