@@ -26,7 +26,7 @@ public class CNote : MonoBehaviour
 
 	public float GetSyncedInputTime(int index)
 	{
-		return inputNote[index].hitTime + (RHSMainManager.Instance.dataManager.playerData).SyncFloatValue;
+		return inputNote[index].hitTime + RHSMainManager.Instance.dataManager.playerData.SyncFloatValue;
 	}
 
 	public void StoreDocAsset(int sceneNumber)
