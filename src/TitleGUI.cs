@@ -22,21 +22,21 @@ public class TitleGUI : MonoBehaviour
         if (Time.timeSinceLevelLoad > touchBlockTime)
         {
             ProcClick();
-            GameObject leftButton;
+            GameObject touchButton;
             switch (touchedObject)
             {
                 case "leftButton":
-                    leftButton = GameObject.Find("button_touch1");
-                    if (leftButton)
+                    touchButton = GameObject.Find("button_touch1");
+                    if (touchButton)
                     {
-                        leftButton.animation.Play("Button_touch_A");
+                        touchButton.animation.Play("Button_touch_A");
                     }
                     break;
                 case "rightButton":
-                    leftButton = GameObject.Find("button_touch2");
-                    if (leftButton)
+                    touchButton = GameObject.Find("button_touch2");
+                    if (touchButton)
                     {
-                        leftButton.animation.Play("Button_touch_B");
+                        touchButton.animation.Play("Button_touch_B");
                     }
                     break;
             }
@@ -56,9 +56,9 @@ public class TitleGUI : MonoBehaviour
                     }
                 }
 
-                string[] objTemp = { "button_touch1", "button_touch2" };
+                string[] buttonNames = { "button_touch1", "button_touch2" };
 
-                foreach (string objName in objTemp)
+                foreach (string objName in buttonNames)
                 {
                     GameObject targetButton = GameObject.Find(objName);
                     Debug.Log(targetButton);
@@ -105,9 +105,9 @@ public class TitleGUI : MonoBehaviour
 		GameObject title_sq = GameObject.Find("title_sq");
 		title_sq.SetActive(false);
 		
-		string[] objTemp = {"button_touch1", "button_touch2"};
+		string[] buttonNames = {"button_touch1", "button_touch2"};
 
-		foreach( string objName in objTemp )
+		foreach( string objName in buttonNames )
 		{
 			GameObject targetButton = GameObject.Find(objName);
 			Debug.Log(targetButton);
