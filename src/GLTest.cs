@@ -31,7 +31,7 @@ public class GLTest : MonoBehaviour
 		int valueCount = values.Count;
 		if (valueCount > 0)
 		{
-			float temp_X = (1/(float)valueCount);
+			float step_X = (1/(float)valueCount);
 			foreach (float val in values)
 			{
 				if (!float.IsNaN(val))
@@ -39,10 +39,10 @@ public class GLTest : MonoBehaviour
 					GL.Begin (GL.LINES);
 					GL.Color(Color.red);
 					GL.Vertex3(pos, early_Y, 0); 
-					GL.Vertex3(pos+temp_X, val, 0);
+					GL.Vertex3(pos+step_X, val, 0);
 					GL.End();
 
-					pos += temp_X;
+					pos += step_X;
 					early_Y = val;
 				}
 			}
@@ -62,39 +62,39 @@ public class GLTest : MonoBehaviour
 		GL.End ();
 		
 		//세로줄 기초줄
-		for (float a = 0f; a < 1f; a+= 0.25f)
+		for (float quarterX = 0f; quarterX < 1f; quarterX+= 0.25f)
 		{
 			//쿼터마디
 			GL.Begin(GL.LINES);
 			GL.Color(new Color(1f, 1f, 1f, 0.2f));
-			GL.Vertex3(a, 0, 0);
-			GL.Vertex3(a, 0.2f, 0);
+			GL.Vertex3(quarterX, 0, 0);
+			GL.Vertex3(quarterX, 0.2f, 0);
 			GL.End();
 
 			//소마디  16
-			for (float b = a+0.0625f; b < a+0.25f; b+=0.0625f)
+			for (float sixteenthX = quarterX+0.0625f; sixteenthX < quarterX+0.25f; sixteenthX+=0.0625f)
 			{
 				GL.Begin(GL.LINES);
 				GL.Color(new Color(1f, 1f, 1f, 0.1f));
-				GL.Vertex3(b, 0, 0);
-				GL.Vertex3(b, 0.2f, 0);
+				GL.Vertex3(sixteenthX, 0, 0);
+				GL.Vertex3(sixteenthX, 0.2f, 0);
 				GL.End();
 			}
 		}
 		//가로줄
 
-		for (float c = 0f; c < 0.2f; c+=0.1f)
+		for (float lineY = 0f; lineY < 0.2f; lineY+=0.1f)
 		{
 			GL.Begin(GL.LINES);
 			GL.Color(new Color(1f, 1f, 1f, 0.2f));
-			GL.Vertex3(0, c, 0);
-			GL.Vertex3(1, c, 0);
+			GL.Vertex3(0, lineY, 0);
+			GL.Vertex3(1, lineY, 0);
 			GL.End();
 			
 			GL.Begin(GL.LINES);
 			GL.Color(new Color(1f, 1f, 1f, 0.1f));
-			GL.Vertex3(0, c+0.05f, 0);
-			GL.Vertex3(1, c+0.05f, 0);
+			GL.Vertex3(0, lineY+0.05f, 0);
+			GL.Vertex3(1, lineY+0.05f, 0);
 			GL.End();
 		}
 		
