@@ -42,7 +42,7 @@ public class Cani : RH_SubManager{
 	}
 
 	
-	private static void OnJudge(int monsterPatter, JUDGE_TYPE judge){
+	private static void OnJudge(int monsterPattern, JUDGE_TYPE judge){
 	}
 
 	private static void OnNote(int pattern){
@@ -89,13 +89,13 @@ public class Cani : RH_SubManager{
 	{
 	}
 
-	private static void OnCharacterSequence(SEQUENCE seuq)
+	private static void OnCharacterSequence(SEQUENCE seq)
 	{
 		
 	}
 
 
-	private static void OnSceneSequence(SEQUENCE seuq)
+	private static void OnSceneSequence(SEQUENCE seq)
 	{
 		
 	}
