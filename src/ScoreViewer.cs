@@ -52,7 +52,7 @@ public class ScoreViewer : MonoBehaviour {
             {
                 currentDrawScore = score;
             }
-            scoreLabe.text = string.Format("{0:d}".ToString(), (int)currentDrawScore);
+            scoreLabe.text = string.Format("{0:d}", (int)currentDrawScore);
             yield return null;
         }
         
