@@ -120,7 +120,7 @@ public class TEST_AssetBundleLoad : MonoBehaviour
         }
     }
 
-    private void temp(bool tempBool)
+    private void OnDownloadFinished(bool success)
     { }
 
     void OnGUI()
@@ -137,7 +137,7 @@ public class TEST_AssetBundleLoad : MonoBehaviour
 
         if(GUILayout.Button("test"))
         {
-            downloadState = this.downloader.StartDownload(this.resourceDict, this.temp);
+            downloadState = this.downloader.StartDownload(this.resourceDict, this.OnDownloadFinished);
             downloader.progressChangeEvent += downloader_progressChangeEvent;
         }
 
