@@ -295,6 +295,6 @@ public class TEST_AssetBundleLoad : MonoBehaviour
     private void OnResourceLoaded(string key, UnityEngine.Object obj)
     {
         Debug.Log(key + ":" + (obj != null ? obj.name : "failed:"));
-        resourceLoadState[key] = obj as UnityEngine.Object != null;
+        resourceLoadState[key] = obj != null;
     }
 }
