@@ -252,7 +252,7 @@ public class VL_GooglePlayGameService : IRH_Saveable
 			{
 				if(_tmpTopPlayer.id == userInfo.id)
 				{
-					return (int.Parse(_tmpTopPlayer.rank));
+					return int.Parse(_tmpTopPlayer.rank);
 				}
 			}
 			
@@ -375,9 +375,7 @@ public class VL_GooglePlayGameService : IRH_Saveable
    	// divide strings of informations -> separator with !@><
    	private string[] SplitPlayerInfoString(string infoStr)
    	{
-   		string[] tmstringArray = infoStr.Split(STRING_SEPARATORS, StringSplitOptions.None);
-   		
-   		return tmstringArray;
+   		return infoStr.Split(STRING_SEPARATORS, StringSplitOptions.None);
    	}
 	#endregion
 	
