@@ -34,12 +34,12 @@ public class AssetBundleTest : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         var assetBundleInfoList = Resources.LoadAll<RH_SO_AssetInfo>(path);
-        foreach( RH_SO_AssetInfo boundInfo in assetBundleInfoList )
+        foreach( RH_SO_AssetInfo bundleInfo in assetBundleInfoList )
         {
-            assetList.AddRange(boundInfo.AssetInfoList);
-            Debug.Log(boundInfo.name + " added");
+            assetList.AddRange(bundleInfo.AssetInfoList);
+            Debug.Log(bundleInfo.name + " added");
 
-            foreach (AssetInfo info in boundInfo.AssetInfoList)
+            foreach (AssetInfo info in bundleInfo.AssetInfoList)
             {
                 assetDict[info.Name] = info;
             }
