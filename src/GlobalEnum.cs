@@ -1,5 +1,5 @@
 /*
- * Shared enums, a callback type and two small structs used across the game. Most enums end with
+ * Shared enums, callback types and two small structs used across the game. Most enums end with
  * MaxValue, which equals the count of real entries, followed by Default as an out-of-range marker,
  * so loops can run from 0 up to MaxValue. Values are positional unless given explicitly, so
  * inserting or reordering entries shifts every later number.
