@@ -29,14 +29,14 @@ public class CAudio : MonoBehaviour {
 	
 	public double musicStartedTime;
 
-	public void StoreMR(int num)
+	public void StoreMR(int sceneNumber)
 	{
-		if(num != 0) //클리어 화면일 때 비우기.
+		if(sceneNumber != 0) //클리어 화면일 때 비우기.
 		{
-			musicAudioClips[num-1] = null;
+			musicAudioClips[sceneNumber-1] = null;
 		}
-		musicAudioSource.clip = musicAudioClips[num];
-		BPM = songInfos[num].bpm;
+		musicAudioSource.clip = musicAudioClips[sceneNumber];
+		BPM = songInfos[sceneNumber].bpm;
 	}
 
 	public void PlayMR()
@@ -82,7 +82,7 @@ public class CAudio : MonoBehaviour {
 		BeatInfo resultBeatInfo = new BeatInfo();
 		
 		resultBeatInfo.Beat = getCurrentBeat();
-		resultBeatInfo.beatTime = (float)(GetMusicPlayedTime() - (CurrentBpmToTime() * resultBeatInfo.Beat));
+		resultBeatInfo.beatTime = GetMusicPlayedTime() - (CurrentBpmToTime() * resultBeatInfo.Beat);
 		
 		return resultBeatInfo;
 	}
@@ -92,7 +92,7 @@ public class CAudio : MonoBehaviour {
 	// 예시. 1박자 비트의 주기를 구할 때, BPM 값 120의 주기는 => 60 / 120 = 0.5 임. 즉 0.5의 주기값을 가짐.
 	public float CurrentBpmToTime()
 	{
-		return 60 / (float)BPM;
+		return 60 / BPM;
 	}
 
 	// 현재 곡의 BPM을 초로 변환하는 함수. BPM에 맞는 비트의 주기를 반환.
