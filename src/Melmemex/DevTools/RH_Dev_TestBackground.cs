@@ -57,7 +57,7 @@ namespace Melmemex.DevTools
 		{
 			if(characterInstantinated == false && GUILayout.Button("character"))
 			{
-				GameObject character = (GameObject)LoadCharacter(CHARACTER.JULY_ANN);
+				GameObject character = LoadCharacter(CHARACTER.JULY_ANN);
 				characterInstantinated = true;
 				
 				character.AddComponent<RH_Dev_AutoDestroyer>();
