@@ -79,7 +79,7 @@ namespace GameCenter
             int[] starCheckNumbers = {5, 15, 40, 90, 135, 180};
 
             //cleck 업적체크
-            for (int channel = 1; channel <= 4; channel++)
+            for (int channel = 1; channel <= MELMEMEX_INFO.channelCount; channel++)
             {
                 bool channelClear = true;
 
@@ -88,9 +88,9 @@ namespace GameCenter
                 {
                     
                      //스테이지 클리어 체크
-                     for (int episode = 1; episode <= 3; episode++)
+                     for (int episode = 1; episode <= MELMEMEX_INFO.episodeCount; episode++)
                      {
-                    	for (int stage = 1; stage <= 5; stage++)
+                    	for (int stage = 1; stage <= MELMEMEX_INFO.stageCount; stage++)
                     	{
                     	    if (!(dataMgr.playerData.playerInformation.clearedStageList.Contains(RHUtil.Data.RHData.GetID(channel, episode, stage))))
                     		{
