@@ -113,9 +113,9 @@ namespace Melmemex.DeviceSystem
 
         public static string GetAttributeValue(XmlDocument xml, string elementTagName, string attributeName)
         {
-            XmlNode fooNode = xml.GetElementsByTagName(elementTagName)[0];
+            XmlNode elementNode = xml.GetElementsByTagName(elementTagName)[0];
 
-            return fooNode.Attributes[attributeName].Value;
+            return elementNode.Attributes[attributeName].Value;
         }
     }
 }
