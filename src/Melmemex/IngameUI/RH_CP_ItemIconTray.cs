@@ -53,17 +53,17 @@ namespace Melmemex.IngameUI
 				if(element.IngameIconPrefeb != null)
 				{
 					// Instantiate and set buffer to this tray
-                    GameObject tempGameObj = Instantiate(element.IngameIconPrefeb)as GameObject;
-					tempGameObj.transform.parent =  transform;
-					tempGameObj.transform.localScale = new Vector3(1,1,1);
+                    GameObject iconObj = Instantiate(element.IngameIconPrefeb)as GameObject;
+					iconObj.transform.parent =  transform;
+					iconObj.transform.localScale = new Vector3(1,1,1);
 					// Offsets grow by iconBias per icon: with iconBias 40 the icons sit at x = 0,
 					// 40, 80.
-					tempGameObj.transform.localPosition = new Vector3(currentIconBias,0,0);
+					iconObj.transform.localPosition = new Vector3(currentIconBias,0,0);
 					
                     currentIconBias += iconBias;
 					
 					// Initialize ref if is valid
-					RH_CP_ItemIcon iconScript = tempGameObj.GetComponent<RH_CP_ItemIcon>();
+					RH_CP_ItemIcon iconScript = iconObj.GetComponent<RH_CP_ItemIcon>();
 					if( iconScript != null && logicMgr != null)
 					{
 						iconScript.Initialize(element, logicMgr);
