@@ -51,14 +51,14 @@ namespace Melmemex.Maincore.Helpers
 
             foreach (PopupWindowInfo infoElement in popupWindowElement.PopupWindowInfoList)
             {
-                GameObject tempObj = Instantiate(infoElement.PopupObj) as GameObject;
-                tempObj.transform.parent = anchorObj;
-                tempObj.transform.localScale = new Vector3(1f, 1f, 1f);
-                tempObj.transform.localPosition = new Vector3(0f, 0f, 0f);
+                GameObject popupObj = Instantiate(infoElement.PopupObj) as GameObject;
+                popupObj.transform.parent = anchorObj;
+                popupObj.transform.localScale = new Vector3(1f, 1f, 1f);
+                popupObj.transform.localPosition = new Vector3(0f, 0f, 0f);
 
                 if (popupWindowDict.ContainsKey(infoElement.Type) == false)
                 {
-                    popupWindowDict[infoElement.Type] = tempObj.GetComponent<RH_CP_PopupWindow>();
+                    popupWindowDict[infoElement.Type] = popupObj.GetComponent<RH_CP_PopupWindow>();
                 }
                 else
                 {
