@@ -35,9 +35,9 @@ namespace Melmemex.UI
             mainMgr.onMainStateChanged += mainMgr_onMainStateChanged;
         }
 
-        void mainMgr_onMainStateChanged(MAIN_STATE obj)
+        void mainMgr_onMainStateChanged(MAIN_STATE state)
         {
-            if (obj == MAIN_STATE.LOBBY && processTiming == NOTICE_MESSAGE_PROCESS_TIMING.OnLobbyEvent)
+            if (state == MAIN_STATE.LOBBY && processTiming == NOTICE_MESSAGE_PROCESS_TIMING.OnLobbyEvent)
             {
                 StartCoroutine(ProcessNoticeDisplay());
             }

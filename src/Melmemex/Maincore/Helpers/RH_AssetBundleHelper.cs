@@ -64,9 +64,9 @@ namespace Melmemex.Maincore.Helpers
             Instance_onMainStateChanged(MAIN_STATE.FIRST_LOADING);
         }
 
-        void Instance_onMainStateChanged(MAIN_STATE obj)
+        void Instance_onMainStateChanged(MAIN_STATE mainState)
         {
-            switch (obj)
+            switch (mainState)
             {
                 case MAIN_STATE.FIRST_LOADING:
                     {

@@ -86,9 +86,9 @@ namespace Melmemex.Maincore.Helpers
             yield return null;
         }
 
-        void Instance_onMainStateChanged(MAIN_STATE obj)
+        void Instance_onMainStateChanged(MAIN_STATE state)
         {
-            if (obj == MAIN_STATE.LOBBY)
+            if (state == MAIN_STATE.LOBBY)
             {
                 if (itemInventoryDict[ITEM_EFFECT_TYPE.GoodLuck].count == 0)
                 {

@@ -23,9 +23,9 @@ namespace Melmemex.Maincore.Helpers
             mainMgr.onMainStateChanged += HandleonMainStateChanged;
         }
 
-        private void HandleonMainStateChanged(MAIN_STATE obj)
+        private void HandleonMainStateChanged(MAIN_STATE state)
         {
-            switch (obj)
+            switch (state)
             {
                 
                     
