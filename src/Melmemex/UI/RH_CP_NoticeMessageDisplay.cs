@@ -104,14 +104,14 @@ namespace Melmemex.UI
 
                 if (msgType == NOTICE_MESSAGE.allAchievementClear)
                 {
-                    PopupWindowContentsInfo tempInfo = new PopupWindowContentsInfo()
+                    PopupWindowContentsInfo lpRewardInfo = new PopupWindowContentsInfo()
                     {
                         message = RHSMainManager.Instance.dataManager.stringHandler.noticeMessageDict[NOTICE_MESSAGE.Get_LP].Replace("(^ LPEarn ^)", "5"),
                         type = PopupWindowType.RewardMessage,
                         callBackFunc = OnNoticeWindowClosed
                     };
                     processedMsgQueue.Enqueue(msgType);
-                    mainMgr.popupWindowMananger.Enqueue(tempInfo, PopupWindowQueueType.Immediatly);
+                    mainMgr.popupWindowMananger.Enqueue(lpRewardInfo, PopupWindowQueueType.Immediatly);
                 }
                 yield return null;
             }
