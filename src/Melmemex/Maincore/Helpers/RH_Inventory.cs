@@ -136,11 +136,11 @@ namespace Melmemex.Maincore.Helpers
             //ignore default type
             foreach (ITEM_EFFECT_TYPE type in Enum.GetValues(typeof(ITEM_EFFECT_TYPE)))
             {
-                int temp= 0;
+                int parsedCount= 0;
                 if (type == ITEM_EFFECT_TYPE.Default)
                     continue;
                 Debug.Log(type.ToString());
-                if(valueDict.ContainsKey(type.ToString()) && int.TryParse(valueDict[type.ToString()],out temp))
+                if(valueDict.ContainsKey(type.ToString()) && int.TryParse(valueDict[type.ToString()],out parsedCount))
                 {
                     itemInventoryDict[type].count = int.Parse(valueDict[type.ToString()]);
                 }
