@@ -207,7 +207,7 @@ namespace Melmemex.Maincore.Helpers
         {
 
 
-            itemInventoryDict[type].count++; ;
+            itemInventoryDict[type].count++;
             if (itemInventoryDict[type].count > 99)
             {
                 itemInventoryDict[type].count = 99;
