@@ -67,14 +67,14 @@ namespace Melmemex.UI
 
             foreach (string assetName in LoadingQueue)
             {
-                string temp = assetName;
+                string loadingAssetName = assetName;
                 GameObject obj = null;
 
-                yield return mainMgr.assetBundleHelper.LoadAsset(temp, (result) =>
+                yield return mainMgr.assetBundleHelper.LoadAsset(loadingAssetName, (result) =>
                     {
                         if (result == null)
                         {
-                            throw new Exception(string.Format("{0} : Loading Error on {1}", name, temp));
+                            throw new Exception(string.Format("{0} : Loading Error on {1}", name, loadingAssetName));
                         }
                         obj = Instantiate(result) as GameObject;
                     }
