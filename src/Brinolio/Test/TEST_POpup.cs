@@ -166,13 +166,13 @@ namespace Brinolio.Test
             if( GUILayout.Button( "Enqueue", GUILayout.Height(50) ) )
             {
                 RHPlayerData playerData = mainMgr.dataManager.playerData;
-                NOTICE_MESSAGE _noticeMessage = messageTypeDict[messageTypeSelected];
+                NOTICE_MESSAGE noticeMessage = messageTypeDict[messageTypeSelected];
 
                 // Adds the message only when it is not already in the queue, so the list holds
                 // each type at most once.
-                if (!playerData.playerInformation.shouldNotice_Notice.Contains(_noticeMessage))
+                if (!playerData.playerInformation.shouldNotice_Notice.Contains(noticeMessage))
                 {
-                    playerData.playerInformation.shouldNotice_Notice.Add(_noticeMessage);
+                    playerData.playerInformation.shouldNotice_Notice.Add(noticeMessage);
                 }
             }
 
