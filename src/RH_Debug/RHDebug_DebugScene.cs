@@ -34,18 +34,18 @@ namespace RH_Debug
 
         List<StageID> GetAllStageIDs()
         {
-            List<StageID> id = new List<StageID>();
+            List<StageID> stageIDs = new List<StageID>();
 
             for (int i = 1; i <= 3; i++)
             {
                 for (int j = 1; j <= 3; j++)
                 {
                     for (int k = 1; k <= 5; k++)
-                        id.Add(RHUtil.Data.RHData.GetID(i, j, k));
+                        stageIDs.Add(RHUtil.Data.RHData.GetID(i, j, k));
                 }
             }
 
-            return id;
+            return stageIDs;
         }
     }
 }
