@@ -88,7 +88,7 @@ namespace Melmemex.Maincore.Helpers
             }
         }
 
-        void RH_PopupWindowHelper_OnCloseEvent(PopupWindowResult obj)
+        void RH_PopupWindowHelper_OnCloseEvent(PopupWindowResult result)
         {
             isEnableToProcessPopup = true;
             currentShowingPopupWindow = null;
