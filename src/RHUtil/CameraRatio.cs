@@ -13,8 +13,8 @@ namespace RHUtil
 	        {
 				if(!isInitialized)
 				{
-					CameraRatio _cr = new CameraRatio();
-					_cr.DetectTargetRatio();
+					CameraRatio cameraRatio = new CameraRatio();
+					cameraRatio.DetectTargetRatio();
 				}
 				
 	            return _ratioRect;
