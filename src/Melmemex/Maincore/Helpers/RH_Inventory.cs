@@ -86,9 +86,9 @@ namespace Melmemex.Maincore.Helpers
             yield return null;
         }
 
-        void Instance_onMainStateChanged(MAIN_STATE obj)
+        void Instance_onMainStateChanged(MAIN_STATE state)
         {
-            if (obj == MAIN_STATE.LOBBY)
+            if (state == MAIN_STATE.LOBBY)
             {
                 if (itemInventoryDict[ITEM_EFFECT_TYPE.GoodLuck].count == 0)
                 {
@@ -136,11 +136,11 @@ namespace Melmemex.Maincore.Helpers
             //ignore default type
             foreach (ITEM_EFFECT_TYPE type in Enum.GetValues(typeof(ITEM_EFFECT_TYPE)))
             {
-                int temp= 0;
+                int parsedCount= 0;
                 if (type == ITEM_EFFECT_TYPE.Default)
                     continue;
                 Debug.Log(type.ToString());
-                if(valueDict.ContainsKey(type.ToString()) && int.TryParse(valueDict[type.ToString()],out temp))
+                if(valueDict.ContainsKey(type.ToString()) && int.TryParse(valueDict[type.ToString()],out parsedCount))
                 {
                     itemInventoryDict[type].count = int.Parse(valueDict[type.ToString()]);
                 }
@@ -207,7 +207,7 @@ namespace Melmemex.Maincore.Helpers
         {
 
 
-            itemInventoryDict[type].count++; ;
+            itemInventoryDict[type].count++;
             if (itemInventoryDict[type].count > 99)
             {
                 itemInventoryDict[type].count = 99;
