@@ -11,7 +11,7 @@ namespace Melmemex.UI
 		void Start ()
 		{
 			bool	isPremium = RHSMainManager.Instance.inventoryHelper.PremiumPack;
-			gameObject.SetActive( isPremium == turnOnWhenItsTrue );
+			gameObject.SetActive( isPremium == turnOnWhenItsTrue ? true : false );
 		}
 	}
 }
