@@ -56,26 +56,26 @@ public class RHUI_Episode : MonoBehaviour
 	/// </summary>
 	private void CategorizeObjectListFromChannel(ref List<GameObject> wholeList, ref List<GameObject>[] targetList)
 	{
-		// １つのエピソード目安の数を取得するため、エピソード群の定義した分割数（capasity）を見て、4で割った商を算出
-		var num = 0;
-		var c = 0;
-		var s = 0;
+		// １つのエピソード目安の数を取得するため、エピソード群の定義した分割数（capacity）を見て、4で割った商を算出
+		var objectIndex = 0;
+		var nextListIndex = 0;
+		var listIndex = 0;
 		if (wholeList.Count == 0)
 		{
 			return;
 		}
-		var casapasity = wholeList.Count / 4;
+		var capacity = wholeList.Count / 4;
 		foreach (var obj in wholeList)
 		{
-			if (num % casapasity == 0)
+			if (objectIndex % capacity == 0)
 			{
-				// sには、listを作る毎に切り替わるので、１つのリストの中ではsは変わらない
-				s = c;
-				targetList[c] = new List<GameObject>(casapasity);
-				c++;
+				// listIndexには、listを作る毎に切り替わるので、１つのリストの中ではlistIndexは変わらない
+				listIndex = nextListIndex;
+				targetList[nextListIndex] = new List<GameObject>(capacity);
+				nextListIndex++;
 			}
-			targetList[s].Add(obj);
-			num++;
+			targetList[listIndex].Add(obj);
+			objectIndex++;
 		}
 	}
 	/// <summary>
