@@ -33,13 +33,11 @@ public class RHUI_Episode : MonoBehaviour
 
 	public void SetEpisodeState(EPISODE_STATE targetEpisode, RHUI_ChannelSelect channelSelector)
 	{
-		var c = (int)RHUI_ChannelInfo.CurrentChannel;
 		curEpState = targetEpisode;
 	}
 
 	public void SetEpisodeState(CHANNEL_BUTTON button, RHUI_ChannelSelect channelSelector)
 	{
-		var c = (int)RHUI_ChannelInfo.CurrentChannel;
 
 
 		if (button == CHANNEL_BUTTON.Next)
