@@ -92,7 +92,7 @@ public class RHUI_Episode : MonoBehaviour
 			var c = (int)currentChannel;
 			var e = (int)curEpState;
 
-			for (var i = 0; i < 3; i++)
+			for (var i = 0; i < (int)EPISODE_STATE.MaxValue; i++)
 			{
 				// 毎回全ての識別都市表示対象のオブジェクトを非アクティブ化
 				episodeChangeTargetList[c][i].SetActive(false);
@@ -103,10 +103,10 @@ public class RHUI_Episode : MonoBehaviour
 					episodeChangeTargetList[c][(int)curEpState].SetActive(true);
 					break;
 				case CHANNEL_BUTTON.Next:
-					episodeChangeTargetList[c][0].SetActive(true);
+					episodeChangeTargetList[c][(int)EPISODE_STATE.Episode1].SetActive(true);
 					break;
 				case CHANNEL_BUTTON.Prev:
-					episodeChangeTargetList[c][2].SetActive(true);
+					episodeChangeTargetList[c][(int)EPISODE_STATE.Episode3].SetActive(true);
 					break;
 				default:
 					break;
@@ -126,7 +126,7 @@ public class RHUI_Episode : MonoBehaviour
 			var c = (int)curChannel;
 			var e = (int)curEpState;
 			
-			for ( var i = 0; i < 3; i++)
+			for ( var i = 0; i < (int)EPISODE_STATE.MaxValue; i++)
 			{
 				// 毎回全ての識別都市表示対象のオブジェクトを非アクティブ化
 				inactiveButtonList[c][i].SetActive(true);
@@ -140,12 +140,12 @@ public class RHUI_Episode : MonoBehaviour
 					inactiveButtonList[c][e].SetActive(false);
 				break;
 				case CHANNEL_BUTTON.Next:
-					e = 0;
+					e = (int)EPISODE_STATE.Episode1;
 					activeButtonList[c][e].SetActive(true);
 					inactiveButtonList[c][e].SetActive(false);
 				break;
 				case CHANNEL_BUTTON.Prev:
-					e = 2;
+					e = (int)EPISODE_STATE.Episode3;
 					activeButtonList[c][e].SetActive(true);
 					inactiveButtonList[c][e].SetActive(false);
 				break;
