@@ -9,11 +9,10 @@ public class RHUI_EpisodeButtonMessage : MonoBehaviour
 
     void OnClick()
     {
-        ArrayList tmp = new ArrayList(2);
-        tmp.Add(RHUI_ChannelInfo.CurrentChannel);
-        tmp.Add(episode);
-        object tmp2 = tmp;
+        ArrayList channelAndEpisode = new ArrayList(2);
+        channelAndEpisode.Add(RHUI_ChannelInfo.CurrentChannel);
+        channelAndEpisode.Add(episode);
 
-        target.SendMessage("GoEpisode", tmp2);
+        target.SendMessage("GoEpisode", channelAndEpisode);
     }
 }
