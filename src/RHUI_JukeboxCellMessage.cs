@@ -17,8 +17,8 @@ public class RHUI_JukeboxCellMessage : MonoBehaviour
 		{
 			return;
 		}
-		var obj = GameObject.Find("UIManager").transform.Find("D_JukeBoxMode");
-		targetObj = obj.gameObject;
+		var jukeboxMode = GameObject.Find("UIManager").transform.Find("D_JukeBoxMode");
+		targetObj = jukeboxMode.gameObject;
 	}
 	
 	void OnClick()
@@ -26,8 +26,7 @@ public class RHUI_JukeboxCellMessage : MonoBehaviour
 		var component = gameObject.GetComponent<RHUI_JukeboxCellInfo>();
 		component.ActiveHighlight();
 
-		object cell = gameObject;
-		targetObj.SendMessage("SetSelectCell", cell);
+		targetObj.SendMessage("SetSelectCell", gameObject);
 	}
 
 }
