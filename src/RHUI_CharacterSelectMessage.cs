@@ -15,8 +15,7 @@ public class RHUI_CharacterSelectMessage : MonoBehaviour
 
 		if(isEnable)
 		{
-			object _character = character;
-            messageTarget.SendMessage("SelectCharacter", _character);
+            messageTarget.SendMessage("SelectCharacter", character);
         }
 	}
 }

@@ -10,7 +10,6 @@ public class RHUI_ItemCheckButtonMessage : MonoBehaviour {
 	
 	void OnClick()
 	{
-		object value = this.itemType;
-		target.SendMessage("SetHighlight", value);
+		target.SendMessage("SetHighlight", itemType);
 	}
 }

@@ -10,7 +10,6 @@ public class RHUI_ItemLabelSetButtonMessage : MonoBehaviour {
 	
 	void OnClick()
 	{
-		object value = this.itemType;
-		target.SendMessage("SetItemLabels", value);
+		target.SendMessage("SetItemLabels", itemType);
 	}
 }

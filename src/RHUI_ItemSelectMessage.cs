@@ -10,7 +10,6 @@ public class RHUI_ItemSelectMessage : MonoBehaviour {
 	
 	void OnClick()
 	{
-		object value = this.itemType;
-		target.SendMessage("SetItemType", value);
+		target.SendMessage("SetItemType", itemType);
 	}
 }
