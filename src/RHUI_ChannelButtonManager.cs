@@ -21,13 +21,13 @@ public class RHUI_ChannelButtonManager : MonoBehaviour
     
     public void SetRefreshChannelButtons()
     {      
-        foreach(GameObject temp in channelButtonList)
+        foreach(GameObject channelButton in channelButtonList)
         {
-            temp.SetActive(false);
+            channelButton.SetActive(false);
         }
-        foreach(GameObject temp in channelButtonList)
+        foreach(GameObject channelButton in channelButtonList)
         {
-            temp.SetActive(true);
+            channelButton.SetActive(true);
         }
     }
 	

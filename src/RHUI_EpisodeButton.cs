@@ -15,14 +15,14 @@ public class RHUI_EpisodeButton : MonoBehaviour
 
     public void SetDefalutEpisodeButtons()
     {
-        foreach (GameObject g in episodeButtonList)
+        foreach (GameObject episodeButton in episodeButtonList)
         {
-            g.SetActive(false);
+            episodeButton.SetActive(false);
         }
 
-        foreach (GameObject g in episodeButtonList)
+        foreach (GameObject episodeButton in episodeButtonList)
         {
-            g.SetActive(true);
+            episodeButton.SetActive(true);
         }
     }
 }

@@ -6,11 +6,11 @@ public class RHUI_GameObjectRefreshManager : MonoBehaviour {
 	public List<GameObject> refreshObjList;
 	
 	public void SetRefreshGameObject() {
-		foreach(GameObject temp in refreshObjList) {
-			temp.SetActive(false);
+		foreach(GameObject refreshObj in refreshObjList) {
+			refreshObj.SetActive(false);
 		}
-		foreach(GameObject temp in refreshObjList) {
-			temp.SetActive(true);
+		foreach(GameObject refreshObj in refreshObjList) {
+			refreshObj.SetActive(true);
 		}
 	}
 }

@@ -20,17 +20,17 @@ public class RHUI_OptionPopupSocialService : MonoBehaviour {
 
     void SetAndroidSocialButtons(bool enabled)
     {
-        foreach(GameObject g in androidButtonList)
+        foreach(GameObject button in androidButtonList)
         {
-            g.SetActive(enabled);
+            button.SetActive(enabled);
         }
     }
 
     void SetIosScocialButtons(bool enabled)
     {
-        foreach (GameObject g in iOSButtonList)
+        foreach (GameObject button in iOSButtonList)
         {
-            g.SetActive(enabled);
+            button.SetActive(enabled);
         }
     }
 

@@ -130,11 +130,11 @@ public class RHUI_PracticeModeListView : MonoBehaviour
     {
         GameObject ret = null;
         RHUI_CellMessage[] cells = uiGrid.GetComponentsInChildren<RHUI_CellMessage>(true);
-        foreach (RHUI_CellMessage temp in cells)
+        foreach (RHUI_CellMessage cellMessage in cells)
         {
-            if (temp.musicID == musicID)
+            if (cellMessage.musicID == musicID)
             {
-                ret = temp.gameObject;
+                ret = cellMessage.gameObject;
                 break;
             }
         }
@@ -182,8 +182,8 @@ public class RHUI_PracticeModeListView : MonoBehaviour
     /// </summary>
     private void AddListViewTitleNameInfoComponent(GameObject targetObj, int curChannel)
     {
-        RHUI_ScrollViewTitleNameChecker temp = targetObj.AddComponent<RHUI_ScrollViewTitleNameChecker>();
-        temp.channel = (USER_SELCTED_CHARCTER)curChannel;
+        RHUI_ScrollViewTitleNameChecker titleNameChecker = targetObj.AddComponent<RHUI_ScrollViewTitleNameChecker>();
+        titleNameChecker.channel = (USER_SELCTED_CHARCTER)curChannel;
     }
 
     /// <summary>
