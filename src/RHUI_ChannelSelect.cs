@@ -119,12 +119,12 @@ public class RHUI_ChannelSelect : MonoBehaviour
 				break;
 		}
 			
-		var enabled = false;
+		var isModeEnabled = false;
 		if (modeState != UI_SCENE_STATE.Default)
 		{
-			enabled = RHSMainManager.Instance.dataManager.GetModeEnabled(modeState);
+			isModeEnabled = RHSMainManager.Instance.dataManager.GetModeEnabled(modeState);
 		}
 
-		return enabled;
+		return isModeEnabled;
 	}
 }

@@ -49,8 +49,8 @@ public class RHUI_ChannelSelectButtons : MonoBehaviour
 		selectButtonList[(int)CHANNEL_BUTTON.Next].SetActive(true);
 
 		// 次への矢印の状況を見て、当該モードに進めるかどうかの「？」アイコンを出すか「其れがらくロック」として出す
-		var enabled = RHSMainManager.Instance.dataManager.GetModeEnabled(modeEnabled);
-		if(enabled)
+		var isModeEnabled = RHSMainManager.Instance.dataManager.GetModeEnabled(modeEnabled);
+		if(isModeEnabled)
 		{
 			lockOnObj.SetActive(false);
 		}
