@@ -30,14 +30,14 @@ public class RHUI_AndroidBackButtonClick : MonoBehaviour
 	/// Description : RayCast를 통해 현재 오브젝트가 선택 되었는 지를 확인합니다.
 	bool IsThisObjectClicked()
 	{
-		Vector3 vecpos = transform.position;
-		vecpos.z		-= 5.0f;
+		Vector3 rayOrigin = transform.position;
+		rayOrigin.z		-= 5.0f;
 		
-		Ray ray			= new Ray( vecpos, Vector3.forward );
+		Ray ray			= new Ray( rayOrigin, Vector3.forward );
 		RaycastHit hit;
-		int alllayrer	= 1;
+		int defaultLayerMask	= 1;
 		
-		if( Physics.Raycast( ray, out hit, 100, ~alllayrer ) )
+		if( Physics.Raycast( ray, out hit, 100, ~defaultLayerMask ) )
 		{
 			if( hit.collider != null )
 				return (hit.collider == collider);

@@ -5,7 +5,7 @@ public class RHUI_OptionButton : MonoBehaviour {
 
     void OnClick()
     {
-        PopupWindowContentsInfo sender = new PopupWindowContentsInfo { type = PopupWindowType.Option };
-        RHSMainManager.Instance.popupWindowMananger.Enqueue(sender, PopupWindowQueueType.Immediatly);
+        PopupWindowContentsInfo windowInfo = new PopupWindowContentsInfo { type = PopupWindowType.Option };
+        RHSMainManager.Instance.popupWindowMananger.Enqueue(windowInfo, PopupWindowQueueType.Immediatly);
     }
 }
