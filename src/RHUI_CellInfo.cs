@@ -46,11 +46,11 @@ public class RHUI_CellInfo : MonoBehaviour {
         }
 
 
-        RHUI_CellMessage cm = this.gameObject.GetComponent<RHUI_CellMessage>();
-        if (cm != null)
+        RHUI_CellMessage cellMessage = this.gameObject.GetComponent<RHUI_CellMessage>();
+        if (cellMessage != null)
         {
-            cm.musicID = musicID;
-            cm.episodeIndex = episodeNum;
+            cellMessage.musicID = musicID;
+            cellMessage.episodeIndex = episodeNum;
         }
     }
     #endregion

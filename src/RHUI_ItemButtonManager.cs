@@ -68,24 +68,24 @@ public class RHUI_ItemButtonManager : MonoBehaviour {
 	
 	void ChangeCheckBoxAudioClip(ItemShopButtonState state, ITEM_EFFECT_TYPE curType) {
 		
-		AudioClip tmpClip;
+		AudioClip checkBoxClip;
 		
 		switch(state) {
 			case ItemShopButtonState.NoneSelect:
-				tmpClip = highlightOnClip;
+				checkBoxClip = highlightOnClip;
 				break;
 			case ItemShopButtonState.Highlight:
-				tmpClip = itemCheckClip;
+				checkBoxClip = itemCheckClip;
 				break;
 			case ItemShopButtonState.CheckOn:
-				tmpClip = itemUnCheckClip;
+				checkBoxClip = itemUnCheckClip;
 				break;
 			default:
-				tmpClip = highlightOnClip;
+				checkBoxClip = highlightOnClip;
 				break;
 		}
 		
-		buttonSound[(int)curType].audioClip = tmpClip;
+		buttonSound[(int)curType].audioClip = checkBoxClip;
 		
 	}
 	

@@ -39,14 +39,14 @@ public class RHUI_ItemBuyButtonMessage : MonoBehaviour {
 		
 		itemCountMgr.RefreshItemCount();
 		
-		RHUI_ButtonSound tmpSound = gameObject.GetComponent<RHUI_ButtonSound>();
+		RHUI_ButtonSound buttonSound = gameObject.GetComponent<RHUI_ButtonSound>();
 		if(checkSoundClip)
 		{
 			
-			tmpSound.PlayClip(buySoundClip, true);
+			buttonSound.PlayClip(buySoundClip, true);
 		}
 		else {
-			tmpSound.audioClip = null;
+			buttonSound.audioClip = null;
 		}
 	}
 }

@@ -340,7 +340,7 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 		var cell = FindCell(musicID);
 		trans = cell.transform;
 
-		var p = daggablePanel.gameObject.GetComponent<UIPanel>();
+		var panel = daggablePanel.gameObject.GetComponent<UIPanel>();
 		var pos = trans.localPosition;
 		var oneCellDistance = listViewParent.cellHeight;
 		const int maxCellNumOnScreen = 4;
@@ -349,19 +349,19 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 		if ( pos.y > -1f * oneCellDistance * maxCellNumOnScreen )
 		{
 			var ypos = 0f;
-			p.clipRange= new Vector4(p.clipRange.x, ypos, p.clipRange.z, p.clipRange.w);
+			panel.clipRange= new Vector4(panel.clipRange.x, ypos, panel.clipRange.z, panel.clipRange.w);
 			daggablePanel.transform.localPosition = new Vector3(daggablePanel.transform.localPosition.x, ypos, daggablePanel.transform.localPosition.z);
 		}
 		else if (pos.y - oneCellDistance * maxCellNumOnScreen < -1f * oneCellDistance * totalCellNum)
 		{
 			var ypos = (oneCellDistance * (totalCellNum - maxCellNumOnScreen * 2));
-			p.clipRange = new Vector4(p.clipRange.x, -1f * ypos, p.clipRange.z, p.clipRange.w);
+			panel.clipRange = new Vector4(panel.clipRange.x, -1f * ypos, panel.clipRange.z, panel.clipRange.w);
 			daggablePanel.transform.localPosition = new Vector3(daggablePanel.transform.localPosition.x, ypos, daggablePanel.transform.localPosition.z);
 		}
 		else
 		{
 			pos.y +=  (oneCellDistance * maxCellNumOnScreen);
-			p.clipRange = new Vector4(p.clipRange.x, pos.y, p.clipRange.z, p.clipRange.w);
+			panel.clipRange = new Vector4(panel.clipRange.x, pos.y, panel.clipRange.z, panel.clipRange.w);
 			daggablePanel.transform.localPosition = new Vector3(daggablePanel.transform.localPosition.x, -pos.y, daggablePanel.transform.localPosition.z);
 		}
 	}

@@ -105,9 +105,9 @@ public class RHUI_MessagePopup : MonoBehaviour {
                 if(reviewPopup != null)
                 {
                     string message = RHSMainManager.Instance.dataManager.GetNoticeMessage(noticeList[0]);
-                    RHUI_ReviewPopup r = reviewPopup.GetComponent<RHUI_ReviewPopup>();
-                    if (r != null)
-                        r.desc = message;
+                    RHUI_ReviewPopup reviewPopupComponent = reviewPopup.GetComponent<RHUI_ReviewPopup>();
+                    if (reviewPopupComponent != null)
+                        reviewPopupComponent.desc = message;
 
                     RHUI_ExitPopupManager.state = RHUI_ExitPopupManager.PopupState.OPEN;
                     reviewPopup.SetActive(true);

@@ -27,8 +27,8 @@ public class RHUI_PopupManager : MonoBehaviour
 
         if (foundPopup != null)
         {
-            Popup p = new Popup(foundPopup.type, foundPopup.popUp, act, sender, true);
-            popupQueue.Enqueue(p);
+            Popup queuedPopup = new Popup(foundPopup.type, foundPopup.popUp, act, sender, true);
+            popupQueue.Enqueue(queuedPopup);
         }
         else
         {
@@ -43,9 +43,9 @@ public class RHUI_PopupManager : MonoBehaviour
             return;
         }
 
-        Popup p = popupQueue.Dequeue();
+        Popup nextPopup = popupQueue.Dequeue();
 
-        p.popUp.OpenPopup(p.type, p.eventHandler, p.isDequeue, p.sender);
+        nextPopup.popUp.OpenPopup(nextPopup.type, nextPopup.eventHandler, nextPopup.isDequeue, nextPopup.sender);
     }
 
     public void ActivePopup(PopupType type, CallBackPopup act = null, object sender = null)
