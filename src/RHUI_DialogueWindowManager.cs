@@ -101,8 +101,7 @@ public class RHUI_DialogueWindowManager : MonoBehaviour
 		stage *= STAGE_START_INDEX;
 		drawOrder *= DRAWORDER_START_INDEX;
 		
-		int result = channel + ep + stage + drawOrder;
-		return result;
+		return channel + ep + stage + drawOrder;
 	}
 
 	void SetMainCharacter(int channel)
