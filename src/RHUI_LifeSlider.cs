@@ -32,10 +32,9 @@ public class RHUI_LifeSlider : MonoBehaviour {
 	
 	void Start ()
 	{
-		int sizeTemp = sizePerLevel;
-		outterSize = ScaleRelatively( outterSlider.transform, sizeTemp );
-		innerSize = ScaleRelatively( innerSlider.transform, sizeTemp );
-		backSize = ScaleRelatively( backSlider.transform, sizeTemp );
+		outterSize = ScaleRelatively( outterSlider.transform, sizePerLevel );
+		innerSize = ScaleRelatively( innerSlider.transform, sizePerLevel );
+		backSize = ScaleRelatively( backSlider.transform, sizePerLevel );
 
         colorOrigin = innerSlider.color;
 	}
