@@ -244,7 +244,7 @@ public class RHUI_RankingModeListView : MonoBehaviour {
 		cell.name = currentCellName;
 		
 		// Draggables require colliders and a UIDraggablePanelContents script on them to function
-		UIDragPanelContents dragComp = (UIDragPanelContents)cell.AddComponent<UIDragPanelContents>();
+		UIDragPanelContents dragComp = cell.AddComponent<UIDragPanelContents>();
 		dragComp.draggablePanel = daggablePanel;
 		
 		// Ranking Information 설정 
