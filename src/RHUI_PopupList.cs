@@ -5,9 +5,8 @@ public class RHUI_PopupList : MonoBehaviour
 {
     public List<Popup> popupList;
 
-	public Popup FindPopup(PopupType poupType)
+	public Popup FindPopup(PopupType popupType)
     {
-        Popup p = popupList.Find((Popup pop) => { return pop.type == poupType; });
-        return p;
+        return popupList.Find((Popup pop) => { return pop.type == popupType; });
     }
 }
