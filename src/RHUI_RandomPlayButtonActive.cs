@@ -19,12 +19,12 @@ public class RHUI_RandomPlayButtonActive : MonoBehaviour
 
         if( diffcultyRandomActive == false )
         {
-            activeList[0].SetActive(true);
+            activeList[(int)ACTIVE_BUTTON.InActive].SetActive(true);
             ballonMessage.enabled = true;
         }
         else
         {
-            activeList[1].SetActive(true);
+            activeList[(int)ACTIVE_BUTTON.Active].SetActive(true);
             ballonMessage.enabled = false;
         }
 
