@@ -368,17 +368,17 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 
 	private GameObject FindCell(string musicID)
 	{
-		GameObject playedCell = null;
+		GameObject foundCell = null;
 		var components = listViewParent.GetComponentsInChildren<RHUI_JukeboxCellMessage>(true);
 		foreach( var component in components)
 		{
 			if (component.musicID == musicID)
 			{
-				playedCell = component.gameObject;
+				foundCell = component.gameObject;
 				break;
 			}
 		}
-		return playedCell;
+		return foundCell;
 	}
 
 	private void ActiveLastPlayedMusicCell()
