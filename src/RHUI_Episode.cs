@@ -33,13 +33,11 @@ public class RHUI_Episode : MonoBehaviour
 
 	public void SetEpisodeState(EPISODE_STATE targetEpisode, RHUI_ChannelSelect channelSelector)
 	{
-		var c = (int)RHUI_ChannelInfo.CurrentChannel;
 		curEpState = targetEpisode;
 	}
 
 	public void SetEpisodeState(CHANNEL_BUTTON button, RHUI_ChannelSelect channelSelector)
 	{
-		var c = (int)RHUI_ChannelInfo.CurrentChannel;
 
 
 		if (button == CHANNEL_BUTTON.Next)
@@ -56,26 +54,26 @@ public class RHUI_Episode : MonoBehaviour
 	/// </summary>
 	private void CategorizeObjectListFromChannel(ref List<GameObject> wholeList, ref List<GameObject>[] targetList)
 	{
-		// １つのエピソード目安の数を取得するため、エピソード群の定義した分割数（capasity）を見て、4で割った商を算出
-		var num = 0;
-		var c = 0;
-		var s = 0;
+		// １つのエピソード目安の数を取得するため、エピソード群の定義した分割数（capacity）を見て、4で割った商を算出
+		var objectIndex = 0;
+		var nextListIndex = 0;
+		var listIndex = 0;
 		if (wholeList.Count == 0)
 		{
 			return;
 		}
-		var casapasity = wholeList.Count / 4;
+		var capacity = wholeList.Count / 4;
 		foreach (var obj in wholeList)
 		{
-			if (num % casapasity == 0)
+			if (objectIndex % capacity == 0)
 			{
-				// sには、listを作る毎に切り替わるので、１つのリストの中ではsは変わらない
-				s = c;
-				targetList[c] = new List<GameObject>(casapasity);
-				c++;
+				// listIndexには、listを作る毎に切り替わるので、１つのリストの中ではlistIndexは変わらない
+				listIndex = nextListIndex;
+				targetList[nextListIndex] = new List<GameObject>(capacity);
+				nextListIndex++;
 			}
-			targetList[s].Add(obj);
-			num++;
+			targetList[listIndex].Add(obj);
+			objectIndex++;
 		}
 	}
 	/// <summary>
@@ -94,7 +92,7 @@ public class RHUI_Episode : MonoBehaviour
 			var c = (int)currentChannel;
 			var e = (int)curEpState;
 
-			for (var i = 0; i < 3; i++)
+			for (var i = 0; i < (int)EPISODE_STATE.MaxValue; i++)
 			{
 				// 毎回全ての識別都市表示対象のオブジェクトを非アクティブ化
 				episodeChangeTargetList[c][i].SetActive(false);
@@ -105,10 +103,10 @@ public class RHUI_Episode : MonoBehaviour
 					episodeChangeTargetList[c][(int)curEpState].SetActive(true);
 					break;
 				case CHANNEL_BUTTON.Next:
-					episodeChangeTargetList[c][0].SetActive(true);
+					episodeChangeTargetList[c][(int)EPISODE_STATE.Episode1].SetActive(true);
 					break;
 				case CHANNEL_BUTTON.Prev:
-					episodeChangeTargetList[c][2].SetActive(true);
+					episodeChangeTargetList[c][(int)EPISODE_STATE.Episode3].SetActive(true);
 					break;
 				default:
 					break;
@@ -128,7 +126,7 @@ public class RHUI_Episode : MonoBehaviour
 			var c = (int)curChannel;
 			var e = (int)curEpState;
 			
-			for ( var i = 0; i < 3; i++)
+			for ( var i = 0; i < (int)EPISODE_STATE.MaxValue; i++)
 			{
 				// 毎回全ての識別都市表示対象のオブジェクトを非アクティブ化
 				inactiveButtonList[c][i].SetActive(true);
@@ -142,12 +140,12 @@ public class RHUI_Episode : MonoBehaviour
 					inactiveButtonList[c][e].SetActive(false);
 				break;
 				case CHANNEL_BUTTON.Next:
-					e = 0;
+					e = (int)EPISODE_STATE.Episode1;
 					activeButtonList[c][e].SetActive(true);
 					inactiveButtonList[c][e].SetActive(false);
 				break;
 				case CHANNEL_BUTTON.Prev:
-					e = 2;
+					e = (int)EPISODE_STATE.Episode3;
 					activeButtonList[c][e].SetActive(true);
 					inactiveButtonList[c][e].SetActive(false);
 				break;
