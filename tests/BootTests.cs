@@ -29,7 +29,7 @@ public class BootTests : GameTest
         Assert.True(RHSMainManager.Instance.saveLoadHelper.netSaveChecked);
         Dictionary<string, string> upload = server.Saves[SystemInfo.deviceUniqueIdentifier];
         Assert.Equal(RHSMainManager.Instance.inventoryHelper.GetPostMsg()["coin"], JsonReader.Deserialize<Dictionary<string, string>>(upload["inventory"])["coin"]);
-        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+        AssertNoException();
     }
 
     [Fact]
@@ -65,7 +65,7 @@ public class BootTests : GameTest
         {
             Assert.True(File.Exists(Path.Combine(dataPath, bundle)), bundle);
         }
-        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+        AssertNoException();
     }
 
     // Late: the popup opens in a coroutine after Update, and the boot presses its OK once the frame ends.

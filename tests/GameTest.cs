@@ -95,6 +95,11 @@ public abstract class GameTest : IDisposable
         return listener;
     }
 
+    protected static void AssertNoException()
+    {
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+    }
+
     protected static T Add<T>(string name = null) where T : Component
     {
         return new GameObject(name ?? typeof(T).Name).AddComponent<T>();

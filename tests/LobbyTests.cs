@@ -104,11 +104,6 @@ public class LobbyTests : GameTest
         Assert.True(StepUntil(() => EngineHost.LoadedLevelName == level, 5f), "not loaded: " + level);
     }
 
-    static void AssertNoException()
-    {
-        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
-    }
-
     // The entrance popup with a character select and a start button sending "GoGamePlay" to the lobby driver.
     void Entrance(GameObject panel)
     {

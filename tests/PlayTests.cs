@@ -218,11 +218,6 @@ public class PlayTests : GameTest
         return StepUntil(() => EngineHost.LoadedLevelName == "Lobby_Renewal", seconds);
     }
 
-    void NoExceptions()
-    {
-        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
-    }
-
     // ---- jobs
     [Fact]
     public void StoryStageIsLoadedPlayedAndCleared()
@@ -266,7 +261,7 @@ public class PlayTests : GameTest
         Assert.Equal(logic.score, result.score);
         Assert.Equal(1 * 15 + 40, result.coin);
         Assert.True(Main.dataManager.GetEnableStage(RHData.GetID(1, 2, 2)));
-        NoExceptions();
+        AssertNoException();
     }
 
     [Theory]
@@ -289,7 +284,7 @@ public class PlayTests : GameTest
         Assert.NotNull(GameObject.Find("Player_Numi(Clone)"));
         Assert.NotNull(GameObject.Find("Manager_Galaxystar(Clone)"));
         Assert.True(ToLobby());
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -310,7 +305,7 @@ public class PlayTests : GameTest
         Assert.Contains("Manager_Msravit/Outro", played);
         Assert.Contains("Backdrop/CUT_SCENE2", played);
         Assert.Equal(1, Main.dataManager.playerData.playerInformation.rankingModeClearedCount);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -337,7 +332,7 @@ public class PlayTests : GameTest
         Assert.Equal(0, Main.GetPlayResult().coin);
         Assert.False(Main.dataManager.GetEnableStage(RHData.GetID(1, 2, 2)));
         Assert.Equal(0, Main.dataManager.playerData.playerInformation.rankingModeClearedCount);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -383,7 +378,7 @@ public class PlayTests : GameTest
         EngineHost.Click(GameObject.Find("OnEnd"));
         Assert.True(ToLobby(1));
         Assert.True(Main.playAborted);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -432,7 +427,7 @@ public class PlayTests : GameTest
         Assert.Contains("Box/NegativeIn", played);
         Assert.True(StepUntil(() => played.Contains("Box/NegativeOut"), 2));
         Assert.True(Time.time - shown >= 1f - 1e-3f);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -466,7 +461,7 @@ public class PlayTests : GameTest
         EngineHost.Click(window.parent.Find("Skip").gameObject);
         Assert.False(window.gameObject.activeSelf);
         Assert.True(ToLobby(2));
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -497,7 +492,7 @@ public class PlayTests : GameTest
         Assert.Equal("PlayerSpawn", GameObject.Find("Player_McWayne(Clone)").transform.parent.name);
         Assert.Contains(played, p => p.StartsWith("Manager_BurningHeart/Idle"));
         Assert.Contains("Player_McWayne/Input", played);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -517,7 +512,7 @@ public class PlayTests : GameTest
         Assert.Contains(played, p => p.StartsWith("Manager_Shogun/Idle"));
         Assert.Contains("Manager_Shogun/Win", played);
         Assert.Contains("Player_lita/Win", played);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]
@@ -570,7 +565,7 @@ public class PlayTests : GameTest
         TapAt(1.75f);
         Assert.Equal(20, logic.combo);
         Assert.Equal(1.2f, scale.transform.localScale.x);
-        NoExceptions();
+        AssertNoException();
     }
 
     // ---- rules
@@ -596,7 +591,7 @@ public class PlayTests : GameTest
         Assert.True(StepUntil(() => !logic.isFever, 2));
         EngineHost.Step(2);
         Assert.DoesNotContain(GameObject.Find("AudioSourcePool").GetComponents<AudioSource>(), a => a.isPlaying);
-        NoExceptions();
+        AssertNoException();
     }
 
     [Fact]

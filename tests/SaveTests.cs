@@ -50,11 +50,6 @@ public class SaveTests : GameTest
         return JsonReader.Deserialize<Dictionary<string, string>>(server.Saves[SystemInfo.deviceUniqueIdentifier][part]);
     }
 
-    static void AssertNoException()
-    {
-        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
-    }
-
     [Fact]
     public void ProgressIsThereAfterTheGameClosesAndStartsAgain()
     {

@@ -30,11 +30,6 @@ public class ServiceTests : GameTest
         return main;
     }
 
-    static void AssertNoException()
-    {
-        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
-    }
-
     static int Count(string line)
     {
         return EngineHost.Log.Count(l => l == line);

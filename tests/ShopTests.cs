@@ -93,7 +93,7 @@ public class ShopTests : GameTest
         return shop;
     }
 
-    void AssertNoException()
+    new void AssertNoException()
     {
         Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.Contains("couldn't be started"));
     }
